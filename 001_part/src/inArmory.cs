@@ -1,0 +1,11 @@
+using UnityEngine;
+using System;
+[Serializable]
+public class inArmory : MonoBehaviour {
+
+ public void Start () {
+ }
+
+ public void Update () {
+ }
+}

@@ -1,0 +1,31 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class snowWizard : EnemyRemote
+{
+  protected override void AnimaPlayEnd(string animaName)
+  {
+    string animName = animaName;
+    if (animName == "Attack")
+    {
+      this.isPlayAtkAnim = false;
+      ((Character) this).playAnim("Move");
+      this.pieceAnima.pauseAnima();
+    }
+    else if (animName == "Damage")
+    {
+      ((Character) this).playAnim("Move");
+      this.pieceAnima.pauseAnima();
+    }
+    else if (animName == "Death")
+    {
+      this.pieceAnima.pauseAnima();
+      // A stunned enemy is revived after two seconds instead of being destroyed after three; both
+      // calls go by method name.
+      if (this.abnormalState == Character.ABNORMAL_NUM.STUN)
+        this.Invoke("stunToNormal", 2f);
+      else
+        this.Invoke("destroyThis", 3f);
+    }
+  }
+}
