@@ -1,0 +1,61 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// The levels of the planets (planetAInfo: a JSON array of entries with planet, level, energy and
+/// waves, each wave a list of enemy types) and the counts a battle reports.
+/// </summary>
+[Serializable]
+public class LevelMgr
+{
+	[NonSerialized]
+	public static string planetAInfo = string.Empty;
+	// Relive and clear-cooldown pills held when the level began.
+	[NonSerialized]
+	public static int reliveCount;
+	[NonSerialized]
+	public static int clearCDCount;
+	// The wave being fought, from 1.
+	[NonSerialized]
+	public static int wavesCurrent;
+	// Heroes fallen in this level, the last one first back with a relive pill.
+	[NonSerialized]
+	public static UnityScript.Lang.Array deadHeroes = new UnityScript.Lang.Array();
+
+	private static ArrayList levelList;
+	private static string levelListSource;
+
+	// The entry of a level of a planet, or null.
+	public static Hashtable getLevelInfo(int level, string planet) {
+		if (levelList == null || !ReferenceEquals(levelListSource, planetAInfo)) {
+			levelListSource = planetAInfo;
+			levelList = planetAInfo.Length > 0 ? MiniJSON.jsonDecode(planetAInfo) as ArrayList : null;
+		}
+		if (levelList == null)
+			return null;
+		foreach (object item in levelList) {
+			Hashtable entry = item as Hashtable;
+			if (entry != null && (string)entry["planet"] == planet && Convert.ToInt32(entry["level"]) == level)
+				return entry;
+		}
+		return null;
+	}
+
+	// True when the level is known and the prefab of every enemy in its waves is at hand.
+	public static bool checkLevelResource(int level, string planet) {
+		Hashtable entry = getLevelInfo(level, planet);
+		if (entry == null)
+			return false;
+		ArrayList waves = entry["waves"] as ArrayList;
+		if (waves == null)
+			return true;
+		foreach (object wave in waves) {
+			foreach (object enemyType in (ArrayList)wave) {
+				if (CacheMgr.getHeroPrb((string)enemyType) == null)
+					return false;
+			}
+		}
+		return true;
+	}
+}
