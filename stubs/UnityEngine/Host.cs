@@ -43,9 +43,15 @@ namespace UnityEngine
 		public static void KeyUp(KeyCode key) { Input.queuedKeys.Add(key); }
 		public static Vector2 WorldToScreen(Vector3 world) { Camera c = Camera.main; return c == null ? (Vector2)world : (Vector2)c.WorldToScreenPoint(world); }
 
+		public static void Pause(bool paused)
+		{
+			foreach (GameObject g in SceneObjects()) Engine.Send(g, "OnApplicationPause", paused, false);
+		}
+
 		public static List<GameObject> SceneObjects() { return Engine.scene.FindAll(g => g.inHierarchy); }
 
 		public static void ResetPrefs() { PlayerPrefs.Reload(); }
+		public static Dictionary<string, object> Prefs() { return PlayerPrefs.All(); }
 
 		public static void Reset()
 		{

@@ -37,7 +37,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; } = "";
-		public static string persistentDataPath { get { Directory.CreateDirectory(Host.persistentDataPath); return Host.persistentDataPath; } }
+		public static string persistentDataPath { get { string p = Path.GetFullPath(Host.persistentDataPath); Directory.CreateDirectory(p); return p; } }
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
 		public static void OpenURL(string url) { Host.openedUrls.Add(url); Debug.Log("OpenURL: " + url); }
@@ -201,6 +201,12 @@ namespace UnityEngine
 			return true;
 		}
 
+		static void Prune()
+		{
+			foreach (Coroutine r in routines) if (r.owner.dead) r.done = true;
+			routines.RemoveAll(r => r.done);
+		}
+
 		internal static void AddInvoke(MonoBehaviour mb, string name, float time, float rate)
 		{
 			invokes.Add(new Inv { mb = mb, name = name, due = Time.time + time, rate = rate });
@@ -211,6 +217,8 @@ namespace UnityEngine
 		{
 			if (o == null) return;
 			if (o is Transform) { Debug.LogError("Destroying the transform component is not permitted."); return; }
+			GameObject g = o as GameObject ?? (o is Component ? ((Component)o).go : null);
+			if (g != null && g.asset) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
 			if (!doomed.Contains(o)) doomed.Add(o);
 		}
 
@@ -238,7 +246,7 @@ namespace UnityEngine
 				foreach (GameObject x in all) { x.dead = true; scene.Remove(x); }
 			}
 			invokes.RemoveAll(i => i.mb.dead);
-			routines.RemoveAll(r => r.owner.dead);
+			Prune();
 		}
 
 		internal static Object Instantiate(Object original, bool place, Vector3 position, Quaternion rotation)
@@ -350,7 +358,7 @@ namespace UnityEngine
 			Physics.Triggers();
 			foreach (Coroutine co in routines.ToArray())
 				if (!co.done && !co.owner.dead && Ready(co)) Resume(co);
-			routines.RemoveAll(r => r.done || r.owner.dead);
+			Prune();
 			foreach (Inv i in invokes.ToArray())
 			{
 				if (!invokes.Contains(i) || i.mb.dead || Time.time < i.due) continue;

@@ -69,7 +69,7 @@ namespace UnityEngine
 				return new Vector3(Deg(Math.Asin(Math.Clamp(-m12, -1, 1))), Deg(Math.Atan2(m02, m22)), Deg(Math.Atan2(m10, m11)));
 			}
 		}
-		static float Deg(double r) { double d = r * 180 / Math.PI % 360; if (d < 0) d += 360; return (float)Math.Round(d, 4) % 360; }
+		static float Deg(double r) { double d = r * 180 / Math.PI % 360; if (d < 0) d += 360; return (float)Math.Round(d, 4) % 360 + 0f; }
 	}
 
 	public struct Matrix4x4

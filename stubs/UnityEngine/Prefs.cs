@@ -53,7 +53,7 @@ namespace UnityEngine
 		}
 
 		internal static void Reload() { values = null; }
-		internal static IEnumerable<KeyValuePair<string, object>> All() { return Values; }
+		internal static Dictionary<string, object> All() { return new Dictionary<string, object>(Values); }
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static int GetInt(string key) { return GetInt(key, 0); }

@@ -26,7 +26,7 @@ namespace UnityEngine
 			if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && Kept(t.GetGenericArguments()[0]);
 			if (t.Namespace == "UnityEngine") return t.IsValueType;
 			string ns = t.Namespace ?? "";
-			return t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract && !ns.StartsWith("System") && !ns.StartsWith("Boo") && !ns.StartsWith("UnityScript");
+			return t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t) && !ns.StartsWith("System") && !ns.StartsWith("Boo") && !ns.StartsWith("UnityScript");
 		}
 
 		internal static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
