@@ -60,7 +60,8 @@ namespace UnityEngine
 		internal static void Log(Exception e)
 		{
 			if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-			Console.Out.WriteLine("Exception: " + e);
+			string[] lines = ("Exception: " + e).Split('\n');
+			Console.Out.WriteLine(string.Join("\n", Array.FindAll(lines, l => !l.Contains(" System.Reflection.") && !l.Contains("InvokeStub_"))));
 		}
 
 		static MethodInfo[] Methods(Type t, string name)
@@ -198,6 +199,7 @@ namespace UnityEngine
 			if (Time.frameCount <= co.frame) return false;
 			if (co.wait is WaitForSeconds) return Time.time >= co.until;
 			if (co.wait is WWW) return ((WWW)co.wait).isDone;
+			if (co.wait is AsyncOperation) return pendingLevel == null;
 			return true;
 		}
 
