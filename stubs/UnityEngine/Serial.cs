@@ -16,7 +16,7 @@ namespace UnityEngine
 		{
 			for (; t != null && t.Namespace != "UnityEngine" && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(All))
-					if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Kept(f.FieldType)) yield return f;
+					if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Kept(f.FieldType)) yield return f;
 		}
 
 		static bool Kept(Type t)
