@@ -66,6 +66,7 @@ public class AutoSpriteBase : MonoBehaviour
 	}
 }
 
+[Serializable]
 public class UVAnimation
 {
 	public string name;
