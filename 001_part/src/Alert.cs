@@ -62,6 +62,16 @@ public class Alert
 		view.okBtn.Hide(true);
 	}
 
+	public static void show(string info, Action yesHandler, Action noHandler)
+	{
+		show(info, new Callback(yesHandler), new Callback(noHandler));
+	}
+
+	public static void show(string info, Action okHandler, int type)
+	{
+		show(info, new Callback(okHandler), type);
+	}
+
 	/// <summary>
 	/// Each view gets the running count before the increment, so the first alert gets 0. The
 	/// counter is never decreased here.

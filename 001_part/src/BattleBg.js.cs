@@ -1,3 +1,4 @@
+using Boo.Lang;
 using Boo.Lang.Runtime;
 using System;
 using System.Collections;

@@ -69,6 +69,9 @@ public class GData : MonoBehaviour
     public static bool isiPhone5;
 
     [NonSerialized]
+    public static bool isiOS;
+
+    [NonSerialized]
     public static bool paused;
 
     [NonSerialized]

@@ -3,7 +3,6 @@ using Boo.Lang.Runtime;
 using UnityEngine;
 using System.Collections.Generic;
 using Boo.Lang;
-using Boo.Lang.Builtins;
 
 [Serializable]
 public class HeroIconArmy : MonoBehaviour

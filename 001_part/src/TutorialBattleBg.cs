@@ -181,7 +181,7 @@ public class TutorialBattleBg : BattleBg
     }
 
     //加血教学
-    public override IEnumerator healPriest()
+    public IEnumerator healPriest()
     {
         taskState = HEAL;
         healMenu.gameObject.SetActiveRecursively(true);
@@ -196,7 +196,7 @@ public class TutorialBattleBg : BattleBg
         isHideHpBar = false;
     }
 
-    public override void useSkillShock()
+    public void useSkillShock()
     {
         //战斗后引导用不同技能
         hud.transform.position = new Vector3(hud.transform.position.x,hud.transform.position.y,GData.objLayer);
@@ -208,7 +208,7 @@ public class TutorialBattleBg : BattleBg
     }
 
     //移动教学
-    public override void moveToDestination()
+    public void moveToDestination()
     {
         var self=this;
         isShowDetails = false;
@@ -288,7 +288,7 @@ public class TutorialBattleBg : BattleBg
     }
 
     //攻击教学
-    public override void attackEnemyA()
+    public void attackEnemyA()
     {
         isShowDetails = false;
         taskState = ATTACK_ENEMY_A;
@@ -297,7 +297,7 @@ public class TutorialBattleBg : BattleBg
 
     }
 
-    public override void attackEnemyB()
+    public void attackEnemyB()
     {
         taskState = ATTACK_ENEMY_B;
         healMenu.gameObject.SetActiveRecursively(false);    //关闭治疗应急按钮，也可以赋值影响技能面板
@@ -307,12 +307,12 @@ public class TutorialBattleBg : BattleBg
         enemyB.moveToTarget(tHealer.gameObject);
     }
 
-    public override void enemyBGui()
+    public void enemyBGui()
     {
         showTutorial("enemyBGui",tPriest.transform.position,(enemyB.transform.position));
     }
     //TextUI
-    public override void showTeachInfo()
+    public void showTeachInfo()
     {
         teachInfoBottom.SetActiveRecursively(true);
         var tName = teachInfoBottom.transform.Find("skipBtn").gameObject;
@@ -320,7 +320,7 @@ public class TutorialBattleBg : BattleBg
         isNeedHideTeachInfo = true;
     }
     
-    public override void hideTeachInfo()
+    public void hideTeachInfo()
     {
         if(!object.Equals(tempHash, 0))
         {
@@ -329,7 +329,7 @@ public class TutorialBattleBg : BattleBg
         }
     }
 
-    public override void showTutorial(string funcName,Vector3 loopStart ,Vector3 loopEnd)
+    public void showTutorial(string funcName,Vector3 loopStart ,Vector3 loopEnd)
     {       
         float speed = 200;
         var vec3 = new  Vector3(loopStart.x,loopStart.y+50,loopStart.z);
@@ -365,12 +365,12 @@ public class TutorialBattleBg : BattleBg
     }
     
     //技能显示
-    public override void healGuide(Vector3 healerVc3)
+    public void healGuide(Vector3 healerVc3)
     {
         guideObj.transform.position = new Vector3(healerVc3.x,healerVc3.y+50, healerVc3.z - 100);
     }
 
-    public override void hideGuide()
+    public void hideGuide()
     {
         iTween.Stop(guideObj);
         // This parks the arrow off screen instead of disabling it, so later steps can move it
@@ -378,7 +378,7 @@ public class TutorialBattleBg : BattleBg
         guideObj.transform.position = new Vector3(-700,-29, 150);
     }
 
-    public override IEnumerator showSkillGui()
+    public IEnumerator showSkillGui()
     {
         guideObj.transform.localScale = new Vector3(1.1f,1.1f,1);
         taskState = SKILL;
@@ -393,7 +393,7 @@ public class TutorialBattleBg : BattleBg
 
     }
     //移动教学－显示一个目的地
-    public override void showOneDestination()
+    public void showOneDestination()
     {
         taskState = MOVE;
         healMenu.gameObject.SetActiveRecursively(false);  //关闭治疗应急按钮，也可以赋值影响技能面板
@@ -404,7 +404,7 @@ public class TutorialBattleBg : BattleBg
 
     }
 
-    public override IEnumerator showTwoDestination()
+    public IEnumerator showTwoDestination()
     {
         yield return new WaitForSeconds(0.5f);
         taskState = MOVE;
@@ -439,7 +439,7 @@ public class TutorialBattleBg : BattleBg
         });
     }
     //两个到达目的地都瞬间，销毁任务目标。
-    public override void reachDestination()
+    public void reachDestination()
     {
         
         for(var i = 0; i < Tutorial.heroHash.Count; i++)
@@ -448,7 +448,7 @@ public class TutorialBattleBg : BattleBg
             if(targetB != null)  isReachDestination(tHealer,targetB.transform.position);
         }
     }
-     public override void isReachDestination(Hero hero,Vector3 vec3)
+     public void isReachDestination(Hero hero,Vector3 vec3)
      {
         // The hero counts as arrived inside a 40-unit box on x and y. z is ignored.
         var offset = new Vector2(40,40);
@@ -476,7 +476,7 @@ public class TutorialBattleBg : BattleBg
 
 
      //主线教学地图位置判断
-     public override  bool isReachMainTutorial(Vector3 vec3)
+     public bool isReachMainTutorial(Vector3 vec3)
      {     
         // Arrival means being closer than one frame of travel. For example, realMspd 120 at 60 fps
         // gives a threshold of 2 units.
@@ -492,12 +492,12 @@ public class TutorialBattleBg : BattleBg
         
      }
 
-     public override Hashtable getNeedDescriptionHash(string type)
+     public Hashtable getNeedDescriptionHash(string type)
      {
         return Tutorial.descriptionHash.ContainsKey(type) ? (Tutorial.descriptionHash[type] as Hashtable) : null;
      }
 
-     public override void showText()
+     public void showText()
      {
         sCircel.SetActiveRecursively(false);
         drawLineEnd();
@@ -594,7 +594,7 @@ public class TutorialBattleBg : BattleBg
        
      }
 
-     public override void textStepDescription(Hashtable text, int index)
+     public void textStepDescription(Hashtable text, int index)
      {
         if(text == getNeedDescriptionHash("before_move"))
         {
@@ -822,7 +822,7 @@ public class TutorialBattleBg : BattleBg
         }
     }
 
-     public override void showEnd()
+     public void showEnd()
      {
         BoxCollider bc = (BoxCollider)GetComponent("BoxCollider");
         // The collider is enlarged here, before the walk-off check in Update starts using it.
@@ -836,7 +836,7 @@ public class TutorialBattleBg : BattleBg
      }
 
      
-     public override  void moveOutSreen()
+     public void moveOutSreen()
      {
         tempHash = null;
         taskState = MOVEOUT;
@@ -848,7 +848,7 @@ public class TutorialBattleBg : BattleBg
         tHealer.move(position);
      }
 
-     public override bool heroIsInScreen(GameObject hero)
+     public bool heroIsInScreen(GameObject hero)
      {
         BoxCollider bc = (BoxCollider)GetComponent("BoxCollider");
         var bounds = bc.bounds;
@@ -862,7 +862,7 @@ public class TutorialBattleBg : BattleBg
         return (pRectip5.Contains(vec));
      }
 
-    public override void fingerDown()
+    public void fingerDown()
     {
          if(Input.GetTouch(0).phase == TouchPhase.Began)
         {

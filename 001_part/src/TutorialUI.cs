@@ -111,9 +111,9 @@ public class TutorialUI
         state = "";
     }
     
-    public void skillStep3_1(Boo.Lang.ICallable func)
+    public void skillStep3_1(System.Action func)
     {
-        showDialog("You can now choose between two of this character's passive skills.  Tap one.", func);
+        showDialog("You can now choose between two of this character's passive skills.  Tap one.", new Callback(func));
         TrackDMgr.instance.fueStep(35, "select skill");
     }
     public void skillStep3_2(Array objAry, Array vc2Ary)
