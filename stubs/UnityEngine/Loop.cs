@@ -37,7 +37,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; } = "";
-		public static string persistentDataPath { get { Directory.CreateDirectory(Host.persistentDataPath); return Host.persistentDataPath; } }
+		public static string persistentDataPath { get { string p = Path.GetFullPath(Host.persistentDataPath); Directory.CreateDirectory(p); return p; } }
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
 		public static void OpenURL(string url) { Host.openedUrls.Add(url); Debug.Log("OpenURL: " + url); }
@@ -60,7 +60,8 @@ namespace UnityEngine
 		internal static void Log(Exception e)
 		{
 			if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-			Console.Out.WriteLine("Exception: " + e);
+			string[] lines = ("Exception: " + e).Split('\n');
+			Console.Out.WriteLine(string.Join("\n", Array.FindAll(lines, l => !l.Contains(" System.Reflection.") && !l.Contains("InvokeStub_"))));
 		}
 
 		static MethodInfo[] Methods(Type t, string name)
@@ -198,7 +199,14 @@ namespace UnityEngine
 			if (Time.frameCount <= co.frame) return false;
 			if (co.wait is WaitForSeconds) return Time.time >= co.until;
 			if (co.wait is WWW) return ((WWW)co.wait).isDone;
+			if (co.wait is AsyncOperation) return pendingLevel == null;
 			return true;
+		}
+
+		static void Prune()
+		{
+			foreach (Coroutine r in routines) if (r.owner.dead) r.done = true;
+			routines.RemoveAll(r => r.done);
 		}
 
 		internal static void AddInvoke(MonoBehaviour mb, string name, float time, float rate)
@@ -211,6 +219,8 @@ namespace UnityEngine
 		{
 			if (o == null) return;
 			if (o is Transform) { Debug.LogError("Destroying the transform component is not permitted."); return; }
+			GameObject g = o as GameObject ?? (o is Component ? ((Component)o).go : null);
+			if (g != null && g.asset) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
 			if (!doomed.Contains(o)) doomed.Add(o);
 		}
 
@@ -238,7 +248,7 @@ namespace UnityEngine
 				foreach (GameObject x in all) { x.dead = true; scene.Remove(x); }
 			}
 			invokes.RemoveAll(i => i.mb.dead);
-			routines.RemoveAll(r => r.owner.dead);
+			Prune();
 		}
 
 		internal static Object Instantiate(Object original, bool place, Vector3 position, Quaternion rotation)
@@ -350,7 +360,7 @@ namespace UnityEngine
 			Physics.Triggers();
 			foreach (Coroutine co in routines.ToArray())
 				if (!co.done && !co.owner.dead && Ready(co)) Resume(co);
-			routines.RemoveAll(r => r.done || r.owner.dead);
+			Prune();
 			foreach (Inv i in invokes.ToArray())
 			{
 				if (!invokes.Contains(i) || i.mb.dead || Time.time < i.due) continue;
