@@ -87,17 +87,17 @@ namespace UnityEngine
 
 		internal static void EndFrame()
 		{
-			current = new Touch[0];
+			current = held && current.Length > 0 ? new Touch[] { new Touch { ph = TouchPhase.Stationary, pos = current[0].pos } } : new Touch[0];
 			down = up = false;
 			keysUp.Clear();
 		}
 
 		internal static void Reset()
 		{
+			held = false;
 			EndFrame();
 			queued.Clear();
 			queuedKeys.Clear();
-			held = false;
 			mouse = Vector3.zero;
 		}
 	}

@@ -28,7 +28,7 @@ namespace UnityEngine
 				if (Path.GetFileNameWithoutExtension(f) == name && !f.EndsWith(".meta")) return new TextAsset(File.ReadAllBytes(f)) { name = name };
 			return null;
 		}
-		public static void UnloadUnusedAssets() { }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 	}
 
 	public enum FullScreenMovieControlMode { Full }
