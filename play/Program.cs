@@ -1,8 +1,19 @@
-// The start: does Unity's part (builds scenes, runs frames, feeds input) and no more.
+// The start: does Unity's part (settings, the game server stand-in, scenes, frames, input) and no more.
+// dotnet run --project play [-- --server URL] [--data DIR] [--offline]; commands on standard input, one a line.
+using System;
+
 public static class Program
 {
 	public static int Main(string[] args)
 	{
+		Start.Boot(args);
+		string line;
+		while (!UnityEngine.Host.quit && (line = Console.ReadLine()) != null) {
+			string answer = Start.Do(line.Trim());
+			if (answer == null) break;
+			if (answer.Length > 0) Console.WriteLine(answer);
+		}
+		Start.Stop();
 		return 0;
 	}
 }

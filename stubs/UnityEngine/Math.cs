@@ -106,7 +106,7 @@ namespace UnityEngine
 
 	public struct Bounds
 	{
-		internal Vector3 center, size;
+		public Vector3 center, size;
 		internal Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = new Vector3(Math.Abs(size.x), Math.Abs(size.y), Math.Abs(size.z)); }
 		public Vector3 min { get { return Vector3.Sub(center, Vector3.Mul(size, 0.5f)); } }
 		public Vector3 max { get { return center + Vector3.Mul(size, 0.5f); } }

@@ -87,6 +87,7 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return comps.Find(c => type.IsInstanceOfType(c)); }
 		public Component GetComponent(string type) { return comps.Find(c => c.GetType().Name == type); }
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
+		public T[] GetComponents<T>() where T : Component { return comps.FindAll(c => c is T).ConvertAll(c => (T)c).ToArray(); }
 		public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value, true); }
 
 		public static GameObject Find(string name)

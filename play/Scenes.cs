@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+// The host's scene and prefab table: for each scene and prefab, its objects and the scripts on them, with the
+// inspector values a job needs (the engine stand-in gives every other Unity-object field a blank placeholder).
+// Scripts are named as strings, so a row stays while its script is not in the build yet.
+public static class Scenes
+{
+	public const string FIRST = "opening";
+
+	public static void Register()
+	{
+		Scene(FIRST, () => Obj("OpeningAnima", "OpeningAnima"));
+		Scene("initStaticData", () => Obj("InitStaticData", "InitStaticData", "trackPrb", Host.Prefab("TrackDMgr")));
+		Scene(GotoProxy.LOADING_ASSETS, () => {
+			Obj("InitGameData", "InitGameData", "gameDataXml", Text("gameData.xml"), "heroSkillList", Text("heroSkill.xml"),
+				"eftData", Text("effects.xml"), "planetAInfo", Text("levelconfig.json"), "dialogue", Text("dialogue.txt"),
+				"newsXml", Text("news.xml"), "gameConfig", Text("gameConfig.xml"), "cacheMgrPrb", Host.Prefab("CacheMgr"));
+			GameObject g = GameObject.Find("InitGameData");
+			foreach (string hero in new[] { "Tank", "Priest", "Marine", "Druida", "Druidb", "Cowboy", "Wizard", "Healer", "Trainer" })
+				Set(g.GetComponent("InitGameData"), "XML" + hero + "Act", Text("heroAnim.xml"), "XML" + hero + "Bone", Text("heroAnim.xml"));
+			Obj("loading", "loading");
+		});
+		Scene(GotoProxy.MAIN_MENU, () => {
+			Obj("mainScreenButton", "mainScreenButton");
+			Obj("MainBtnHandler", "MainBtnHandler");
+			Obj("InitHomeScreen", "InitHomeScreen");
+			Obj("yourTeam", "yourTeam");
+			Obj("difficultyBG", "difficultyBG");
+			Obj("NewsBar", "NewsBar");
+			Obj("saleGoToMerchant", "saleGoToMerchant");
+			Obj("IncentiveFB", "IncentiveFB");
+			Obj("OptionsMethods", "OptionsMethods");
+			Obj("MusicBtnHandler", "MusicBtnHandler");
+			Obj("MusicHandler", "MusicHandler");
+			Obj("StagingSwitch", "StagingSwitch");
+			Obj("NavMenu", "NavMenu");
+			Obj("TutorPanel", "TutorPanel");
+			Obj("BackButtonListener", "BackButtonListener");
+		});
+		Scene(GotoProxy.TUTORIAL, () => {
+			Obj("Tutorial", "Tutorial", "description", Text("tutorial.xml"));
+			Obj("TutorialBattleBg", "TutorialBattleBg");
+		});
+
+		Prefab("TrackDMgr", g => Add(g, "TrackDMgr"));
+		Prefab("CacheMgr", g => Add(g, "CacheMgr"));
+		Prefab("widgets/AlertView", g => Add(g, "AlertView"));
+	}
+
+	// Every scene holds the main camera and a loading icon (found by name by several screens).
+	static void Scene(string name, Action build)
+	{
+		Host.RegisterScene(name, () => {
+			Obj("Main Camera", "Camera").tag = "MainCamera";
+			Obj("loadingBg", null);
+			build();
+		});
+	}
+
+	static void Prefab(string name, Action<GameObject> build) { Host.RegisterPrefab(name, build); }
+
+	static GameObject Obj(string name, string script, params object[] fields)
+	{
+		GameObject g = new GameObject(name);
+		Component c = Add(g, script);
+		if (c != null) Set(c, fields);
+		return g;
+	}
+
+	static Component Add(GameObject g, string script)
+	{
+		Type t = script == null ? null : AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Game" || a.GetName().Name == "Stubs")
+			.Select(a => a.GetType(script) ?? a.GetType("UnityEngine." + script)).FirstOrDefault(x => x != null);
+		return t == null ? null : g.AddComponent(t);
+	}
+
+	static void Set(Component c, params object[] fields)
+	{
+		for (int i = 0; i + 1 < fields.Length; i += 2)
+			c.GetType().GetField((string)fields[i], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).SetValue(c, fields[i + 1]);
+	}
+
+	static TextAsset Text(string file) { return new TextAsset(File.ReadAllText(Path.Combine(Start.dataDir, file))); }
+}
