@@ -86,6 +86,14 @@ public class Character : MonoBehaviour
 
 	// Sets the real values from data.
 	protected virtual void initProperty() {
+		maxHp = data.maxHp;
+		realAtk = data.attack;
+		realDef = data.defense;
+		realCStk = data.cstk;
+		realMspd = data.moveSpeed;
+		realAspd = data.attackSpeed;
+		if (data.range > 0)
+			atkRange = data.range;
 	}
 
 	// Enters the list of characters on the field; leaveField leaves it.

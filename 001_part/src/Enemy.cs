@@ -3,21 +3,12 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// An enemy on the field, known to EnemyMgr while alive. Its values come from its CharacterData.
+/// An enemy on the field, known to EnemyMgr while alive.
 /// </summary>
 [Serializable]
 public class Enemy : Character
 {
 	private string enemyKey;
-
-	protected override void initProperty() {
-		maxHp = data.hp;
-		realAtk = data.atk;
-		realDef = data.def;
-		realCStk = data.cstk;
-		realMspd = data.mspd;
-		realAspd = data.aspd;
-	}
 
 	protected override void joinField() {
 		if (enemyKey == null)

@@ -39,17 +39,14 @@ public class Hero : Character
 	}
 
 	protected override void initProperty() {
-		HeroData heroData = (HeroData)data;
-		maxHp = heroData.maxHp;
-		realMspd = heroData.moveSpeed;
-		realAspd = heroData.attackSpeed;
-		reCalctAtkAndDef();
+		base.initProperty();
+		displayAtk = realAtk;
 	}
 
+	// Attack and defense again after a change of equipment.
 	public virtual void reCalctAtkAndDef() {
-		HeroData heroData = (HeroData)data;
-		realAtk = heroData.attack + heroData.getWeaponValue();
-		realDef = heroData.defense + heroData.getArmorValue();
+		realAtk = data.attack;
+		realDef = data.defense;
 		displayAtk = realAtk;
 	}
 

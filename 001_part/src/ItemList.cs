@@ -163,9 +163,21 @@ public class ItemList : MonoBehaviour
 		}
 	}
 
-	// The weapon, armor and two trinkets the hero wears, null where none.
+	// The weapon, armor and two trinkets the hero wears, null where none, read from its saved
+	// form such as "Weapons_1015|Trinkets1_9801".
 	private EquipData[] getWornItems(HeroData hero) {
-		return new EquipData[4];
+		string[] slotNames = new string[] { EquipData.WEAPON, EquipData.ARMOR, EquipData.TRINKET1, EquipData.TRINKET2 };
+		EquipData[] worn = new EquipData[slotNames.Length];
+		foreach (string part in hero.equipmToString().Split('|')) {
+			int cut = part.LastIndexOf('_');
+			int slot = cut < 0 ? -1 : System.Array.IndexOf(slotNames, part.Substring(0, cut));
+			EquipData equipD = slot < 0 ? null : EquipFactory.lib[UnityScript.Lang.UnityBuiltins.parseInt(part.Substring(cut + 1))] as EquipData;
+			if (equipD != null) {
+				worn[slot] = equipD.clone();
+				worn[slot].state = EquipData.STATE_ENUM.EQUIPPED;
+			}
+		}
+		return worn;
 	}
 
 	private GameObject createItem(EquipData equipD, GameObject slot, int index) {

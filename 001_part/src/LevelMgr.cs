@@ -42,19 +42,15 @@ public class LevelMgr
 		return null;
 	}
 
-	// True when the level is known and the prefab of every enemy in its waves is at hand.
+	// True when the level is known and every resource that must be on the device is cached.
 	public static bool checkLevelResource(int level, string planet) {
-		Hashtable entry = getLevelInfo(level, planet);
-		if (entry == null)
+		if (getLevelInfo(level, planet) == null)
 			return false;
-		ArrayList waves = entry["waves"] as ArrayList;
-		if (waves == null)
+		if (CacheMgr.mustBeData == null)
 			return true;
-		foreach (object wave in waves) {
-			foreach (object enemyType in (ArrayList)wave) {
-				if (CacheMgr.getHeroPrb((string)enemyType) == null)
-					return false;
-			}
+		foreach (DictionaryEntry res in CacheMgr.mustBeData) {
+			if (!CacheMgr.isSaveToLocal((string)res.Key, res.Value + string.Empty, false))
+				return false;
 		}
 		return true;
 	}

@@ -44,7 +44,7 @@ public class PlaneAlert : MonoBehaviour {
 
 	public virtual void ok() {
 		if (okHandler != null)
-			okHandler();
+			okHandler.Call(new object[0]);
 		close();
 	}
 
