@@ -3,8 +3,9 @@ using System.Xml;
 
 /// <summary>
 /// Reads the animation files. An act file gives each action its length in frames
-/// (&lt;action name="Attack" frames="24"/&gt;); a bone file names the parts the actions move
-/// (&lt;part name="head"/&gt;). The effect data holds the same two lists under eftAct and eftBone.
+/// (&lt;action name="Attack" frames="24"/&gt;) and its root the frames a second (fps); a bone file
+/// names the parts the actions move (&lt;part name="head"/&gt;). The effect data holds the same two
+/// lists under eftAct and eftBone.
 /// </summary>
 [System.Serializable]
 public class AnimaFileMgr
@@ -12,6 +13,9 @@ public class AnimaFileMgr
 	// hero type (DRUID as DRUIDA and DRUIDB) -> (action name -> frames)
 	[System.NonSerialized]
 	public static Hashtable heroActHash = new Hashtable();
+	// hero type -> frames a second
+	[System.NonSerialized]
+	public static Hashtable heroFpsHash = new Hashtable();
 	// hero type -> part names
 	[System.NonSerialized]
 	public static Hashtable heroBoneHash = new Hashtable();
@@ -30,7 +34,12 @@ public class AnimaFileMgr
 	}
 
 	public static void initHeroActData(string type, string xml) {
-		heroActHash[type] = readActs(loadNodes(xml));
+		XmlDocument doc = new XmlDocument();
+		doc.LoadXml(xml);
+		XmlAttribute fps = doc.DocumentElement.Attributes["fps"];
+		if (fps != null)
+			heroFpsHash[type] = UnityScript.Lang.UnityBuiltins.parseFloat(fps.Value);
+		heroActHash[type] = readActs(doc.DocumentElement.ChildNodes);
 	}
 
 	public static void initHeroBoneData(string type, string xml) {
@@ -42,6 +51,12 @@ public class AnimaFileMgr
 		Hashtable acts = type == null ? null : (Hashtable)heroActHash[type];
 		object frames = acts == null ? null : acts[actName];
 		return frames == null ? 0 : (int)frames;
+	}
+
+	// Frames a second of a hero type's actions; 0 when its file does not say.
+	public static float getFps(string type) {
+		object fps = type == null ? null : heroFpsHash[type];
+		return fps == null ? 0 : (float)fps;
 	}
 
 	private static XmlNodeList loadNodes(string xml) {

@@ -61,6 +61,7 @@ public class ItemList : MonoBehaviour
 
 	private int pageStart;
 	private Weapon_Item picked;
+	private bool isHeroChanged;
 
 	public virtual void Awake() {
 		isLuchtaigh = false;
@@ -91,6 +92,10 @@ public class ItemList : MonoBehaviour
 	}
 
 	public virtual void Update() {
+		if (isHeroChanged && ButtonEven.heroData != null) {
+			isHeroChanged = false;
+			createHeroEquipObj(ButtonEven.heroData);
+		}
 		if (DragObj.dragObj_WeaponItem == picked)
 			return;
 		picked = DragObj.dragObj_WeaponItem;
@@ -105,8 +110,12 @@ public class ItemList : MonoBehaviour
 		creteEquipObj(pageStart);
 	}
 
+	// The hero's slots are emptied at once, before the armory frames put what they hold on the
+	// hero now shown; Update fills them for that hero.
 	public virtual void onSelectHero(Message msg) {
-		createHeroEquipObj(getHeroData((string)msg.data));
+		foreach (GameObject slot in heroSlots())
+			clearSlot(slot, null);
+		isHeroChanged = true;
 	}
 
 	// Builds the page of six that starts at index start.
@@ -147,10 +156,15 @@ public class ItemList : MonoBehaviour
 		isLuchtaigh = true;
 	}
 
-	// Puts the hero's worn items in the four slots of the hero.
-	private void createHeroEquipObj(HeroData hero) {
+	// The weapon, armor and two trinket slots of the hero shown.
+	private GameObject[] heroSlots() {
 		HeroBodys body = herobody[0];
-		GameObject[] slots = new GameObject[] { body.weapon, body.armosr, body.trinkets1, body.trinkets2 };
+		return new GameObject[] { body.weapon, body.armosr, body.trinkets1, body.trinkets2 };
+	}
+
+	// Puts the hero's worn items in its slots.
+	private void createHeroEquipObj(HeroData hero) {
+		GameObject[] slots = heroSlots();
 		EquipData[] worn = getWornItems(hero);
 		allObjList = new UnityScript.Lang.Array();
 		for (int i = 0; i < slots.Length; i++) {

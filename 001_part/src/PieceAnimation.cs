@@ -9,6 +9,7 @@ using UnityEngine;
 [Serializable]
 public class PieceAnimation : MonoBehaviour
 {
+	// Frames a second where the animation files do not say.
 	public static float FRAME_RATE = 30f;
 	// Length of an action the animation files do not name (enemy models have no files).
 	public static int DEFAULT_FRAMES = 30;
@@ -31,6 +32,7 @@ public class PieceAnimation : MonoBehaviour
 	private string animaName;
 	private int frame;
 	private int frameCount;
+	private float fps;
 	private float frameTime;
 	private bool isPlaying;
 
@@ -53,6 +55,9 @@ public class PieceAnimation : MonoBehaviour
 		frameCount = AnimaFileMgr.getActFrames(animaType, name);
 		if (frameCount <= 0)
 			frameCount = DEFAULT_FRAMES;
+		fps = AnimaFileMgr.getFps(animaType);
+		if (fps <= 0)
+			fps = FRAME_RATE;
 		isPlaying = true;
 	}
 
@@ -63,7 +68,7 @@ public class PieceAnimation : MonoBehaviour
 	public virtual void Update() {
 		if (!isPlaying)
 			return;
-		frameTime += Time.deltaTime * FRAME_RATE;
+		frameTime += Time.deltaTime * fps;
 		while (isPlaying && frameTime >= 1) {
 			frameTime -= 1;
 			frame++;
