@@ -11,7 +11,7 @@ public class difficultyButtonMethods : MonoBehaviour {
 	public GameObject difficultyButton;
 	public SpriteText currentDifficultyText;
 	// One a difficulty, from Normal.
-	public GameObject[] difficultySelections;
+	public GameObject[] difficultySelections = new GameObject[0];
 
 	public virtual void Start() {
 		setCurrentDifficultyText();
