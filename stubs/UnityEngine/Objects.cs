@@ -85,7 +85,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type) { return Attach((Component)Activator.CreateInstance(type, true)); }
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return comps.Find(c => type.IsInstanceOfType(c)); }
-		public Component GetComponent(string type) { return comps.Find(c => c.GetType().Name == type); }
+		public Component GetComponent(string type) { return comps.Find(c => { for (Type t = c.GetType(); t != null; t = t.BaseType) if (t.Name == type) return true; return false; }); }
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public T[] GetComponents<T>() where T : Component { return comps.FindAll(c => c is T).ConvertAll(c => (T)c).ToArray(); }
 		public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value, true); }

@@ -1,0 +1,30 @@
+using Xunit;
+
+// Job 1: start and load.
+public class StartTests
+{
+	[Fact]
+	public void NewPlayerGoesToTheTutorialThenToTheMainMenuWithTheSameGuestId()
+	{
+		string save = Play.NewSave();
+		string first = Play.Run(save, "wait 5;show");
+		Assert.Contains("get guest id: {\"id\":1}", first);
+		Assert.Contains("scene tutorial", first);
+
+		string again = Play.Run(save, "wait 5;show");
+		Assert.DoesNotContain("get guest id", again);
+		Assert.Contains("UserInfo.instance.getID()-> 1", again);
+		Assert.Contains("scene mainMenu", again);
+
+		string offline = Play.Run(save, "wait 5;show", "--offline");
+		Assert.Contains("scene mainMenu", offline);
+	}
+
+	[Fact]
+	public void OfflineWithNoCachedConfigShowsTheAlert()
+	{
+		string output = Play.Run(Play.NewSave(), "wait 5;show", "--offline");
+		Assert.Contains("infoTxt: Download game config file fail. Please restart game!", output);
+		Assert.Contains("scene loadingAssets", output);
+	}
+}
