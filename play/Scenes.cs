@@ -7,7 +7,7 @@ using UnityEngine;
 // The host's scene and prefab table: for each scene and prefab, its objects and the scripts on them, with the
 // inspector values a job needs (the engine stand-in gives every other Unity-object field a blank placeholder).
 // Scripts are named as strings, so a row stays while its script is not in the build yet.
-public static class Scenes
+public static partial class Scenes
 {
 	public const string FIRST = "opening";
 
@@ -24,27 +24,15 @@ public static class Scenes
 				Set(g.GetComponent("InitGameData"), "XML" + hero + "Act", Text("heroAnim.xml"), "XML" + hero + "Bone", Text("heroAnim.xml"));
 			Obj("loading", "loading");
 		});
-		Scene(GotoProxy.MAIN_MENU, () => {
-			Obj("mainScreenButton", "mainScreenButton");
-			Obj("MainBtnHandler", "MainBtnHandler");
-			Obj("InitHomeScreen", "InitHomeScreen");
-			Obj("yourTeam", "yourTeam");
-			Obj("difficultyBG", "difficultyBG");
-			Obj("NewsBar", "NewsBar");
-			Obj("saleGoToMerchant", "saleGoToMerchant");
-			Obj("IncentiveFB", "IncentiveFB");
-			Obj("OptionsMethods", "OptionsMethods");
-			Obj("MusicBtnHandler", "MusicBtnHandler");
-			Obj("MusicHandler", "MusicHandler");
-			Obj("StagingSwitch", "StagingSwitch");
-			Obj("NavMenu", "NavMenu");
-			Obj("TutorPanel", "TutorPanel");
-			Obj("BackButtonListener", "BackButtonListener");
-		});
-		Scene(GotoProxy.TUTORIAL, () => {
-			Obj("Tutorial", "Tutorial", "description", Text("tutorial.xml"));
-			Obj("TutorialBattleBg", "TutorialBattleBg");
-		});
+		Scene(GotoProxy.MAIN_MENU, () => { MenuObjects(); MerchantInMenu(); FriendsInMenu(); });
+		Scene(GotoProxy.COMBINED_ARMORY, () => { ArmoryObjects(); HeroesObjects(); });
+		Battle();
+		Tutorial();
+		Map();
+		Armory();
+		Heroes();
+		Merchant();
+		Friends();
 
 		Prefab("TrackDMgr", g => Add(g, "TrackDMgr"));
 		Prefab("CacheMgr", g => Add(g, "CacheMgr"));
