@@ -12,6 +12,14 @@ public static class Play
 		return dir;
 	}
 
+	// A save whose first start (guest id, tutorial) is behind it: the next start goes to the main menu.
+	public static string Returning()
+	{
+		string save = NewSave();
+		Run(save, "wait 5");
+		return save;
+	}
+
 	public static string Run(string save, string commands, string options = "")
 	{
 		ProcessStartInfo p = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Play.dll") + "\" --data \"" + save + "\" " + options);
