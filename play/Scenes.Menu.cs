@@ -8,7 +8,7 @@ public static partial class Scenes
 		Obj("mainScreenButton", "mainScreenButton");
 		Obj("MainBtnHandler", "MainBtnHandler");
 		Obj("InitHomeScreen", "InitHomeScreen");
-		Obj("yourTeam", "yourTeam");
+		YourTeam();
 		Obj("difficultyBG", "difficultyBG");
 		Obj("OptionsMethods", "OptionsMethods");
 		Obj("MusicBtnHandler", "MusicBtnHandler");

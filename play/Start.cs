@@ -115,7 +115,8 @@ public static class Start
 			MethodInfo m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
 				.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
 			if (m == null) continue;
-			object[] a = arg == null ? new object[0] : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
+			Type t = arg == null ? null : m.GetParameters()[0].ParameterType;
+			object[] a = arg == null ? new object[0] : new[] { typeof(System.Collections.ICollection).IsAssignableFrom(t) ? MiniJSON.jsonDecode(arg) : Convert.ChangeType(arg, t, System.Globalization.CultureInfo.InvariantCulture) };
 			object r = m.Invoke(c, a);
 			if (r is System.Collections.IEnumerator) c.StartCoroutine((System.Collections.IEnumerator)r);
 			Host.Step();
