@@ -98,6 +98,18 @@ public static partial class Scenes
 	{
 		GameObject g = HChild(parent, "SkillTreePanel", "SkillTreePanel");
 		Component t = g.GetComponent("SkillTreePanel");
+		GameObject learn = HChild(g, "learnSkillPanel", "LearnInfoPanel", 0, 0, -300), chip = HChild(g, "buyChip", null), prompt = HChild(g, "promptBg", "PromptPanel", 0, 0, -400);
+		Component name = HText(g, "skillName", 200, 200), text = HText(g, "skillDescription", 200, 150), open = HBtn(g, "openLearnPanelBtn", null, "", 300, -250);
+		Set(learn.GetComponent("LearnInfoPanel"), "learnBtnInfo", HBtn(learn, "learnBtn", null, ""), "fastLearnBtnInfo", HBtn(learn, "fastLearnBtn", null, ""), "learnlableInfo", HText(learn, "learnInfo"));
+		Set(prompt.GetComponent("PromptPanel"), "infoTxt", HText(prompt, "promptInfo"), "okBtn", HBtn(prompt, "promptOkBtn", null, ""),
+			"yesBtn", HBtn(prompt, "promptYesBtn", null, ""), "noBtn", HBtn(prompt, "promptNoBtn", null, ""));
+		HBtn(chip, "buyChipBtn", null, "");
+		Set(t, "heroName", HText(g, "skillHeroName"), "SkillNameLable", name, "SkillDescriptionLable", text, "openLearnPanelBtn", open.gameObject,
+			"cancelBtn", HBtn(learn, "cancelBtn", null, "").gameObject, "LearnBtn", learn.transform.Find("learnBtn").gameObject, "FastLearnBtn", learn.transform.Find("fastLearnBtn").gameObject,
+			"learnSkillPanel", learn, "buyChip", chip, "buyChip_credits", HText(chip, "buyChipCredits"), "promptBg", prompt,
+			"learnPanel_coins", HText(learn, "learnCoins"), "learnPanel_credits", HText(learn, "learnCredits"),
+			"Lock", Host.Prefab("skillTree/Lock"), "progressLable", Host.Prefab("skillTree/progressLable"), "highL", Host.Prefab("skillTree/highL"),
+			"learnTimePrb", Host.Prefab("skillTree/learnTime"), "learnProgressBgPrb", Host.Prefab("skillTree/learnProgressBg"));
 		GameObject[] panels = new GameObject[heroOrder.Length];
 		for (int h = 0; h < panels.Length; h++) {
 			string type = heroOrder[h];
@@ -110,26 +122,17 @@ public static partial class Scenes
 					Add(icon, "PackedSprite");
 					// Deep, so taps reach the panel wherever it sits along z.
 					icon.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1000);
-					Set(icon.GetComponent("SkillTreeIcon"), "id", type + (2 * k + j + 1), "skD", new SkillTreeData(0, null, null, null, 0, 0, 0, false), "currentHeroData", new HeroData());
+					// The panel's overlays and labels, which init hands out again; skD and currentHeroData as Unity's serializer leaves them.
+					Set(icon.GetComponent("SkillTreeIcon"), "id", type + (2 * k + j + 1), "skD", new SkillTreeData(0, null, null, null, 0, 0, 0, false), "currentHeroData", new HeroData(),
+						"SkillNameLable", name, "SkillDescriptionLable", text, "lvLock", Host.Prefab("skillTree/Lock"), "highL", Host.Prefab("skillTree/highL"), "tempGameObject", icon,
+						"progressLable", Host.Prefab("skillTree/progressLable"), "progressLableInfo", Host.Prefab("skillTree/progressLable").GetComponent("SpriteText"), "openLearnPanelBtn", open.gameObject);
 				}
 				Set(pair.GetComponent("SkillToggle"), "firstSkill", icons[2 * k], "secondSkill", icons[2 * k + 1]);
 			}
 			Set(panels[h].GetComponent("HeroSkills"), "type", type, "icons", icons);
 			Set(t, type.ToLower() + "SkillsIcon", HChild(g, type.ToLower() + "SkillsIcon", "PackedSprite"));
 		}
-		GameObject learn = HChild(g, "learnSkillPanel", "LearnInfoPanel", 0, 0, -300), chip = HChild(g, "buyChip", null), prompt = HChild(g, "promptBg", "PromptPanel", 0, 0, -400);
-		Set(learn.GetComponent("LearnInfoPanel"), "learnBtnInfo", HBtn(learn, "learnBtn", null, ""), "fastLearnBtnInfo", HBtn(learn, "fastLearnBtn", null, ""), "learnlableInfo", HText(learn, "learnInfo"));
-		Set(prompt.GetComponent("PromptPanel"), "infoTxt", HText(prompt, "promptInfo"), "okBtn", HBtn(prompt, "promptOkBtn", null, ""),
-			"yesBtn", HBtn(prompt, "promptYesBtn", null, ""), "noBtn", HBtn(prompt, "promptNoBtn", null, ""));
-		HBtn(chip, "buyChipBtn", null, "");
-		Set(t, "HeroSkillsArray", panels, "currentSkillsPanel", panels[0], "currentSkillsPanelInfo", panels[0].GetComponent("HeroSkills"),
-			"heroName", HText(g, "skillHeroName"), "SkillNameLable", HText(g, "skillName", 200, 200), "SkillDescriptionLable", HText(g, "skillDescription", 200, 150),
-			"openLearnPanelBtn", HBtn(g, "openLearnPanelBtn", null, "", 300, -250, 0).gameObject, "cancelBtn", HBtn(learn, "cancelBtn", null, "").gameObject,
-			"LearnBtn", learn.transform.Find("learnBtn").gameObject, "FastLearnBtn", learn.transform.Find("fastLearnBtn").gameObject,
-			"learnSkillPanel", learn, "buyChip", chip, "buyChip_credits", HText(chip, "buyChipCredits"), "promptBg", prompt,
-			"learnPanel_coins", HText(learn, "learnCoins"), "learnPanel_credits", HText(learn, "learnCredits"),
-			"Lock", Host.Prefab("skillTree/Lock"), "progressLable", Host.Prefab("skillTree/progressLable"), "highL", Host.Prefab("skillTree/highL"),
-			"learnTimePrb", Host.Prefab("skillTree/learnTime"), "learnProgressBgPrb", Host.Prefab("skillTree/learnProgressBg"));
+		Set(t, "HeroSkillsArray", panels, "currentSkillsPanel", panels[0], "currentSkillsPanelInfo", panels[0].GetComponent("HeroSkills"));
 		Set(HeroList(parent), "isSkillScene", true);
 	}
 

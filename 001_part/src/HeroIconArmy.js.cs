@@ -387,6 +387,7 @@ public class HeroListPanel : MonoBehaviour
 	
 	public virtual void OnEnable()
 	{
+		selectedNum = 0;
 		HeroIconArmy doc = null;
 		foreach (GameObject ob in icons) {
 			doc = (HeroIconArmy)ob.GetComponent("HeroIconArmy");
