@@ -657,7 +657,7 @@ public class TeamDragManager : MonoBehaviour {
                     }
                 }
             }
-            charDisplay = (GameObject)Instantiate(prefabArray[c], new Vector3(2000, 2000, 0), classDescriptionAvatarAnchor.transform.rotation);
+            charDisplay = (GameObject)Instantiate(CacheMgr.getHeroPrb(t.type), new Vector3(2000, 2000, 0), classDescriptionAvatarAnchor.transform.rotation);
             currentDisplayingHeroOffset = c;
             Invoke("moveCharToAnchor", 0.1f);
             classNameText.Text = t.nickName;
@@ -693,7 +693,7 @@ public class TeamDragManager : MonoBehaviour {
                     }
                 }
             }
-            charDisplay = (GameObject)Instantiate(prefabArray[c], new Vector3(2000, 2000, 0), classDescriptionAvatarAnchor.transform.rotation);
+            charDisplay = (GameObject)Instantiate(CacheMgr.getHeroPrb(t.type), new Vector3(2000, 2000, 0), classDescriptionAvatarAnchor.transform.rotation);
             currentDisplayingHeroOffset = c;
             Invoke("moveCharToAnchor", 0.1f);
             classNameText.Text = t.nickName;

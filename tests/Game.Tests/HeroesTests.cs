@@ -125,6 +125,15 @@ public class HeroesTests
 		Assert.Equal(new[] { "TANK", "WIZARD" }, Selected(save));
 	}
 
+	// Paging through the hired heroes shows each with its own avatar, whatever order the hero list has.
+	[Fact]
+	public void PagingThroughTheTeamShowsEachHeroWithItsAvatar()
+	{
+		string output = Play.Run(Play.Returning(), Team + "tap MARINE;wait 1;tap nextHiredButton;wait 1;show");
+		Assert.Contains("classNameText: Healbot", output);
+		Assert.Equal("HEALER", Regex.Matches(output, "^(\\w+)\\(Clone\\)$", RegexOptions.Multiline).Last().Groups[1].Value);
+	}
+
 	// Too poor, a locked level, a later skill before the sixth: a prompt or an alert, and nothing is spent.
 	[Fact]
 	public void SkillsAndHiresThatCannotBeHadSayWhy()
