@@ -83,13 +83,13 @@ public class HeroesTests
 		string save = Play.Returning();
 		string learn = Play.Run(save, Skills + "tap MARINE2;wait 1;tap openLearnPanelBtn;wait 1;show;tap yesBtn;wait 1;show;tap learnBtn;wait 1;show;send CombinedArmoryManager toArmoryScene;wait 1");
 		Assert.Contains("infoTxt: You can either use this skill or Space Cadet's March, but not both. Learn this skill anyway?", learn);
-		Assert.Contains("learnInfo: This skill will take 3 Seconds to learn.", learn);
+		Assert.Contains("learnInfo: This skill will take 5 Seconds to learn.", learn);
 		Assert.Contains("learnCoins: 200", learn);
 		Assert.Contains("buyChipCredits: 2", learn);
 		Assert.Equal(800, Saved(save).GetProperty("coins").GetInt32());
 		Assert.Equal("[\"Space Cadet's March\"]", Hero(save, "MARINE").GetProperty("skList").GetRawText());
 
-		Thread.Sleep(4000);
+		Thread.Sleep(6000);
 		string later = Play.Run(save, Skills + "tap HEALER;wait 1;show;tap HEALER2;wait 1;tap openLearnPanelBtn;wait 1;tap yesBtn;wait 1;tap fastLearnBtn;wait 1;show;"
 			+ "tap HEALER1;wait 1;send CombinedArmoryManager toArmoryScene;wait 1");
 		Assert.Contains("skillHeroName: Healbot", later);
