@@ -3,7 +3,7 @@ using UnityEngine;
 public static partial class Scenes
 {
 	// UserInfo.heroDataList's order; the hero lists show the heroes in it.
-	static readonly string[] heroOrder = { "MARINE", "HEALER", "TANK", "WIZARD", "COWBOY", "TRAINER", "PRIEST", "DRUID" };
+	static readonly string[] heroListOrder = { "MARINE", "HEALER", "TANK", "WIZARD", "COWBOY", "TRAINER", "PRIEST", "DRUID" };
 
 	// The heroes' prefabs: the hire popups and team slots (hireHeroes/hireHeroes), and the skill tree's overlays.
 	static void Heroes()
@@ -49,6 +49,7 @@ public static partial class Scenes
 	static void HireHeroes(Component t, Component list, Component icon)
 	{
 		GameObject g = t.gameObject;
+		// The four slots where TeamDragManager puts the avatars; far along z, so any nearer collider takes a tap first.
 		int[] x = { -287, -92, 105, 309 };
 		for (int i = 0; i < 4; i++) {
 			GameObject can = HChild(g, "collider" + i, null, x[i], -172, 500);
@@ -79,9 +80,9 @@ public static partial class Scenes
 		Component tdm = Add(HChild(parent, "hireHeroes", null), "TeamDragManager");
 		GameObject g = HChild(parent, "heroListPanel", "HeroListPanel");
 		Component list = g.GetComponent("HeroListPanel");
-		GameObject[] icons = new GameObject[heroOrder.Length];
+		GameObject[] icons = new GameObject[heroListOrder.Length];
 		for (int i = 0; i < icons.Length; i++) {
-			string type = heroOrder[i];
+			string type = heroListOrder[i];
 			icons[i] = HChild(g, type, "HeroIconArmy", -350 + 100 * i, 150, 0);
 			icons[i].AddComponent<BoxCollider>().size = new Vector3(90, 140, 10);
 			Set(icons[i].GetComponent("HeroIconArmy"), "heroType", type, "levelLable", HChild(icons[i], type + "Lv", "SpriteText"), "heroListPanel", list,
@@ -110,9 +111,9 @@ public static partial class Scenes
 			"learnPanel_coins", HText(learn, "learnCoins"), "learnPanel_credits", HText(learn, "learnCredits"),
 			"Lock", Host.Prefab("skillTree/Lock"), "progressLable", Host.Prefab("skillTree/progressLable"), "highL", Host.Prefab("skillTree/highL"),
 			"learnTimePrb", Host.Prefab("skillTree/learnTime"), "learnProgressBgPrb", Host.Prefab("skillTree/learnProgressBg"));
-		GameObject[] panels = new GameObject[heroOrder.Length];
+		GameObject[] panels = new GameObject[heroListOrder.Length];
 		for (int h = 0; h < panels.Length; h++) {
-			string type = heroOrder[h];
+			string type = heroListOrder[h];
 			panels[h] = HChild(parent, type + "Skills", "HeroSkills", 105, 511, -196);
 			GameObject[] icons = new GameObject[12];
 			for (int k = 0; k < 6; k++) {
