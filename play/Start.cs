@@ -60,6 +60,7 @@ public static class Start
 		switch (w[0]) {
 		case "frames": Host.Frames(int.Parse(w[1])); return "";
 		case "wait": Host.Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
+		case "sleep": System.Threading.Thread.Sleep((int)(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture) * 1000)); return "";
 		case "tap": return Tap(Find(w[1]));
 		case "drag": return Drag(Find(w[1]), Find(w[2]));
 		case "send": return Send(Find(w[1]), w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);

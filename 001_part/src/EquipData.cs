@@ -122,8 +122,8 @@ public class EquipData
 	}
 
 	/// <summary>
-	/// Pays getLvUpMoney in coins and takes on the next level's data, repaired. Does nothing
-	/// without a next level or enough coins.
+	/// Pays getLvUpMoney in coins and takes on the next level's data, repaired, and saves the bag and
+	/// the heroes' equipment. Does nothing without a next level or enough coins.
 	/// </summary>
 	public virtual void levelUp()
 	{
@@ -146,6 +146,8 @@ public class EquipData
 		repairTotalTime = next.repairTotalTime;
 		repairStartTime = 0;
 		desc = next.desc;
+		UserInfo.instance.savePackage();
+		UserInfo.instance.saveAllheroes();
 	}
 
 	public virtual string getQName()
