@@ -33,7 +33,6 @@ public static partial class Scenes
 		});
 
 		Scene(GotoProxy.ARMORY, () => {
-			GameObject.Find("Main Camera").transform.position = new Vector3(0, 0, -600);
 			GameObject root = new GameObject("armory");
 			string[] types = { "WIZARD", "MARINE", "TRAINER", "PRIEST", "HEALER", "COWBOY" };
 			GameObject[] bodies = new GameObject[types.Length];
@@ -44,10 +43,8 @@ public static partial class Scenes
 			GameObject[] pages = new GameObject[4], cells = new GameObject[24];
 			for (int p = 0; p < 4; p++) {
 				pages[p] = ArmoryPart(root, "bagPage" + p, p == 0 ? 254.085f : -1000, 0, null, 0);
-				for (int i = 0; i < 6; i++) {
-					cells[p * 6 + i] = ArmoryPart(pages[p], "cell" + (p * 6 + i), 0, 0, "Bag", 90, "Bag");
-					cells[p * 6 + i].transform.localPosition = new Vector3(-150 + 100 * (i % 3), i < 3 ? 60 : -50, 0);
-				}
+				for (int i = 0; i < 6; i++)
+					cells[p * 6 + i] = ArmoryPart(pages[p], "cell" + (p * 6 + i), -150 + 100 * (i % 3), i < 3 ? 60 : -50, "Bag", 90, "Bag");
 			}
 			string[] slots = { "oldWeapon", "oldArmor", "oldTrinket" };
 			for (int i = 0; i < 3; i++)
@@ -71,9 +68,9 @@ public static partial class Scenes
 	// COMBINED_ARMORY: the armory sub-screen ("A").
 	static void ArmoryObjects()
 	{
-		GameObject.Find("Main Camera").transform.position = new Vector3(0, 0, -600);
-
+		// 600 in front of the camera, where a dragged item goes.
 		GameObject root = new GameObject("armoryObjects");
+		root.transform.position = new Vector3(0, 0, 600);
 		Obj("CombinedArmoryManager", "CombinedArmoryManager", "armoryObjects", root);
 		ArmoryPart(root, "inArmory", -150, 0, "inArmory", 0);
 		ArmoryPart(root, "inItemFrame", 120, 0, "inItemFrame", 0);
@@ -86,7 +83,7 @@ public static partial class Scenes
 		GameObject[] bags = new GameObject[6];
 		for (int i = 0; i < 6; i++) {
 			bags[i] = ArmoryPart(root, "bag" + i, 20 + 100 * (i % 3), i < 3 ? 60 : -50, "Bag", 90);
-			ArmoryPart(bags[i], "bagItem", 0, 0, null, 0, "PackedSprite").transform.localPosition = Vector3.zero;
+			ArmoryPart(bags[i], "bagItem", 0, 0, null, 0, "PackedSprite");
 		}
 		GameObject itemList = ArmoryPart(root, "ItemList", 0, 0, null, 0, "ItemList", "itemPrb", Host.Prefab("armory/item"), "bagSlots", bags);
 		GameObject drag = ArmoryPart(root, "DragObj", 0, 0, null, 0, "DragObj");
@@ -112,12 +109,12 @@ public static partial class Scenes
 			"sArrow", arrows, "lvText", System.Array.ConvertAll(ArmoryParts(root, "classLv", 3), g => g.AddComponent<SpriteText>()), "hideIcon", new GameObject[0]);
 	}
 
-	// An object under parent at (x, y), tagged, with a box collider of that size (none for 0) and a script.
+	// An object at (x, y) on its parent, tagged, with a box collider of that size (none for 0) and a script.
 	static GameObject ArmoryPart(GameObject parent, string name, float x, float y, string tag, float size, string script = null, params object[] fields)
 	{
 		GameObject g = Obj(name, script, fields);
 		g.transform.parent = parent.transform;
-		g.transform.position = new Vector3(x, y, 0);
+		g.transform.localPosition = new Vector3(x, y, 0);
 		if (tag != null) g.tag = tag;
 		if (size > 0) g.AddComponent<BoxCollider>().size = new Vector3(size, size, 1);
 		return g;
@@ -126,7 +123,7 @@ public static partial class Scenes
 	// The hero icons, in the given order, on their list panel (added after them: it starts the first one).
 	static Component ArmoryIcons(GameObject root, string[] types, out GameObject[] icons)
 	{
-		GameObject panel = ArmoryPart(root, "heroListPanel", 0, 230, null, 0);
+		GameObject panel = ArmoryPart(root, "heroListPanel", 0, 0, null, 0);
 		icons = new GameObject[types.Length];
 		for (int i = 0; i < types.Length; i++) {
 			GameObject label = new GameObject("levelLable");

@@ -122,9 +122,9 @@ public class ArmoryFrame : MonoBehaviour {
 				if (type == "Weapons") {
 					hero.changeWeapon(eds.equipDs.graphicsID);
 				}
-				hero.reCalctAtkAndDef();
 			}
 		}
+		hero.reCalctAtkAndDef();
 	}
 	
 	public void Main () {

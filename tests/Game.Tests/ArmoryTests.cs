@@ -1,0 +1,113 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Text.Json.Nodes;
+using Xunit;
+
+// Jobs 10-14: the armory (COMBINED_ARMORY's sub-screen "A", the older ARMORY screen and its repair screen).
+public class ArmoryTests
+{
+	const string Armory = "wait 3;send NavMenu navToTeam;wait 2;";
+	const string OldArmory = "wait 3;send MainBtnHandler gotoToArmory;wait 2;";
+
+	// A returning player whose bag holds these items (ids, as the merchant sells them), with these coins and chests.
+	static string Save(string bag, int coins = 1000, int box = 2, int key = 1)
+	{
+		string save = Play.Returning(), file = Path.Combine(save, "saveGame.dat");
+		JsonObject data = JsonNode.Parse(File.ReadAllText(file)).AsObject();
+		data["equipmentIDList"] = bag;
+		data["coins"] = coins;
+		data["box"] = box;
+		data["boxKey"] = key;
+		File.WriteAllText(file, data.ToJsonString());
+		return save;
+	}
+
+	[Fact]
+	public void PickAHeroEquipUnequipTurnPagesAndTheOlderScreen()
+	{
+		// Cadet Vest (MARINE, DEF 10), six weapons, the chest and the key: two pages.
+		string save = Save("2000|1015|1030|1045|1060|1075|1090");
+		string first = Play.Run(save, Armory + "tap iconTANK;wait 1;show;tap iconMARINE;wait 1;drag bag0 armor;wait 1;show");
+		Assert.Contains("TANK(Clone)\n", first);
+		Assert.Contains("attNum: 22\ndefNum: 20", first);
+		Assert.Contains("attNum: 30\ndefNum: 22", first);
+
+		string again = Play.Run(save, Armory + "show;send ButtonEven NextPage;wait 1;drag armor bag3;wait 1;show");
+		Assert.Contains("pageText: 1/2\nattNum: 30\ndefNum: 22", again);
+		Assert.Contains("pageText: 2/2\nattNum: 30\ndefNum: 12", again);
+
+		string last = Play.Run(save, Armory + "show;send ButtonEven NextPage;wait 1;tap bag0;wait 1;show;send ButtonEven PreviousPage;wait 1;show");
+		Assert.Contains("defNum: 12", last);
+		Assert.Contains("nameSpriteText: Cadet Vest", last);
+		Assert.Contains("pageText: 1/2", last.Substring(last.LastIndexOf("scene ")));
+
+		// The older screen: an item dragged from the bag onto the weapon slot.
+		string old = Play.Run(save, OldArmory + "drag cell0 oldWeapon;wait 1;show");
+		Assert.Contains("nameText: Pulse Rifle", old);
+		Assert.Contains("Weapons__Weapons", old);
+	}
+
+	[Fact]
+	public void UpgradeSpendsCoinsAndTooPoorGoesToTheMerchant()
+	{
+		string save = Save("1015");
+		string first = Play.Run(save, Armory + "tap bag0;wait 1;send ButtonEven ShowUp;send Up_Re_ButtonEven Upgrade;wait 1;show");
+		Assert.Contains("nameSpriteText: Pulse Rifle Lv2", first);
+		Assert.Contains("track upgrades", first);
+
+		string again = Play.Run(save, Armory + "tap bag0;wait 1;show;send ButtonEven Back;wait 1;send MainBtnHandler gotoToArmory;wait 1;show");
+		Assert.Contains("nameSpriteText: Pulse Rifle Lv2", again);
+		Assert.Contains("moneyLable: 800Coins  20Credits", again);
+
+		string poor = Play.Run(Save("1015", 100), Armory + "tap bag0;wait 1;send ButtonEven ShowUp;wait 1;show;tap yesBtn;wait 1");
+		Assert.Contains("infoTxt: You need more Coins to upgrade the item. Would you like to buy more Coins?", poor);
+		Assert.Contains("CacheMgr.loadScene: merchant", poor);
+	}
+
+	[Fact]
+	public void RepairOneFinishesAfterItsTimeAndRepairAllAtOnce()
+	{
+		string save = Play.Returning();
+		string first = Play.Run(save, OldArmory + "show;tap repairBtn;wait 1;show;sleep 3;wait 1;show;tap repairAllBtn;wait 1;show");
+		string[] shows = first.Split("scene armory").Skip(1).ToArray();
+		Assert.Contains("moneyLable: 1000Coins  20Credits", shows[0]);
+		Assert.Contains("moneyLable: 950Coins  20Credits", shows[1]);
+		Assert.Contains("availability: Need Repair\narmoryIcon\nrepairIcon(Clone)\navailability: 30%", shows[1]);
+		Assert.Contains("availability: 100%\narmoryIcon\nrepairIcon(Clone)\navailability: 30%", shows[2]);
+		Assert.Contains("moneyLable: 950Coins  10Credits", shows[3]);
+		Assert.Equal(6, Regex.Matches(shows[3], "availability: 100%").Count);
+
+		Assert.Contains("moneyLable: 950Coins  10Credits", Play.Run(save, OldArmory + "show"));
+	}
+
+	[Fact]
+	public void SellGivesHalfThePriceBack()
+	{
+		string save = Save("1220");
+		string first = Play.Run(save, Armory + "tap bag0;wait 1;send ButtonEven ShowSell;show;send ButtonEven Sell;wait 1;tap bag0;wait 1;show");
+		Assert.Contains("nameSpriteText4: Sell Breacher Hammer for", first);
+		Assert.Contains("sellText: 600", first);
+		Assert.Contains("nameSpriteText: Spoils of War Chest", first.Substring(first.LastIndexOf("scene ")));
+
+		string again = Play.Run(save, Armory + "tap bag0;wait 1;show;send ButtonEven Back;wait 1;send MainBtnHandler gotoToArmory;wait 1;show");
+		Assert.Contains("nameSpriteText: Spoils of War Chest", again);
+		Assert.Contains("moneyLable: 1600Coins  20Credits", again);
+	}
+
+	[Fact]
+	public void OpenAChestWithTheKeyThenWithoutOne()
+	{
+		string save = Play.Returning();
+		string first = Play.Run(save, Armory + "tap bag0;wait 1;show;send ChestBox_ButtonEven OpenChestBox;wait 1;show;tap bag0;wait 1;send ButtonEven gotoMerchant;wait 1");
+		Assert.Contains("chanceBoxTip: Do you want to open the Spoils of War Chests with 1 Chest key? (You have 1 Chest keys now.)", first);
+		Assert.Contains("chestBoxST: 1\nkeyChestBoxST: 0", first);
+		string item = Regex.Match(first, "nameObj: (.+)").Groups[1].Value;
+		Assert.NotEmpty(item);
+		Assert.Contains("CacheMgr.loadScene: merchant", first);
+
+		string again = Play.Run(save, Armory + "tap bag0;wait 1;show");
+		Assert.Contains("chestBoxST: 1\nkeyChestBoxST: 0", again);
+		Assert.Contains("nameSpriteText: " + item + "\n", again);
+	}
+}
