@@ -110,4 +110,35 @@ public class ArmoryTests
 		Assert.Contains("chestBoxST: 1\nkeyChestBoxST: 0", again);
 		Assert.Contains("nameSpriteText: " + item + "\n", again);
 	}
+
+	[Fact]
+	public void ExactlyEnoughCoinsUpgradeAndTheTopLevelCostsNothingMore()
+	{
+		// Pulse Rifle Lv2: 400 coins to Lv3, the last level.
+		string output = Play.Run(Save("1016", 400), Armory + "tap bag0;wait 1;send ButtonEven ShowUp;send Up_Re_ButtonEven Upgrade;wait 1;"
+			+ "tap bag0;wait 1;send ButtonEven ShowUp;send Up_Re_ButtonEven Upgrade;wait 1;show;send ButtonEven Back;wait 1;send MainBtnHandler gotoToArmory;wait 1;show");
+		Assert.DoesNotContain("infoTxt", output);
+		Assert.Contains("nameSpriteText: Pulse Rifle Lv3", output);
+		Assert.Contains("moneyLable: 0Coins  20Credits", output);
+	}
+
+	[Fact]
+	public void TheHeroRefusesAnotherClassItemAndAWeaponStaysOnUntilSwapped()
+	{
+		// Riot Baton (TANK) and Pulse Rifle (MARINE, ATK 15); the marine is shown first.
+		string save = Save("1000|1015");
+		string first = Play.Run(save, Armory + "drag bag0 weapon;wait 1;show;drag bag1 weapon;wait 1;show;drag weapon bag3;wait 1;show");
+		string[] attack = Regex.Matches(first, "attNum: (\\d+)").Select(m => m.Groups[1].Value).ToArray();
+		Assert.Equal(new[] { "30", "45", "45" }, attack);
+		Assert.Contains("attNum: 45", Play.Run(save, Armory + "show"));
+	}
+
+	[Fact]
+	public void TheLastChestLeavesTheBagAndTheKeysStay()
+	{
+		string output = Play.Run(Save("", 1000, 1, 2), Armory + "tap bag0;wait 1;send ChestBox_ButtonEven OpenChestBox;wait 1;tap bag1;wait 1;show");
+		Assert.Contains("chestBoxST: 0\nkeyChestBoxST: 1", output);
+		// The bag is now the key, then the item: bag1 holds what the chest gave.
+		Assert.Contains("nameSpriteText: " + Regex.Match(output, "nameObj: (.+)").Groups[1].Value + "\n", output);
+	}
 }
