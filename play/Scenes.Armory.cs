@@ -6,7 +6,7 @@ public static partial class Scenes
 	static void Armory()
 	{
 		// What the armory's scripts set at run time is None in the scenes.
-		Host.unwired.UnionWith(new[] { "Weapon_Item.targetBag", "Weapon_Item.lastBag", "Weapon_Item.inArmoryObj", "Weapon_Item.inItemFrameObj",
+		Host.emptyFields.UnionWith(new[] { "Weapon_Item.targetBag", "Weapon_Item.lastBag", "Weapon_Item.inArmoryObj", "Weapon_Item.inItemFrameObj",
 			"Weapon_Item.clone", "Weapon_Item.needrepairClone", "DragObj.dragObj", "DragObj.upItem", "DragObj.upItem_WeaponItem", "Up_Re_ButtonEven.wi",
 			"Up_Re_ButtonEven.equipListObj", "ChestBox_ButtonEven.chestBoxObj", "ChestBox_ButtonEven.chestBoxW", "ArmoryFrame.hero", "ArmoryFrame.eds",
 			"ArmoryFrame.clone", "ArmoryFrame.obj", "HeroIconArmy.tdm", "HeroIconArmy.hireHeroes_Prefab", "HeroIconArmy.selfPrefab",
