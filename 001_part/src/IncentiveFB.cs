@@ -12,7 +12,7 @@ public class IncentiveFB : MonoBehaviour
 		rewardAmount.Text = "And get " + GData.rewardNum;
 		
 		// Any value other than "coins" shows the credit icon.
-		if(object.Equals(GData.rewardNum, "coins")){
+		if(object.Equals(GData.rewardType, "coins")){
 			coinIcon.SetActiveRecursively(true);
 			creditIcon.SetActiveRecursively(false);
 		}else{

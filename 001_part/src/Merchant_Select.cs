@@ -82,7 +82,7 @@ public class Merchant_Select : MonoBehaviour {
 		itemProperties.isArmory = false;
 		
 		itemProperties.equipDs.state = EquipData.STATE_ENUM.STORE;
-		EquipFactory.list.RemoveAt(itemProperties.equipDiD);
+		EquipFactory.list.Remove(itemProperties.equipDs);
 		
 		if(itemProperties.price == 0) priceText.Text = "Credits: "+itemProperties.credits;
 		else if(itemProperties.credits == 0) priceText.Text = "Coins: "+itemProperties.price;

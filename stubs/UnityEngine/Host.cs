@@ -14,6 +14,8 @@ namespace UnityEngine
 		public static float frameTime = 1f / 30;
 		public static bool quit;
 		public static List<string> openedUrls = new List<string>();
+		// Inspector fields ("Type.field") that the scenes leave empty (None): they get no placeholder.
+		public static HashSet<string> emptyFields = new HashSet<string>();
 		static int seedValue;
 		public static int seed { get { return seedValue; } set { seedValue = value; Random.Reseed(value); } }
 

@@ -71,7 +71,7 @@ namespace UnityEngine
 			foreach (FieldInfo f in Fields(c.GetType()))
 			{
 				Type t = f.FieldType;
-				if (!typeof(Object).IsAssignableFrom(t) || f.IsDefined(typeof(HideInInspector), false) || (Object)f.GetValue(c) != null) continue;
+				if (!typeof(Object).IsAssignableFrom(t) || f.IsDefined(typeof(HideInInspector), false) || (Object)f.GetValue(c) != null || Host.emptyFields.Contains(f.DeclaringType.Name + "." + f.Name)) continue;
 				Object v = null;
 				if (t == typeof(Texture) || t == typeof(Texture2D)) v = new Texture2D(8, 8);
 				else if (t == typeof(RenderTexture)) v = new RenderTexture();
