@@ -60,9 +60,11 @@ public class ArmoryTests
 		Assert.Contains("nameSpriteText: Pulse Rifle Lv2", again);
 		Assert.Contains("moneyLable: 800Coins  20Credits", again);
 
-		string poor = Play.Run(Save("1015", 100), Armory + "tap bag0;wait 1;send ButtonEven ShowUp;wait 1;show;tap yesBtn;wait 1");
+		string poor = Play.Run(Save("1015", 100), Armory + "tap bag0;wait 1;send ButtonEven ShowUp;wait 1;show;tap yesBtn;wait 2;show");
 		Assert.Contains("infoTxt: You need more Coins to upgrade the item. Would you like to buy more Coins?", poor);
-		Assert.Contains("CacheMgr.loadScene: merchant", poor);
+		Assert.Contains("scene merchant", poor);
+		Assert.Contains("panelTitle: CURRENCY", poor);
+		Assert.Contains("coinsText: 100\n", poor);
 	}
 
 	[Fact]
@@ -99,12 +101,13 @@ public class ArmoryTests
 	public void OpenAChestWithTheKeyThenWithoutOne()
 	{
 		string save = Play.Returning();
-		string first = Play.Run(save, Armory + "tap bag0;wait 1;show;send ChestBox_ButtonEven OpenChestBox;wait 1;show;tap bag0;wait 1;send ButtonEven gotoMerchant;wait 1");
+		string first = Play.Run(save, Armory + "tap bag0;wait 1;show;send ChestBox_ButtonEven OpenChestBox;wait 1;show;tap bag0;wait 1;send ButtonEven gotoMerchant;wait 2;show");
 		Assert.Contains("chanceBoxTip: Do you want to open the Spoils of War Chests with 1 Chest key? (You have 1 Chest keys now.)", first);
 		Assert.Contains("chestBoxST: 1\nkeyChestBoxST: 0", first);
 		string item = Regex.Match(first, "nameObj: (.+)").Groups[1].Value;
 		Assert.NotEmpty(item);
-		Assert.Contains("CacheMgr.loadScene: merchant", first);
+		Assert.Contains("scene merchant", first);
+		Assert.Contains("panelTitle: SUPPLIES", first);
 
 		string again = Play.Run(save, Armory + "tap bag0;wait 1;show");
 		Assert.Contains("chestBoxST: 1\nkeyChestBoxST: 0", again);
