@@ -13,15 +13,17 @@ public class HeroMgr
 		heroHash.Clear();
 	}
 
-	// A random living hero, or null when none is on the field.
+	// A random living hero, or null when none is on the field; drawn in type order, so a seed gives one outcome.
 	public static Hero getRandomHero() {
-		if (heroHash.Count == 0)
-			return null;
-		int index = UnityEngine.Random.Range(0, heroHash.Count);
+		ArrayList types = new ArrayList();
 		foreach (DictionaryEntry entry in heroHash) {
-			if (index-- == 0)
-				return (Hero)entry.Value;
+			Hero hero = (Hero)entry.Value;
+			if (hero != null && !hero.isDead)
+				types.Add(entry.Key);
 		}
-		return null;
+		if (types.Count == 0)
+			return null;
+		types.Sort();
+		return (Hero)heroHash[types[UnityEngine.Random.Range(0, types.Count)]];
 	}
 }

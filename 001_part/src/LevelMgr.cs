@@ -4,10 +4,13 @@ using UnityEngine;
 
 /// <summary>
 /// The levels of the planets (planetAInfo: a JSON array of entries with planet, level, energy and
-/// waves, each wave a list of enemy types) and the counts a battle reports.
+/// waves, each wave a list of enemy types) and the counts a battle reports. On the battle scene it
+/// runs the current level: sends in its waves one after another (prefab "enemies/TYPE", stats from
+/// EnemyDataLib), sets each idle enemy on a hero (EnemyAI), and ends the battle: all waves beaten
+/// is a victory (coins, experience and a drop), all heroes down a defeat.
 /// </summary>
 [Serializable]
-public class LevelMgr
+public class LevelMgr : MonoBehaviour
 {
 	[NonSerialized]
 	public static string planetAInfo = string.Empty;
@@ -53,5 +56,135 @@ public class LevelMgr
 				return false;
 		}
 		return true;
+	}
+
+	public AlertBattleEnd alertBattleEnd;
+	public ButtonHandler buttonHandler;
+
+	// Where the enemies of a wave come in, in turn.
+	private static Vector2[] SPAWN = { new Vector2(420f, 60f), new Vector2(480f, -40f), new Vector2(540f, 120f), new Vector2(600f, -100f) };
+
+	private ArrayList waves;
+	private int coins;
+	private int exp;
+	private EnemyAI ai = new EnemyAI();
+
+	public virtual void Awake() {
+		deadHeroes = new UnityScript.Lang.Array();
+		wavesCurrent = 0;
+		reliveCount = UserInfo.instance.getRelive();
+		clearCDCount = UserInfo.instance.getClearCD();
+		// Enemies and heroes left over from a scene that ended without clearing them.
+		EnemyMgr.clear();
+		foreach (object type in new ArrayList(HeroMgr.heroHash.Keys)) {
+			if ((Hero)HeroMgr.heroHash[type] == null)
+				HeroMgr.heroHash.Remove(type);
+		}
+		GData.isBattleEnd = false;
+		MsgCenter.instance.addListener(MsgCenter.FALL_DOWN, onFallDown);
+		MsgCenter.instance.addListener(MsgCenter.COPY_HERO_DEAD, onFallDown);
+	}
+
+	public virtual void Start() {
+		Hashtable info = getLevelInfo(GData.currentLevel, GData.currentPlanet);
+		waves = info == null ? new ArrayList() : (ArrayList)info["waves"];
+		nextWave();
+	}
+
+	public virtual void OnDestroy() {
+		MsgCenter.instance.removeListener(MsgCenter.FALL_DOWN, onFallDown);
+		MsgCenter.instance.removeListener(MsgCenter.COPY_HERO_DEAD, onFallDown);
+	}
+
+	private void nextWave() {
+		if (GData.isBattleEnd || wavesCurrent >= waves.Count)
+			return;
+		ArrayList wave = (ArrayList)waves[wavesCurrent++];
+		for (int i = 0; i < wave.Count; i++) {
+			string type = (string)wave[i];
+			Vector2 p = SPAWN[i % SPAWN.Length];
+			GameObject obj = (GameObject)Instantiate(Resources.Load("enemies/" + type), new Vector3(p.x, p.y, GData.objLayer), transform.rotation);
+			((Enemy)obj.GetComponent("Enemy")).initData(new CharacterData((Hashtable)EnemyDataLib.lib[type]));
+		}
+	}
+
+	public virtual void Update() {
+		if (GData.isBattleEnd || !anyAlive(HeroMgr.heroHash))
+			return;
+		foreach (Enemy enemy in new ArrayList(EnemyMgr.enemyHash.Values)) {
+			if (!enemy.isDead && enemy.getTarget() == null && enemy.abnormalState == Character.ABNORMAL_NUM.NORMAL) {
+				ai.character = enemy;
+				ai.run();
+			}
+		}
+	}
+
+	private static bool anyAlive(Hashtable fighters) {
+		foreach (Character c in fighters.Values) {
+			if (c != null && !c.isDead)
+				return true;
+		}
+		return false;
+	}
+
+	public virtual void onFallDown(Message msg) {
+		Character fallen = msg.sender as Character;
+		if (GData.isBattleEnd || fallen == null)
+			return;
+		if (fallen is Enemy) {
+			coins += fallen.data.dropCoins;
+			exp += fallen.data.dropExp;
+			if (anyAlive(EnemyMgr.enemyHash))
+				return;
+			if (wavesCurrent < waves.Count)
+				Invoke("nextWave", 1f);
+			else
+				victory();
+		}
+		else if (!anyAlive(HeroMgr.heroHash)) {
+			defeat();
+		}
+	}
+
+	private void victory() {
+		GData.isBattleEnd = true;
+		MsgCenter.instance.dispatch(new Message(MsgCenter.LEVEL_VICTORY, this));
+		// False once the level has been won too often lately: no drop then.
+		bool rewarded = MapMgr.checkUnlockLevel();
+		UserInfo.instance.addCoins(coins);
+		foreach (HeroData hero in UserInfo.heroDataList) {
+			if (hero.isSelect)
+				hero.addExp(exp);
+		}
+		UserInfo.instance.saveAllheroes();
+		EquipData drop = null;
+		if (rewarded) {
+			drop = EquipFactory.getRandomItem(0, GData.currentLevel * 500);
+			UserInfo.instance.savePackage();
+		}
+		AchievementManager.incrAchievement("10_WINS_IN_A_ROW");
+		track(true);
+		alertBattleEnd.gameObject.SetActiveRecursively(true);
+		alertBattleEnd.showAlert(coins, drop);
+	}
+
+	private void defeat() {
+		GData.isBattleEnd = true;
+		MapMgr.loseUnLevel();
+		AchievementManager.resetAchievement("10_WINS_IN_A_ROW");
+		track(false);
+		buttonHandler.showDefeatWindow(true);
+	}
+
+	private void track(bool win) {
+		ArrayList curLv = MapMgr.getCurrentLevel();
+		int heroesLeft = 0;
+		foreach (Character c in HeroMgr.heroHash.Values) {
+			if (c != null && !c.isDead)
+				heroesLeft++;
+		}
+		int used = TrackDMgr.levelUsedHeroes.Count;
+		TrackDMgr.instance.levelComplete(Convert.ToInt32(curLv[0]), Convert.ToInt32(curLv[1]), used == 0 ? 0 : heroesLeft * 100 / used, win, coins, exp,
+			reliveCount - UserInfo.instance.getRelive(), clearCDCount - UserInfo.instance.getClearCD(), Convert.ToInt32(curLv[3]), SkillIcon.getSkillUser(), 0);
 	}
 }
