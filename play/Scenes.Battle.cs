@@ -76,12 +76,15 @@ public static partial class Scenes
 		});
 	}
 
-	// A hero or an enemy: tagged, on its layer (8: the heroes a drag can start on), with a hit box over its feet.
+	// A hero or an enemy: tagged, on its layer (8: the heroes a drag can start on), with a hit box over its feet;
+	// an enemy's box is deeper, so a drag released where an enemy and a hero overlap hits the enemy.
 	static void Fighter(GameObject g, string tag, int layer)
 	{
 		g.tag = tag;
 		g.layer = layer;
-		Box(g, 100, 120).GetComponent<BoxCollider>().center = new Vector3(0, 60, 0);
+		BoxCollider box = Box(g, 100, 120).GetComponent<BoxCollider>();
+		box.center = new Vector3(0, 60, 0);
+		box.size = new Vector3(100, 120, layer == 8 ? 20 : 40);
 	}
 
 	static GameObject SkillSlot(GameObject hud, string name, float x)

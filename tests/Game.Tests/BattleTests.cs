@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+// Jobs 5 and 7: battles started from the map's checkpoints.
+public class BattleTests
+{
+	const string ToMap = "wait 3;send MainBtnHandler gotoToMap;wait 1;";
+
+	// A returning player's save whose team is the given heroes (the team screen's part, written to the save).
+	static string Team(params string[] team)
+	{
+		string save = Play.Returning(), file = Path.Combine(save, "saveGame.dat"), json = File.ReadAllText(file);
+		foreach (string type in new[] { "MARINE", "HEALER", "TANK", "WIZARD" })
+			json = json.TrimEnd('}') + ",\"" + type + "\":\"{\\\"level\\\":1,\\\"exp\\\":0,\\\"isHired\\\":true,\\\"isSelect\\\":"
+				+ (team.Contains(type) ? "true" : "false") + ",\\\"skList\\\":[],\\\"passiveList\\\":[],\\\"equips\\\":\\\"\\\",\\\"hasTeacher\\\":false}\"}";
+		File.WriteAllText(file, json);
+		return save;
+	}
+
+	// What each `show` printed, in order.
+	static List<string> Shows(string output)
+	{
+		return output.Split("\nscene ").Skip(1).Select(s => "scene " + s).ToList();
+	}
+
+	[Fact]
+	public void Job5_LevelsOpenInOrderFromTheMapCheckpoints()
+	{
+		List<string> shows = Shows(Play.Run(Play.Returning(), ToMap + "tap planet2;wait 1;show;tap planet1;wait 40;show;"
+			+ "tap homeBtn;wait 1;tap planet3;wait 1;show;tap planet2;wait 1;show"));
+		Assert.StartsWith("scene map", shows[0]);
+		Assert.Contains("tipsTxt: 40 Coins", shows[1]);
+		Assert.StartsWith("scene map", shows[2]);
+		Assert.StartsWith("scene battleScene", shows[3]);
+	}
+
+	[Fact]
+	public void Job7_DragAHeroOntoAnEnemyUseASkillAndItemsWinThenPauseAndQuit()
+	{
+		string save = Play.Returning();
+		string output = Play.Run(save, ToMap + "tap planet1;wait 8;drag MARINE(Clone) TrooperA(Clone);tap skIcon1;wait 1;show;"
+			+ "tap ItemIconsCCD;wait 1;show;wait 30;show;tap nextBtn;wait 1;tap pauseButton;show;tap quitButton;show");
+		List<string> shows = Shows(output);
+		Assert.Matches("cdTxt: 1[01]\n", shows[0]);
+		Assert.Contains("clearCDTxt: 1", shows[0]);
+		Assert.DoesNotContain("ItemIconsCCD", shows[1]);
+		Assert.DoesNotMatch("cdTxt: \\d", shows[1]);
+		Assert.Contains("tipsTxt: 40 Coins", shows[2]);
+		Assert.Contains("\"win\":true", output);
+		Assert.Contains("infoTxt: Leave the battle and return to the map?", shows[3]);
+		Assert.StartsWith("scene map", shows[4]);
+		string saved = File.ReadAllText(Path.Combine(save, "saveGame.dat"));
+		Assert.Contains("\"coins\":1040", saved);
+		Assert.Contains("\"clearCD\":0", saved);
+		// Level 1 cleared, level 2 opened for 5 fuel.
+		Assert.Contains("\"fuel\":95", saved);
+		Assert.Contains("[\\\"1|1|0|1|", saved);
+	}
+
+	[Fact]
+	public void Job7_AWeakTeamFallsAndTriesAgainAndARelivePillBringsAHeroBack()
+	{
+		List<string> shows = Shows(Play.Run(Team("HEALER"), ToMap + "tap planet1;wait 130;show;tap retryButton;wait 1;show"));
+		Assert.Contains("infoTxt: Your squad has fallen. Try again?", shows[0]);
+		Assert.StartsWith("scene battleScene", shows[1]);
+		Assert.DoesNotContain("pauseDialog", shows[1]);
+
+		// The trooper of the second wave brings the healer down (at about 126 s); the marine fights on.
+		string output = Play.Run(Team("HEALER", "MARINE"), ToMap + "tap planet1;wait 128;tap ItemIconsRL;show;wait 30");
+		Assert.DoesNotContain("ItemIconsRL", Shows(output)[0]);
+		Assert.Contains("\"relives\":1", output);
+		Assert.Contains("\"heroesLeft\":100", output);
+	}
+
+	[Fact]
+	public void ASkillWithoutATargetWaitsForTheNextDragAndItemsAreKeptWhenNothingNeedsThem()
+	{
+		List<string> shows = Shows(Play.Run(Play.Returning(), ToMap + "tap planet1;wait 8;tap HEALER(Clone);tap skIcon1;tap ItemIconsCCD;tap ItemIconsRL;wait 1;show;"
+			+ "drag HEALER(Clone) WIZARD(Clone);wait 1;show;wait 5;tap skIcon1;wait 1;show"));
+		Assert.DoesNotMatch("cdTxt: \\d", shows[0]);
+		Assert.Contains("clearCDTxt: 1", shows[0]);
+		Assert.Contains("reliveTxt: 1", shows[0]);
+		Assert.Matches("cdTxt: 1[01]\n", shows[1]);
+		Assert.Matches("cdTxt: [56]\n", shows[2]);
+	}
+}
