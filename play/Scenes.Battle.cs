@@ -25,8 +25,8 @@ public static partial class Scenes
 			GameObject.Find("Main Camera").transform.position = new Vector3(0, 0, -1000);
 			GameObject hud = new GameObject("hud");
 			GameObject sk1 = SkillSlot(hud, "skIcon1", 250), sk2 = SkillSlot(hud, "skIcon2", 330);
-			GameObject ccd = Box(Child(Obj("ItemIconsCCD", "HUDItemIconCCD"), hud, -330, -260, -200), 60, 60);
-			Box(Child(Obj("ItemIconsRL", "HUDItemIconRL"), hud, -250, -260, -200), 60, 60);
+			GameObject ccd = Box(Child(Obj("ItemIconsCCD", "HUDItemIconCCD"), hud, -330, 260, -200), 60, 60);
+			Box(Child(Obj("ItemIconsRL", "HUDItemIconRL"), hud, -250, 260, -200), 60, 60);
 			GameObject pause = Child(Obj("pauseButton", "UIButton"), hud, 420, 280, -200);
 
 			GameObject heal = Obj("HealMenu", "HealMenu");
@@ -74,47 +74,45 @@ public static partial class Scenes
 				GameObject.Find(field).transform.position = new Vector3(-420 + 70 * i, 0, 0);
 			}
 		});
-	}
 
-	// A hero or an enemy: tagged, on its layer (8: the heroes a drag can start on), with a hit box over its feet;
-	// an enemy's box is deeper, so a drag released where an enemy and a hero overlap hits the enemy.
-	static void Fighter(GameObject g, string tag, int layer)
-	{
-		g.tag = tag;
-		g.layer = layer;
-		BoxCollider box = Box(g, 100, 120).GetComponent<BoxCollider>();
-		box.center = new Vector3(0, 60, 0);
-		box.size = new Vector3(100, 120, layer == 8 ? 20 : 40);
-	}
+		// A hero or an enemy: tagged, on its layer (8: the heroes a drag can start on), with a hit box over its feet;
+		// an enemy's box is deeper, so a drag released where an enemy and a hero overlap hits the enemy.
+		static void Fighter(GameObject g, string tag, int layer)
+		{
+			g.tag = tag;
+			g.layer = layer;
+			Box(g, 100, 120, layer == 8 ? 20 : 40).GetComponent<BoxCollider>().center = new Vector3(0, 60, 0);
+		}
 
-	static GameObject SkillSlot(GameObject hud, string name, float x)
-	{
-		GameObject g = Child(Obj(name, "SkillIcon"), hud, x, -260, -200);
-		Add(g, "UIButton");
-		return Box(g, 60, 60);
-	}
+		static GameObject SkillSlot(GameObject hud, string name, float x)
+		{
+			GameObject g = Child(Obj(name, "SkillIcon"), hud, x, -260, -200);
+			Add(g, "UIButton");
+			return Box(g, 60, 60);
+		}
 
-	static UIButton Button(GameObject parent, string name, Component script, string method)
-	{
-		GameObject g = Child(Obj(name, "UIButton", "scriptWithMethodToInvoke", script, "methodToInvoke", method), parent, 0, -100, 0);
-		return g.GetComponent<UIButton>();
-	}
+		static UIButton Button(GameObject parent, string name, Component script, string method)
+		{
+			GameObject g = Child(Obj(name, "UIButton", "scriptWithMethodToInvoke", script, "methodToInvoke", method), parent, 0, -100, 0);
+			return g.GetComponent<UIButton>();
+		}
 
-	static SpriteText Label(GameObject parent, string name)
-	{
-		return Child(Obj(name, "SpriteText"), parent, 0, 0, 0).GetComponent<SpriteText>();
-	}
+		static SpriteText Label(GameObject parent, string name)
+		{
+			return Child(Obj(name, "SpriteText"), parent, 0, 0, 0).GetComponent<SpriteText>();
+		}
 
-	static GameObject Child(GameObject g, GameObject parent, float x, float y, float z)
-	{
-		g.transform.parent = parent.transform;
-		g.transform.localPosition = new Vector3(x, y, z);
-		return g;
-	}
+		static GameObject Child(GameObject g, GameObject parent, float x, float y, float z)
+		{
+			g.transform.parent = parent.transform;
+			g.transform.localPosition = new Vector3(x, y, z);
+			return g;
+		}
 
-	static GameObject Box(GameObject g, float w, float h)
-	{
-		g.AddComponent<BoxCollider>().size = new Vector3(w, h, 20);
-		return g;
+		static GameObject Box(GameObject g, float w, float h, float depth = 20)
+		{
+			g.AddComponent<BoxCollider>().size = new Vector3(w, h, depth);
+			return g;
+		}
 	}
 }

@@ -9,7 +9,7 @@ using UnityEngine;
 [Serializable]
 public class HealMenu : MonoBehaviour
 {
-	public GameObject[] icons;
+	public GameObject[] icons = new GameObject[0];
 	// Shown over the hero the healer is sent to.
 	public GameObject healMarkPrb;
 

@@ -6,8 +6,8 @@ using UnityEngine;
 /// The levels of the planets (planetAInfo: a JSON array of entries with planet, level, energy and
 /// waves, each wave a list of enemy types) and the counts a battle reports. On the battle scene it
 /// runs the current level: sends in its waves one after another (prefab "enemies/TYPE", stats from
-/// EnemyDataLib), sets each idle enemy on a hero (EnemyAI), and ends the battle: all waves beaten
-/// is a victory (coins, experience and a drop), all heroes down a defeat.
+/// EnemyDataLib times the difficulty modifier), sets each idle enemy on a hero (EnemyAI), and ends
+/// the battle: all waves beaten is a victory (coins, experience and a drop), all heroes down a defeat.
 /// </summary>
 [Serializable]
 public class LevelMgr : MonoBehaviour
@@ -100,16 +100,23 @@ public class LevelMgr : MonoBehaviour
 		if (GData.isBattleEnd || wavesCurrent >= waves.Count)
 			return;
 		ArrayList wave = (ArrayList)waves[wavesCurrent++];
+		// Enemies are as strong as the difficulty (and, in a raid, the planet) makes them.
+		float strength = GData.difficultyModifier[GData.difLevel - 1];
+		if (GData.isRaidBattle && GData.raidModifier[GData.currentPlanet] != null)
+			strength *= (float)GData.raidModifier[GData.currentPlanet];
 		for (int i = 0; i < wave.Count; i++) {
 			string type = (string)wave[i];
+			Hashtable stats = (Hashtable)((Hashtable)EnemyDataLib.lib[type]).Clone();
+			foreach (string key in new string[] { "hp", "atk", "def" })
+				stats[key] = (int)(Convert.ToInt32(stats[key]) * strength);
 			Vector2 p = SPAWN[i % SPAWN.Length];
 			GameObject obj = (GameObject)Instantiate(Resources.Load("enemies/" + type), new Vector3(p.x, p.y, GData.objLayer), transform.rotation);
-			((Enemy)obj.GetComponent("Enemy")).initData(new CharacterData((Hashtable)EnemyDataLib.lib[type]));
+			((Enemy)obj.GetComponent("Enemy")).initData(new CharacterData(stats));
 		}
 	}
 
 	public virtual void Update() {
-		if (GData.isBattleEnd || !anyAlive(HeroMgr.heroHash))
+		if (GData.isBattleEnd || alive(HeroMgr.heroHash) == 0)
 			return;
 		foreach (Enemy enemy in new ArrayList(EnemyMgr.enemyHash.Values)) {
 			if (!enemy.isDead && enemy.getTarget() == null && enemy.abnormalState == Character.ABNORMAL_NUM.NORMAL) {
@@ -119,12 +126,13 @@ public class LevelMgr : MonoBehaviour
 		}
 	}
 
-	private static bool anyAlive(Hashtable fighters) {
+	private static int alive(Hashtable fighters) {
+		int n = 0;
 		foreach (Character c in fighters.Values) {
 			if (c != null && !c.isDead)
-				return true;
+				n++;
 		}
-		return false;
+		return n;
 	}
 
 	public virtual void onFallDown(Message msg) {
@@ -134,14 +142,14 @@ public class LevelMgr : MonoBehaviour
 		if (fallen is Enemy) {
 			coins += fallen.data.dropCoins;
 			exp += fallen.data.dropExp;
-			if (anyAlive(EnemyMgr.enemyHash))
+			if (alive(EnemyMgr.enemyHash) > 0)
 				return;
 			if (wavesCurrent < waves.Count)
 				Invoke("nextWave", 1f);
 			else
 				victory();
 		}
-		else if (!anyAlive(HeroMgr.heroHash)) {
+		else if (alive(HeroMgr.heroHash) == 0) {
 			defeat();
 		}
 	}
@@ -159,6 +167,7 @@ public class LevelMgr : MonoBehaviour
 		UserInfo.instance.saveAllheroes();
 		EquipData drop = null;
 		if (rewarded) {
+			// An item worth up to 500 coins a level.
 			drop = EquipFactory.getRandomItem(0, GData.currentLevel * 500);
 			UserInfo.instance.savePackage();
 		}
@@ -178,13 +187,8 @@ public class LevelMgr : MonoBehaviour
 
 	private void track(bool win) {
 		ArrayList curLv = MapMgr.getCurrentLevel();
-		int heroesLeft = 0;
-		foreach (Character c in HeroMgr.heroHash.Values) {
-			if (c != null && !c.isDead)
-				heroesLeft++;
-		}
 		int used = TrackDMgr.levelUsedHeroes.Count;
-		TrackDMgr.instance.levelComplete(Convert.ToInt32(curLv[0]), Convert.ToInt32(curLv[1]), used == 0 ? 0 : heroesLeft * 100 / used, win, coins, exp,
+		TrackDMgr.instance.levelComplete(Convert.ToInt32(curLv[0]), Convert.ToInt32(curLv[1]), used == 0 ? 0 : alive(HeroMgr.heroHash) * 100 / used, win, coins, exp,
 			reliveCount - UserInfo.instance.getRelive(), clearCDCount - UserInfo.instance.getClearCD(), Convert.ToInt32(curLv[3]), SkillIcon.getSkillUser(), 0);
 	}
 }
