@@ -27,6 +27,25 @@ public class difficultyButtonMethods : MonoBehaviour {
 		currentDifficultyText.Text = DIFFICULTY_NAMES[GData.difLevel - 1];
 	}
 
+	// The difficulty button opens the choice of the difficulties unlocked so far.
+	public virtual void showDifficultySelections() {
+		for (int i = 0; i < difficultySelections.Length; i++)
+			difficultySelections[i].SetActiveRecursively(i < difficultyManager.maxDifficulty);
+	}
+
+	public virtual void selectNormal() { selectDifficulty(1); }
+	public virtual void selectNova() { selectDifficulty(2); }
+	public virtual void selectSuperNova() { selectDifficulty(3); }
+
+	// Below the highest difficulty every planet is open (MapMgr.getPlaneIco); the planet icons follow.
+	private void selectDifficulty(int level) {
+		GData.difLevel = level;
+		setCurrentDifficultyText();
+		hideDifficultySelections();
+		MapMgr.getPlaneIco();
+		MsgCenter.instance.dispatch(new Message(MsgCenter.PLANE_STATUS_UPDATE, this));
+	}
+
 	public virtual void hideDifficultySelections() {
 		foreach (GameObject selection in difficultySelections)
 			selection.SetActiveRecursively(false);
