@@ -40,7 +40,7 @@ public static partial class Scenes
 				"myTeamObj", MapButton(bottom, "myTeamObj", bs, "myTeam"), "friendObj", MapButton(bottom, "friendObj", bs, "friends"));
 
 			GameObject fuel = MapChild(cam, "Energy", "Energy", new Vector3(0, 0, -600));
-			if (fuel.GetComponent("Energy") != null) Set(fuel.GetComponent("Energy"), "okBtn", MapButton(fuel, "fuelOk", null, null), "closeBtn", MapButton(fuel, "fuelClose", null, null),
+			Set(fuel.GetComponent("Energy"), "okBtn", MapButton(fuel, "fuelOk", null, null), "closeBtn", MapButton(fuel, "fuelClose", null, null),
 				"buyFuel", MapButton(fuel, "fuelBuy", null, null), "raid", MapButton(fuel, "fuelRaid", null, null), "cancel", MapButton(fuel, "fuelCancel", null, null));
 			Obj("EnergyData", "EnergyData");
 

@@ -58,7 +58,11 @@ public partial class CheckpointControl : MonoBehaviour
 				GotoProxy.fadeInScene(GotoProxy.BATTLESCENE); 
 			}else {
 				if (isLock){
-					checkpoint.setIsLock(true);
+					// A level not landed on yet asks for its fuel first (Energy).
+					if (!checkpoint.getIsLock()) {
+						MsgCenter.instance.dispatch(new Message(Energy.ENERGY_NULL, this));
+						return;
+					}
 					// Level resources not on the device yet are fetched first through the loading
 					// scene, and the battle starts after that.
 					if (!LevelMgr.checkLevelResource(GData.currentLevel,GData.currentPlanet)) {

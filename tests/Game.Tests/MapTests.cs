@@ -64,6 +64,36 @@ public class MapTests
 		Assert.DoesNotContain("New Cefalon", shows[1]);
 	}
 
+	// Job 6: a tap on a level not landed on yet asks for its fuel; OK burns it and opens the level, whose next tap asks
+	// for the battle. With too little fuel the dialog offers a raid or to close.
+	[Fact]
+	public void LandWithFuel()
+	{
+		string save = Play.Returning();
+		string[] shows = OnMap(save, "tap buttonA;wait 1;" + SHIP + "lockNextLevel;tap level2;show;tap fuelOk;show;tap fuelOk;tap level2;wait 1;show");
+		Assert.Contains("energyDesc: Land your dropship on this area? (Burns 5 fuel.)\nenergyData: EnergyNum: 100", shows[0]);
+		Assert.Contains("energyDesc: This area can now be landed on when you're ready.\nenergyData: EnergyNum: 95", shows[1]);
+		Assert.Contains("scene battleScene", string.Concat(shows.Skip(1)));
+
+		shows = OnMap(save, "tap buttonA;wait 1;" + SHIP + "lockNextLevel;" + string.Concat(Enumerable.Repeat(SHIP + "testConsumFuel;", 91)) + "tap level3;show;tap fuelRaid;wait 1;show");
+		Assert.Contains("fuelRaid\nfuelRaidLabel\nfuelCancel", shows[0]);
+		Assert.DoesNotContain("fuelOk", shows[0]);
+		Assert.Contains("energyDesc: You don't have enough fuel to make this landing!", shows[0]);
+		Assert.Contains("friendList", shows[0].Substring(shows[0].IndexOf("enough fuel")));
+	}
+
+	// Exactly the level's fuel is enough; fuel spent while the dialog is open is checked again on OK, and the level
+	// stays closed.
+	[Fact]
+	public void JustEnoughFuelAndTheCheckOnOk()
+	{
+		string[] shows = OnMap(Play.Returning(), "tap buttonA;wait 1;" + SHIP + "lockNextLevel;" + string.Concat(Enumerable.Repeat(SHIP + "testConsumFuel;", 95))
+			+ "tap level2;show;" + SHIP + "testConsumFuel;tap fuelOk;show;tap fuelOk;tap level2;show");
+		Assert.Contains("energyDesc: Land your dropship on this area? (Burns 5 fuel.)\nenergyData: EnergyNum: 5", shows[0]);
+		Assert.Contains("energyDesc: You have not enough fuel!\nenergyData: EnergyNum: 4", shows[1]);
+		Assert.Contains("energyDesc: You don't have enough fuel", shows[2]);
+	}
+
 	// Job 4: with Nova open the player may choose Normal, where every planet is open, or Nova, where only cleared ones are.
 	[Fact]
 	public void ChooseADifficulty()
