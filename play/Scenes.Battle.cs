@@ -63,18 +63,6 @@ public static partial class Scenes
 			Obj("Bruise", "Bruise");
 		});
 
-		// A minimal MAP for the battle's tests: the level markers (MapMgr's planet1..planet13, level 8 on planet13),
-		// each a CheckpointControl. The map's own table (Map()) replaces it.
-		Scene(GotoProxy.MAP, () => {
-			GameObject map = Obj("MapMgr", "MapMgr");
-			for (int i = 0; i < 13; i++) {
-				string field = "planet" + (i < 7 ? i + 1 : i == 7 ? 13 : i);
-				Set(map.GetComponent("MapMgr"), field, Box(Obj(field, "CheckpointControl", "type", i), 60, 60));
-				Add(GameObject.Find(field), "PackedSprite");
-				GameObject.Find(field).transform.position = new Vector3(-420 + 70 * i, 0, 0);
-			}
-		});
-
 		// A hero or an enemy: tagged, on its layer (8: the heroes a drag can start on), with a hit box over its feet;
 		// an enemy's box is deeper, so a drag released where an enemy and a hero overlap hits the enemy.
 		static void Fighter(GameObject g, string tag, int layer)

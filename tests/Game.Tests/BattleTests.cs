@@ -6,7 +6,8 @@ using Xunit;
 // Jobs 5 and 7: battles started from the map's checkpoints.
 public class BattleTests
 {
-	const string ToMap = "wait 3;send MainBtnHandler gotoToMap;wait 1;";
+	// To the map, zoomed in on the fire planet's levels.
+	const string ToMap = "wait 3;send MainBtnHandler gotoToMap;wait 1;tap buttonA;wait 1;";
 
 	// A returning player's save whose team is the given heroes (the team screen's part, written to the save).
 	static string Team(params string[] team)
@@ -28,11 +29,13 @@ public class BattleTests
 	[Fact]
 	public void Job5_LevelsOpenInOrderFromTheMapCheckpoints()
 	{
-		List<string> shows = Shows(Play.Run(Play.Returning(), ToMap + "tap planet2;wait 1;show;tap planet1;wait 40;show;"
-			+ "tap homeBtn;wait 1;tap planet3;wait 1;show;tap planet2;wait 1;show"));
+		List<string> shows = Shows(Play.Run(Play.Returning(), ToMap + "tap level2;wait 1;show;tap level1;wait 40;show;"
+			+ "tap homeBtn;wait 1;tap level3;wait 1;show;tap level2;tap fuelOk;tap fuelOk;tap level2;wait 1;show"));
 		Assert.StartsWith("scene map", shows[0]);
+		Assert.DoesNotContain("energyDesc:", shows[0]);
 		Assert.Contains("tipsTxt: 40 Coins", shows[1]);
 		Assert.StartsWith("scene map", shows[2]);
+		Assert.DoesNotContain("energyDesc:", shows[2]);
 		Assert.StartsWith("scene battleScene", shows[3]);
 	}
 
@@ -40,7 +43,7 @@ public class BattleTests
 	public void Job7_DragAHeroOntoAnEnemyUseASkillAndItemsWinThenPauseAndQuit()
 	{
 		string save = Play.Returning();
-		string output = Play.Run(save, ToMap + "tap planet1;wait 8;drag MARINE(Clone) TrooperA(Clone);tap skIcon1;wait 1;show;"
+		string output = Play.Run(save, ToMap + "tap level1;wait 8;drag MARINE(Clone) TrooperA(Clone);tap skIcon1;wait 1;show;"
 			+ "tap ItemIconsCCD;wait 1;show;wait 30;show;tap nextBtn;wait 1;tap pauseButton;show;tap quitButton;show");
 		List<string> shows = Shows(output);
 		Assert.Matches("cdTxt: 1[01]\n", shows[0]);
@@ -62,13 +65,13 @@ public class BattleTests
 	[Fact]
 	public void Job7_AWeakTeamFallsAndTriesAgainAndARelivePillBringsAHeroBack()
 	{
-		List<string> shows = Shows(Play.Run(Team("HEALER"), ToMap + "tap planet1;wait 130;show;tap retryButton;wait 1;show"));
+		List<string> shows = Shows(Play.Run(Team("HEALER"), ToMap + "tap level1;wait 130;show;tap retryButton;wait 1;show"));
 		Assert.Contains("infoTxt: Your squad has fallen. Try again?", shows[0]);
 		Assert.StartsWith("scene battleScene", shows[1]);
 		Assert.DoesNotContain("pauseDialog", shows[1]);
 
 		// The trooper of the second wave brings the healer down (at about 126 s); the marine fights on.
-		string output = Play.Run(Team("HEALER", "MARINE"), ToMap + "tap planet1;wait 128;tap ItemIconsRL;show;wait 30");
+		string output = Play.Run(Team("HEALER", "MARINE"), ToMap + "tap level1;wait 128;tap ItemIconsRL;show;wait 30");
 		Assert.DoesNotContain("ItemIconsRL", Shows(output)[0]);
 		Assert.Contains("\"relives\":1", output);
 		Assert.Contains("\"heroesLeft\":100", output);
@@ -77,7 +80,7 @@ public class BattleTests
 	[Fact]
 	public void ASkillWithoutATargetWaitsForTheNextDragAndItemsAreKeptWhenNothingNeedsThem()
 	{
-		List<string> shows = Shows(Play.Run(Play.Returning(), ToMap + "tap planet1;wait 8;tap HEALER(Clone);tap skIcon1;tap ItemIconsCCD;tap ItemIconsRL;wait 1;show;"
+		List<string> shows = Shows(Play.Run(Play.Returning(), ToMap + "tap level1;wait 8;tap HEALER(Clone);tap skIcon1;tap ItemIconsCCD;tap ItemIconsRL;wait 1;show;"
 			+ "drag HEALER(Clone) WIZARD(Clone);wait 1;show;wait 5;tap skIcon1;wait 1;show"));
 		Assert.DoesNotMatch("cdTxt: \\d", shows[0]);
 		Assert.Contains("clearCDTxt: 1", shows[0]);
