@@ -70,7 +70,8 @@ public class BattleTests
 		Assert.StartsWith("scene battleScene", shows[1]);
 		Assert.DoesNotContain("pauseDialog", shows[1]);
 
-		// The trooper of the second wave brings the healer down (at about 126 s); the marine fights on.
+		// With the start's seed the first trooper goes for the marine and falls; the second brings the healer down
+		// (at about 126 s) while the marine stands by.
 		string output = Play.Run(Team("HEALER", "MARINE"), ToMap + "tap level1;wait 128;tap ItemIconsRL;show;wait 30");
 		Assert.DoesNotContain("ItemIconsRL", Shows(output)[0]);
 		Assert.Contains("\"relives\":1", output);
