@@ -260,6 +260,10 @@ public class FriendListItem : MonoBehaviour
             researching = (bool)fdData["researching"];
 
         fbUserID = (string)fdData["fbID"];
+        isPendingFriend = fdData.Contains("msg_id");
+        msgID_friendReq = fdData["msg_id"];
+        sender_friendReq = fdData["sender"];
+        recipient_friendReq = fdData["recipient"];
 
         
 
