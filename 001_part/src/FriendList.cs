@@ -72,7 +72,10 @@ public class FriendList : MonoBehaviour
 		items.Clear();
 		friends.Clear();
 		ArrayList list = MiniJSON.jsonDecode(www.text) as ArrayList;
+		// Requests on top.
+		foreach (bool requests in new bool[] { true, false })
 		foreach (Hashtable fdData in list) {
+			if (fdData.Contains("msg_id") != requests) continue;
 			FriendListItem item = ((GameObject)Instantiate(itemPrb)).GetComponent<FriendListItem>();
 			item.name = (string)fdData["name"];
 			item.transform.parent = friendRoot;
@@ -80,7 +83,7 @@ public class FriendList : MonoBehaviour
 			item.initData(fdData);
 			if (editing) item.changeToEditState();
 			items.Add(item);
-			if (!fdData.Contains("msg_id")) friends.Add(fdData);
+			if (!requests) friends.Add(fdData);
 		}
 		UserInfo.instance.setFriendList(friends);
 		layout();

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Net.Http;
+using Xunit;
+
+// Jobs 19-22: raids, friends, gifts and Facebook, against a game server the test shares with the game (player 1).
+public class FriendsTests : IDisposable
+{
+	const string ToList = "wait 5;send mainScreenButton gotoToFriendList;frames 2;";
+	const string ToRaids = "wait 5;send mainScreenButton gotoRaids;frames 3;";
+	static readonly HttpClient http = new HttpClient();
+	readonly GameServer server = GameServer.Start(Data());
+	readonly string save = Play.Returning();
+
+	public void Dispose() { server.Stop(); }
+
+	static string Data()
+	{
+		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); ; d = d.Parent)
+			if (Directory.Exists(Path.Combine(d.FullName, "Assets", "Data"))) return Path.Combine(d.FullName, "Assets", "Data");
+	}
+
+	static int Count(string s, string part) { return s.Split(part).Length - 1; }
+
+	string Get(string query) { return http.GetStringAsync(server.baseUrl + query).Result; }
+
+	string Run(string commands) { return Play.Run(save, commands, "--server " + server.baseUrl); }
+
+	// Another player asks player 1 to be friends; accepted at once unless only asked.
+	void Friend(string name, int id, bool accept = true)
+	{
+		Get("sendInvent.php?sender=" + name + "$" + id + "$&recipient=1");
+		if (accept) Get("sendInvent.php?sender=" + id + "&recipient=1&accept=1");
+	}
+
+	[Fact]
+	public void FriendsAreListedRequestsAcceptedOrDeclinedAndAFriendDeleted()
+	{
+		Friend("Cid", 4);
+		Friend("Ann", 2, false);
+		Friend("Bob", 3, false);
+		string output = Run(ToList + "show;tap btnDeclineRaid;frames 2;tap btnAcceptRaid;frames 2;show");
+		Assert.Contains("txtName: Ann", output);
+		Assert.Contains("sendInvent.php?msg_id=2&sender=2&recipient=1&accept=0", output);
+		Assert.Contains("sendInvent.php?msg_id=3&sender=3&recipient=1&accept=1", output);
+		Assert.DoesNotContain("\"Ann\"", Get("getFriendList.php?game_id=1"));
+		Assert.DoesNotContain("msg_id", Get("getFriendList.php?game_id=1"));
+
+		output = Run(ToList + "tap btnEdit;tap btnRemove;show;tap yesBtn;frames 2;show");
+		Assert.Contains("infoTxt: Remove Cid from your friends?", output);
+		Assert.Contains("delete friend succeded", output);
+		Assert.DoesNotContain("\"Cid\"", Get("getFriendList.php?game_id=1"));
+		Assert.Contains("\"Bob\"", Get("getFriendList.php?game_id=1"));
+	}
+
+	[Fact]
+	public void AGiftGoesOnceIn24Hours()
+	{
+		Friend("Ann", 2);
+		string output = Run(ToList + "show;tap btnSendGift;show;tap yesBtn;frames 2;tap btnSendGift;show;prefs");
+		Assert.Contains("text_giftButton: SEND GIFT", output);
+		Assert.Contains("text_giftButton: GIFT SENT!", output);
+		Assert.Equal(1, Count(output, "infoTxt: Send a Resurrection Pill to your friend?"));
+		Assert.Contains("giftTimes = {\"2\":", output);
+
+		Assert.Contains("text_giftButton: GIFT SENT!", Run(ToList + "show"));
+	}
+
+	[Fact]
+	public void ARaidWith3PartnersIsCreatedBegunFinishedAndRewardedOnce()
+	{
+		Friend("Ann", 2);
+		Friend("Bob", 3);
+		Friend("Cid", 4);
+		string output = Run(ToRaids + "show;tap btnNewRaid;tap time3h;tap pathA;tap Ann;tap Bob;tap Cid;show;tap btnCreateRaid;frames 5;show");
+		Assert.Contains("btnNewRaid", output);
+		Assert.Contains("partnerPrompt: Choose 0 more friends", output);
+		Assert.Contains("track socialRaidInvite", output);
+		Assert.Contains("\"pathA\":{\"name\":\"\",\"completeTime\":\"progress\"}", Get("socialRaidDev.php?gameInfo=$1$&type=1"));
+
+		// The partners raid their paths; the player's won battle reports path A.
+		foreach (string p in new[] { "Ann$2$&path=B", "Bob$3$&path=C", "Cid$4$&path=D", "$1$&path=A" }) {
+			Get("socialRaidDev.php?social_id=1&start=1&gameInfo=" + p);
+			Get("socialRaidDev.php?social_id=1&success=1&gameInfo=" + p);
+		}
+		output = Run(ToRaids + "show;tap raid1;frames 2;show;tap btnRewardOK;tap btnBack;frames 2;tap raid1;frames 2;show");
+		Assert.Contains("4/4 paths done", output);
+		Assert.DoesNotContain("btnNewRaid", output);
+		Assert.Contains("pathB: Path B: Ann done", output);
+		Assert.Contains("promptText: You and your friends successfully raided the horgoth supply station in less than 3 hours!", output);
+		Assert.Equal(1, Count(output, "potionText: 5 Resurrection Pills!"));
+	}
+
+	[Fact]
+	public void FacebookLogInFeedPostAndInvite()
+	{
+		string output = Run("wait 5;send MainBtnHandler FBLogin;frames 2;send MainBtnHandler FBLogin;show;tap feedConfirmBtn;frames 2;"
+			+ "send mainScreenButton gotoToFriendList;frames 2;tap btnInvite;frames 2;prefs");
+		Assert.Contains("Facebook: {\"access_token\":\"local-", output);
+		Assert.Contains("feedHintSpriteText: I'm playing Space Warfare", output);
+		Assert.Contains("Facebook: {\"id\":\"local-", output);
+		Assert.Contains("Join me in the fight for the galaxy!", output);
+		Assert.Contains("Facebook: {\"request\":", output);
+		Assert.Contains("FBAccessTokenKey = local-", output);
+	}
+}
