@@ -103,4 +103,65 @@ public class FriendsTests : IDisposable
 		Assert.Contains("Facebook: {\"request\":", output);
 		Assert.Contains("FBAccessTokenKey = local-", output);
 	}
+
+	[Fact]
+	public void AGiftIsRefusedUntilADayHasPassedForThatFriend()
+	{
+		Friend("Ann", 2);
+		Friend("Bob", 3);
+		Friend("Cid", 4);
+		long now = DateTime.Now.Ticks / 10000000;
+		File.AppendAllText(Path.Combine(save, "PlayerPrefs.txt"), "s\tgiftTimes\t{\"2\":" + (now - 86460) + ",\"3\":" + (now - 86000) + "}\n");
+		string output = Run(ToList + "show");
+		Assert.Contains("txtName: Ann\ntext_giftButton: SEND GIFT", output);
+		Assert.Contains("txtName: Bob\ntext_giftButton: GIFT SENT!", output);
+		Assert.Contains("txtName: Cid\ntext_giftButton: SEND GIFT", output);
+	}
+
+	[Fact]
+	public void TheirOwnRequestIsWithdrawnWithoutTheDeleteWindow()
+	{
+		Get("sendInvent.php?sender=$1$&recipient=Dee$5$");
+		string output = Run(ToList + "show;tap btnEdit;tap btnRemove;frames 2;show");
+		Assert.Contains("txtName: Dee\ntext_giftButton\n", output);
+		Assert.Contains("sendInvent.php?msg_id=1&sender=1&recipient=5&accept=0", output);
+		Assert.DoesNotContain("infoTxt: Remove", output);
+		Assert.Equal("[]", Get("getFriendList.php?game_id=1"));
+	}
+
+	[Fact]
+	public void ARaidTakesExactlyThreePartners()
+	{
+		Friend("Ann", 2);
+		Friend("Bob", 3);
+		Friend("Cid", 4);
+		Friend("Dee", 5);
+		string output = Run(ToRaids + "tap btnNewRaid;tap time12h;tap pathB;tap Ann;tap Bob;tap Cid;tap Dee;show;tap Ann;show;tap btnCreateRaid;frames 2;show");
+		Assert.Contains("partnerPrompt: Choose 0 more friends", output);
+		Assert.Contains("partnerPrompt: Choose 1 more friends", output);
+		Assert.DoesNotContain("Dee\nselectedBG", output);
+		Assert.Contains("infoTxt: You must choose 3 partners.", output);
+		Assert.Equal("[]", Get("socialRaidDev.php?gameInfo=$1$&type=1"));
+	}
+
+	[Fact]
+	public void APartnerTakesOnlyAFreePathAndTheRewardWaitsForAllFour()
+	{
+		Get("socialRaidDev.php?sender=Ann$2$&frdList=$1$|Bob$3$|Cid$4$&pathType=24");
+		Get("socialRaidDev.php?gameInfo=Bob$3$&social_id=1&path=B&start=1");
+		string output = Run(ToRaids + "tap raid1;frames 2;show;tap pathB;frames 2;tap pathA;frames 3");
+		Assert.Contains("pathB: Path B: Bob raiding", output);
+		Assert.DoesNotContain("path=B&start=1", output);
+		Assert.Contains("track socialRaidAccepted", output);
+		Assert.Contains("\"pathA\":{\"name\":\"\",\"completeTime\":\"progress\"}", Get("socialRaidDev.php?gameInfo=$1$&type=1"));
+
+		foreach (string p in new[] { "Bob$3$&path=B", "Cid$4$&path=C", "Ann$2$&path=D" }) {
+			Get("socialRaidDev.php?social_id=1&start=1&gameInfo=" + p);
+			Get("socialRaidDev.php?social_id=1&success=1&gameInfo=" + p);
+		}
+		output = Run(ToRaids + "show;tap raid1;frames 2;show");
+		Assert.Contains("raid1: Ann's raid: 3/4 paths done", output);
+		Assert.Contains("pathA: Path A:  raiding", output);
+		Assert.DoesNotContain("potionText", output);
+	}
 }
