@@ -118,6 +118,7 @@ public class AlertBattleEnd : MonoBehaviour {
 		// to the map.
 		if(GData.isRaidBattle){
 			GData.isRaidBattle = false ;
+			sendRaidResultMsg(true) ;
 			BattleShipBtnScript.isBack = false;
 			jumpToRaidList() ;
 		}

@@ -72,14 +72,18 @@ public class FriendsTests : IDisposable
 		Friend("Ann", 2);
 		Friend("Bob", 3);
 		Friend("Cid", 4);
-		string output = Run(ToRaids + "show;tap btnNewRaid;tap time3h;tap pathA;tap Ann;tap Bob;tap Cid;show;tap btnCreateRaid;frames 5;show");
+		string output = Run(ToRaids + "show;tap btnNewRaid;tap time3h;tap pathA;tap Ann;tap Bob;tap Cid;show;tap btnCreateRaid;frames 5;show;"
+			+ "wait 300;show;tap homeBtn;frames 3;show");
 		Assert.Contains("btnNewRaid", output);
 		Assert.Contains("partnerPrompt: Choose 0 more friends", output);
 		Assert.Contains("track socialRaidInvite", output);
-		Assert.Contains("\"pathA\":{\"name\":\"\",\"completeTime\":\"progress\"}", Get("socialRaidDev.php?gameInfo=$1$&type=1"));
+		Assert.Contains("scene battleScene", output);
+		Assert.Contains("\"win\":true", output);
+		Assert.Contains("path=A&success=1", output);
+		Assert.Contains("raid1: 's raid: 1/4 paths done", output);
 
-		// The partners raid their paths; the player's won battle reports path A.
-		foreach (string p in new[] { "Ann$2$&path=B", "Bob$3$&path=C", "Cid$4$&path=D", "$1$&path=A" }) {
+		// The partners raid their paths.
+		foreach (string p in new[] { "Ann$2$&path=B", "Bob$3$&path=C", "Cid$4$&path=D" }) {
 			Get("socialRaidDev.php?social_id=1&start=1&gameInfo=" + p);
 			Get("socialRaidDev.php?social_id=1&success=1&gameInfo=" + p);
 		}
