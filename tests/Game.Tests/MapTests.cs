@@ -35,12 +35,12 @@ public class MapTests
 		Assert.DoesNotContain("Persephia III", shows[3]);
 	}
 
-	// Job 31: the test buttons add coins and credits, burn a fuel rod and clear the next level.
+	// Job 31: the test buttons add coins and credits, burn a fuel rod and clear the next level (addExp: heroes in memory).
 	[Fact]
 	public void TheMapTestButtons()
 	{
 		string save = Play.Returning();
-		string[] shows = OnMap(save, "tap buttonA;wait 1;" + SHIP + "addCoins;" + SHIP + "addCredits;" + SHIP + "testConsumFuel;" + SHIP + "lockNextLevel;show");
+		string[] shows = OnMap(save, "tap buttonA;wait 1;" + SHIP + "addCoins;" + SHIP + "addCredits;" + SHIP + "testConsumFuel;" + SHIP + "addExp;" + SHIP + "lockNextLevel;show");
 		Assert.Contains("energyData: EnergyNum: 99", shows[0]);
 		string saved = Saved(save);
 		Assert.Contains("\"coins\":2000", saved);
@@ -82,16 +82,17 @@ public class MapTests
 		Assert.Contains("friendList", shows[0].Substring(shows[0].IndexOf("enough fuel")));
 	}
 
-	// Exactly the level's fuel is enough; fuel spent while the dialog is open is checked again on OK, and the level
-	// stays closed.
+	// A level after one not cleared asks nothing. Exactly the level's fuel is enough; fuel spent while the dialog is
+	// open is checked again on OK, and the level stays closed.
 	[Fact]
 	public void JustEnoughFuelAndTheCheckOnOk()
 	{
-		string[] shows = OnMap(Play.Returning(), "tap buttonA;wait 1;" + SHIP + "lockNextLevel;" + string.Concat(Enumerable.Repeat(SHIP + "testConsumFuel;", 95))
+		string[] shows = OnMap(Play.Returning(), "tap buttonA;wait 1;" + SHIP + "lockNextLevel;tap level3;show;" + string.Concat(Enumerable.Repeat(SHIP + "testConsumFuel;", 95))
 			+ "tap level2;show;" + SHIP + "testConsumFuel;tap fuelOk;show;tap fuelOk;tap level2;show");
-		Assert.Contains("energyDesc: Land your dropship on this area? (Burns 5 fuel.)\nenergyData: EnergyNum: 5", shows[0]);
-		Assert.Contains("energyDesc: You have not enough fuel!\nenergyData: EnergyNum: 4", shows[1]);
-		Assert.Contains("energyDesc: You don't have enough fuel", shows[2]);
+		Assert.DoesNotContain("energyDesc:", shows[0]);
+		Assert.Contains("energyDesc: Land your dropship on this area? (Burns 5 fuel.)\nenergyData: EnergyNum: 5", shows[1]);
+		Assert.Contains("energyDesc: You have not enough fuel!\nenergyData: EnergyNum: 4", shows[2]);
+		Assert.Contains("energyDesc: You don't have enough fuel", shows[3]);
 	}
 
 	// Job 4: with Nova open the player may choose Normal, where every planet is open, or Nova, where only cleared ones are.
