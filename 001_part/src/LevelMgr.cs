@@ -156,6 +156,8 @@ public class LevelMgr : MonoBehaviour
 
 	private void victory() {
 		GData.isBattleEnd = true;
+		// The last level of the last planet: the map then unlocks the next difficulty.
+		GData.isEnding = GData.currentPlanet == GData.ASTEROID && GData.currentLevel == 13;
 		MsgCenter.instance.dispatch(new Message(MsgCenter.LEVEL_VICTORY, this));
 		// False once the level has been won too often lately: no drop then.
 		bool rewarded = MapMgr.checkUnlockLevel();
