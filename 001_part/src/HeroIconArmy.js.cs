@@ -548,6 +548,7 @@ public class purchaseCredit : MonoBehaviour
 	
 	public virtual void BuyCancel_CallBack(string result)
 	{
+		equipD = MerchandiseItem.equipdFromIAPProduct(result);
 		GameObject loadingBg = GameObject.Find("loadingBg");
 		if (loadingBg != null) {
 			Vector3 bgPos = loadingBg.transform.position;
