@@ -9,20 +9,21 @@ public static partial class Scenes
 		Scene(GotoProxy.MERCHANT, () => {
 			GameObject menu = new GameObject("merchantMenu"), list = new GameObject("scrollContainer");
 			GameObject drag = Obj("merchantControler", "GMDragManager", "fg_armoryPanel", list);
-			drag.AddComponent<BoxCollider>().size = new Vector3(600, 400, 1);
+			drag.transform.position = new Vector3(240, 0, 0);
+			drag.AddComponent<BoxCollider>().size = new Vector3(480, 640, 1);
 			GameObject bg = Obj("Bg_Merchants", "MerchantsManager", "merchandisePrb", Host.Prefab("merchant/merchandise"),
 				"merchantMenu", menu, "scrollContainer", list, "merchantControler", drag);
 			MonoBehaviour mm = (MonoBehaviour)bg.GetComponent("MerchantsManager");
 			foreach (string m in new[] { "showWeapon", "showArmory", "showTrinkets", "showSupplies", "showCurrency", "showHighlyDifficult" })
-				Button(m, mm, m).transform.parent = menu.transform;
-			Button("backBtn", mm, "backBtnInvoke");
+				MerchantBtn(m, mm, m).transform.parent = menu.transform;
+			MerchantBtn("backBtn", mm, "backBtnInvoke");
 			Obj("buttonScript", "purchaseCredit");
 			OldMerchant();
 		});
 		Prefab("merchant/merchandise", g => {
 			GameObject icon = new GameObject("itemIcon");
 			icon.transform.parent = g.transform;
-			Set(Add(g, "MerchandiseItem"), "itemIcon", icon, "displayObjs", new[] { icon }, "usableObjs", Sprites(g, "usable"), "arrowObjs", Sprites(g, "arrow"));
+			Set(Add(g, "MerchandiseItem"), "itemIcon", icon, "displayObjs", new[] { icon }, "usableObjs", MerchantSprites(g, "usable"), "arrowObjs", MerchantSprites(g, "arrow"));
 		});
 		Prefab("merchant/item", g => { Add(g, "Item_Properties"); g.AddComponent<BoxCollider>().size = new Vector3(60, 60, 1); });
 		Prefab("merchant/equipItem", g => Add(g, "EquipItem"));
@@ -48,7 +49,7 @@ public static partial class Scenes
 		for (int i = 0; i < heroes.Length; i++) heroes[i] = new GameObject("heroIcon" + i);
 		GameObject sl = new GameObject("slObj"), icon = new GameObject("weaponIcon");
 		MonoBehaviour select = (MonoBehaviour)Obj("Merchant_Select", "Merchant_Select", "slObj", sl, "weaponIcon", icon, "heroIcon", heroes).GetComponent("Merchant_Select");
-		Set(select, "buyButton", Button("buyButton", select, "Buy"), "sellButton", Button("sellButton", select, "Sell"));
+		Set(select, "buyButton", MerchantBtn("buyButton", select, "Buy"), "sellButton", MerchantBtn("sellButton", select, "Sell"));
 		MonoBehaviour shop = (MonoBehaviour)Obj("Merchant_ButtonEven", "Merchant_ButtonEven", "bagPage", pages, "bag", slots, "slObj", sl, "weaponIcon", icon,
 			"merchantSelect", select, "weaponObj", Host.Prefab("merchant/item"), "creditsFront", Host.Prefab("merchant/creditsFront")).GetComponent("Merchant_ButtonEven");
 		foreach (string t in new[] { "Weapons", "Armors", "Trinkets", "Potions", "Pets", "DropshipFuels" }) {
@@ -58,7 +59,7 @@ public static partial class Scenes
 			Set(shop, field, b);
 		}
 		foreach (string m in new[] { "NextPage", "PreviousPage", "InCreditsPlanel", "OutCreditsPlanel", "Buy099", "Buy199", "Buy499", "Buy999", "Back" })
-			Button(m, shop, m);
+			MerchantBtn(m, shop, m);
 		Obj("Merchant", "Merchant", "itemObj", Host.Prefab("merchant/equipItem"));
 	}
 
@@ -74,14 +75,14 @@ public static partial class Scenes
 	}
 
 	// A button that calls method on target when tapped.
-	static GameObject Button(string name, MonoBehaviour target, string method)
+	static GameObject MerchantBtn(string name, MonoBehaviour target, string method)
 	{
 		GameObject g = new GameObject(name);
 		Set(g.AddComponent<UIButton>(), "scriptWithMethodToInvoke", target, "methodToInvoke", method);
 		return g;
 	}
 
-	static PackedSprite[] Sprites(GameObject parent, string name)
+	static PackedSprite[] MerchantSprites(GameObject parent, string name)
 	{
 		PackedSprite[] s = new PackedSprite[3];
 		for (int i = 0; i < s.Length; i++) {
