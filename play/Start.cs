@@ -60,6 +60,7 @@ public static class Start
 		switch (w[0]) {
 		case "frames": Host.Frames(int.Parse(w[1])); return "";
 		case "wait": Host.Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
+		case "sleep": System.Threading.Thread.Sleep((int)(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture) * 1000)); return "";
 		case "tap": return Tap(Find(w[1]));
 		case "drag": return Drag(Find(w[1]), Find(w[2]));
 		case "send": return Send(Find(w[1]), w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
@@ -115,7 +116,8 @@ public static class Start
 			MethodInfo m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
 				.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
 			if (m == null) continue;
-			object[] a = arg == null ? new object[0] : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
+			Type t = arg == null ? null : m.GetParameters()[0].ParameterType;
+			object[] a = arg == null ? new object[0] : new[] { typeof(System.Collections.ICollection).IsAssignableFrom(t) ? MiniJSON.jsonDecode(arg) : Convert.ChangeType(arg, t, System.Globalization.CultureInfo.InvariantCulture) };
 			object r = m.Invoke(c, a);
 			if (r is System.Collections.IEnumerator) c.StartCoroutine((System.Collections.IEnumerator)r);
 			Host.Step();
