@@ -18,7 +18,7 @@ public class MerchantTests
 
 	static string Merchant(string save, string commands)
 	{
-		return Play.Run(save, "wait 3;send MainBtnHandler gotoToMerchant;wait 1;" + commands);
+		return Play.Run(save, "wait 3;tap merchantBtn;wait 1;" + commands);
 	}
 
 	// What each `show` printed, from its scene line on.
