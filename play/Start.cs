@@ -71,11 +71,19 @@ public static class Start
 		return "unknown command: " + w[0];
 	}
 
+	// NAME, or PARENT/NAME for the NAME under an object named PARENT (rows whose buttons share names).
 	static GameObject Find(string name)
 	{
-		GameObject g = Host.SceneObjects().FirstOrDefault(o => o.name == name);
+		string[] path = name.Split('/');
+		GameObject g = Host.SceneObjects().FirstOrDefault(o => o.name == path[path.Length - 1] && Under(o.transform.parent, path, path.Length - 2));
 		if (g == null) throw new ArgumentException("no active object named " + name);
 		return g;
+	}
+
+	static bool Under(Transform t, string[] path, int i)
+	{
+		for (; i >= 0 && t != null; t = t.parent) if (t.name == path[i]) i--;
+		return i < 0;
 	}
 
 	static Vector2 ScreenPoint(GameObject g)
