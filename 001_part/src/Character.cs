@@ -14,6 +14,9 @@ public class Character : MonoBehaviour
 	public const string MOVE_STATE = "MOVE_STATE";
 	public const string ATK_STATE = "ATK_STATE";
 	public const string DEAD_STATE = "DEAD_STATE";
+	// Casting a skill: the character stands still for CAST_TIME seconds.
+	public const string CAST_STATE = "CAST_STATE";
+	public static float CAST_TIME = 0.5f;
 	public const string MOVE_ANIM = "Move";
 	public const string ATTACK_ANIM = "Attack";
 	public const string DEATH_ANIM = "Death";
@@ -62,6 +65,7 @@ public class Character : MonoBehaviour
 	protected GameObject target;
 	protected Vector3 movePos;
 	private float atkCD;
+	private float castLeft;
 	private bool onField;
 
 	public virtual void Awake() {
@@ -118,6 +122,12 @@ public class Character : MonoBehaviour
 			return;
 		if (atkCD > 0)
 			atkCD -= Time.deltaTime;
+		if (state == CAST_STATE) {
+			castLeft -= Time.deltaTime;
+			if (castLeft > 0)
+				return;
+			state = IDLE_STATE;
+		}
 		if (target != null) {
 			fight();
 		}
@@ -287,6 +297,12 @@ public class Character : MonoBehaviour
 	// Run by name a while after the Death action.
 	public virtual void destroyThis() {
 		Destroy(gameObject);
+	}
+
+	public virtual void cast() {
+		cancelAtk();
+		state = CAST_STATE;
+		castLeft = CAST_TIME;
 	}
 
 	public virtual void cancelAtk() {

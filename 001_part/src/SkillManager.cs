@@ -25,10 +25,12 @@ public class SkillManager : MonoBehaviour
 				skill = sd;
 		}
 		Hashtable number = getNumber(skillName);
-		if (skill == null || number == null || skill.cdTime > 0 || hero.isDead || GData.isBattleEnd)
+		// The tutorial runs with isBattleEnd set (as BattleBg's handlers allow), and its lesson casts at once: no drag can take a waiting skill there.
+		bool tutorial = TutorialBattleBg.getIsTutorial();
+		if (skill == null || number == null || skill.cdTime > 0 || hero.isDead || GData.isBattleEnd && !tutorial)
 			return;
 		// With no target yet, the skill waits on the hero for the next drag.
-		if (target == null && !isPop) {
+		if (target == null && !isPop && !tutorial) {
 			hero.skContainer.Push(skillName);
 			return;
 		}
@@ -44,6 +46,7 @@ public class SkillManager : MonoBehaviour
 		for (int i = 0; i < foes.Count && i < count; i++)
 			((Enemy)foes[i]).hurt(Convert.ToInt32(number["atk"]), hero.gameObject);
 		skill.cdTime = skill.coolDown;
+		hero.cast();
 	}
 
 	private static Hashtable getNumber(string skillName) {
