@@ -5,6 +5,10 @@ public static partial class Scenes
 	// TUTORIAL: the battle HUD, the text box at the bottom (teachInfoBottom) and the two heroes of the lesson.
 	static void Tutorial()
 	{
+		// The UI tutorials' dark cover and pointing arrow (TutorialUI).
+		Prefab("widgets/blackMask", g => { });
+		Prefab("widgets/tutorialArrow", g => { });
+
 		Scene(GotoProxy.TUTORIAL, () => {
 			GameObject.Find("Main Camera").transform.position = new Vector3(0, 0, -1000);
 			Obj("Tutorial", "Tutorial", "description", Text("tutorial.xml"), "healbotPrb", Host.Prefab("heroes/HEALER"), "marinePrb", Host.Prefab("heroes/MARINE"));

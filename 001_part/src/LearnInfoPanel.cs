@@ -19,6 +19,9 @@ public class LearnInfoPanel : MonoBehaviour {
 
 	public virtual void openPanel() {
 		transform.localPosition = openPosition;
+		// The skill tutorial's last step.
+		if (TutorialUI.instance.isInSkillTutorial())
+			TutorialUI.instance.skillStep5_1();
 	}
 
 	public virtual void closePanel() {

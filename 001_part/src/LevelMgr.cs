@@ -152,6 +152,27 @@ public class LevelMgr : MonoBehaviour
 		else if (alive(HeroMgr.heroHash) == 0) {
 			defeat();
 		}
+		// The first hero to fall while a relive pill is at hand: the resurrection tutorial points at the pill.
+		else if (UserInfo.instance.getRelive() > 0 && TutorialUI.instance.isShowTutorial(TutorialUI.USE_RESURRECTION)) {
+			TutorialUI.instance.startResurrectionTutorial();
+			TutorialUI.instance.resurrectionStep1(new Callback(pointAtRelivePill));
+		}
+	}
+
+	private void pointAtRelivePill() {
+		GameObject pill = GameObject.Find("ItemIconsRL");
+		if (pill != null && TutorialUI.instance.isInReserrectionTutorial())
+			TutorialUI.instance.resurrectionStep2(new UnityScript.Lang.Array((Vector2)pill.transform.position));
+	}
+
+	// The skill tutorial's first step leads to the skill screen.
+	private void toSkillScreen() {
+		EnemyMgr.clear();
+		HeroMgr.clear();
+		Time.timeScale = 1;
+		GData.paused = false;
+		NavMenu.SenceStack(GotoProxy.COMBINED_ARMORY);
+		GotoProxy.fadeInScene(GotoProxy.COMBINED_ARMORY);
 	}
 
 	private void victory() {
@@ -160,9 +181,13 @@ public class LevelMgr : MonoBehaviour
 		// False once the level has been won too often lately: no drop then.
 		bool rewarded = MapMgr.checkUnlockLevel();
 		UserInfo.instance.addCoins(coins);
+		bool level5 = false;
 		foreach (HeroData hero in UserInfo.heroDataList) {
-			if (hero.isSelect)
-				hero.addExp(exp);
+			if (!hero.isSelect)
+				continue;
+			int lv = hero.lv;
+			hero.addExp(exp);
+			level5 |= lv < 5 && hero.lv >= 5;
 		}
 		UserInfo.instance.saveAllheroes();
 		EquipData drop = null;
@@ -175,6 +200,11 @@ public class LevelMgr : MonoBehaviour
 		track(true);
 		alertBattleEnd.gameObject.SetActiveRecursively(true);
 		alertBattleEnd.showAlert(coins, drop);
+		// A hero of the team at level 5: the skill tutorial, once.
+		if (level5 && TutorialUI.instance.isShowTutorial(TutorialUI.SKILL)) {
+			TutorialUI.instance.startSkillTutorial();
+			TutorialUI.instance.skillStep1(new Callback(toSkillScreen));
+		}
 	}
 
 	private void defeat() {
