@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Jobs 2 and 3: the battle tutorial and the UI tutorials.
@@ -11,19 +13,82 @@ public class TutorialTests
 		+ "drag HEALER(Clone) healIcon0;wait 40;show;tap teachInfoBottom;drag MARINE(Clone) TrooperA(Clone);wait 8;"
 		+ "tap HEALER(Clone);wait 1;tap skIcon1;wait 1;show;";
 
+	const string ToLevel1 = "wait 3;send MainBtnHandler gotoToMap;wait 1;tap buttonA;wait 1;tap level1;";
+
+	// A returning player's save with these heroes hired at this level and experience, the team the given ones.
+	static string Heroes(int level, int exp, params string[] team)
+	{
+		string save = Play.Returning(), file = Path.Combine(save, "saveGame.dat"), json = File.ReadAllText(file);
+		foreach (string type in new[] { "MARINE", "HEALER", "TANK", "WIZARD" })
+			json = json.TrimEnd('}') + ",\"" + type + "\":\"{\\\"level\\\":" + level + ",\\\"exp\\\":" + exp + ",\\\"isHired\\\":true,\\\"isSelect\\\":"
+				+ (team.Contains(type) ? "true" : "false") + ",\\\"skList\\\":[],\\\"passiveList\\\":[],\\\"equips\\\":\\\"\\\",\\\"hasTeacher\\\":false}\"}";
+		File.WriteAllText(file, json);
+		return save;
+	}
+
+	// The merchant's supplies with only the chest and the key (the cached game data without the two pills), and coins
+	// for the chest.
+	static string ChestAndKey()
+	{
+		string save = Play.Returning(), data = Path.Combine(save, "1_x_gameData.xml"), file = Path.Combine(save, "saveGame.dat");
+		File.WriteAllText(data, Regex.Replace(File.ReadAllText(data), "<item id=\"981[12]\"[^\n]*\n", ""));
+		File.WriteAllText(file, Regex.Replace(File.ReadAllText(file), "\"coins\":\\d+", "\"coins\":3000"));
+		return save;
+	}
+
+	static string[] Shows(string output)
+	{
+		return output.Split("\nscene ").Skip(1).ToArray();
+	}
+
+	static int Count(string show, string name)
+	{
+		return Regex.Matches(show, "^" + Regex.Escape(name) + "$", RegexOptions.Multiline).Count;
+	}
+
 	[Fact]
 	public void Job2_TheLessonsRunThroughToTheBattleOnTheFirePlanetsFirstLevel()
 	{
 		string save = Play.NewSave();
 		string output = Play.Run(save, Lessons + "tap teachInfoBottom;wait 15;show;drag MARINE(Clone) TrooperA(Clone);wait 40");
-		string[] shows = output.Split("\nscene ");
-		Assert.Contains("details: An enemy! Drag from me onto it to attack.", shows[1]);
-		Assert.Contains("details: It hits hard!", shows[2]);
-		Assert.Contains("details: Area clear. Well done.", shows[3]);
-		Assert.Contains("cdTxt: 11", shows[3]);
-		Assert.StartsWith("battleScene", shows[4]);
+		string[] shows = Shows(output);
+		Assert.Contains("details: An enemy! Drag from me onto it to attack.", shows[0]);
+		Assert.Contains("details: It hits hard!", shows[1]);
+		Assert.Contains("details: Area clear. Well done.", shows[2]);
+		Assert.Contains("cdTxt: 11", shows[2]);
+		Assert.StartsWith("battleScene", shows[3]);
 		Assert.Contains("\"step\":17", output);
 		// The first level of the fire planet won: level 2 open.
 		Assert.Contains("[\\\"1|1|0|1|", File.ReadAllText(Path.Combine(save, "saveGame.dat")));
+	}
+
+	// The skill tutorial once a hero reaches level 5 (mask and arrows on the pair, then on the learn button), the
+	// resurrection tutorial when a hero falls, the chest and key dialogs; each kept as seen.
+	[Fact]
+	public void Job3_TheSkillResurrectionChestAndKeyTutorials()
+	{
+		string output = Play.Run(Heroes(4, 380, "MARINE", "HEALER", "TANK", "WIZARD"), ToLevel1 + "wait 8;drag MARINE(Clone) TrooperA(Clone);wait 30;show;"
+			+ "tap okBtn;wait 2;tap okBtn;wait 1;show;tap MARINE3;wait 1;tap okBtn;tap okBtn;wait 1;show;tap openLearnPanelBtn;wait 1;show;prefs");
+		string[] shows = Shows(output);
+		Assert.Contains("infoTxt: One of your characters just reached level 5!", shows[0]);
+		Assert.StartsWith("combinedArmory", shows[1]);
+		Assert.Equal(1, Count(shows[1], "blackMask(Clone)"));
+		Assert.Equal(2, Count(shows[1], "tutorialArrow(Clone)"));
+		Assert.Equal(1, Count(shows[2], "tutorialArrow(Clone)"));
+		Assert.Contains("infoTxt: Here you can choose to train the skill over time, or learn it instantly!", shows[3]);
+		Assert.Equal(0, Count(shows[3], "blackMask(Clone)") + Count(shows[3], "tutorialArrow(Clone)"));
+		Assert.Contains("SKILL_TUTORIAL = 1", output);
+
+		// The healer falls at about 126 s; the marine fights on.
+		shows = Shows(Play.Run(Heroes(1, 0, "HEALER", "MARINE"), ToLevel1 + "wait 128;show;tap okBtn;wait 1;show;tap ItemIconsRL;wait 1;show"));
+		Assert.Contains("infoTxt: What just happened? One of your characters died!", shows[0]);
+		Assert.Equal(1, Count(shows[1], "tutorialArrow(Clone)"));
+		Assert.Equal(0, Count(shows[2], "tutorialArrow(Clone)"));
+
+		shows = Shows(Play.Run(ChestAndKey(), "wait 3;tap merchantBtn;wait 1;tap showSupplies;tap creditBuyBtn;tap yesBtn;wait 1;show;tap okBtn;"
+			+ "tap coinsBuyBtn;tap yesBtn;wait 1;show;tap okBtn;tap coinsBuyBtn;tap yesBtn;wait 1;show"));
+		Assert.Contains("infoTxt: You've got a key!  Now go tap on the Spoils of War Chests and see what's inside!", shows[0]);
+		Assert.Contains("infoTxt: You've found a Spoils of War Chest!", shows[1]);
+		Assert.DoesNotContain("AlertView", shows[2]);
 	}
 }
