@@ -16,7 +16,7 @@ public class Character : MonoBehaviour
 	public const string DEAD_STATE = "DEAD_STATE";
 	// Casting a skill: the character stands still for CAST_TIME seconds.
 	public const string CAST_STATE = "CAST_STATE";
-	public static float CAST_TIME = 0.5f;
+	const float CAST_TIME = 0.5f;
 	public const string MOVE_ANIM = "Move";
 	public const string ATTACK_ANIM = "Attack";
 	public const string DEATH_ANIM = "Death";

@@ -91,4 +91,45 @@ public class TutorialTests
 		Assert.Contains("infoTxt: You've found a Spoils of War Chest!", shows[1]);
 		Assert.DoesNotContain("AlertView", shows[2]);
 	}
+
+	// Each dialog comes once, and only to a player who began as a new one (the TutorialUI pref); the key's wording
+	// follows whether the chest's dialog has been seen.
+	[Fact]
+	public void TheChestAndKeyDialogsComeOnceToAPlayerWhoBeganNew()
+	{
+		string[] shows = Shows(Play.Run(ChestAndKey(), "wait 3;tap merchantBtn;wait 1;tap showSupplies;tap coinsBuyBtn;tap yesBtn;wait 1;show;tap okBtn;"
+			+ "tap creditBuyBtn;tap yesBtn;wait 1;show;tap okBtn;tap creditBuyBtn;tap yesBtn;wait 1;show"));
+		Assert.Contains("infoTxt: You've found a Spoils of War Chest!", shows[0]);
+		Assert.Contains("infoTxt: What does this key open? Could be a Chest Key.", shows[1]);
+		Assert.DoesNotContain("AlertView", shows[2]);
+
+		string save = ChestAndKey(), prefs = Path.Combine(save, "PlayerPrefs.txt");
+		File.WriteAllText(prefs, Regex.Replace(File.ReadAllText(prefs), "[^\n]*\tTutorialUI\t[^\n]*\n?", ""));
+		string output = Play.Run(save, "wait 3;tap merchantBtn;wait 1;tap showSupplies;tap creditBuyBtn;tap yesBtn;wait 1;show;prefs");
+		Assert.DoesNotContain("AlertView", Shows(output)[0]);
+		Assert.DoesNotContain("BOX_KEY", output);
+	}
+
+	// Not offered with no pill at hand; once seen, not again.
+	[Fact]
+	public void TheResurrectionTutorialNeedsAPillAndComesOnce()
+	{
+		string save = Heroes(1, 0, "HEALER", "MARINE"), file = Path.Combine(save, "saveGame.dat"), fall = ToLevel1 + "wait 128;show";
+		File.WriteAllText(file, Regex.Replace(File.ReadAllText(file), "\"relive\":\\d+", "\"relive\":0"));
+		Assert.DoesNotContain("AlertView", Play.Run(save, fall));
+		File.WriteAllText(file, Regex.Replace(File.ReadAllText(file), "\"relive\":\\d+", "\"relive\":1"));
+		Assert.Contains("infoTxt: What just happened?", Play.Run(save, fall));
+		Assert.DoesNotContain("AlertView", Play.Run(save, fall));
+	}
+
+	// With the tutorial's pair of skills (the second and third) learned, the skill tutorial ends at once.
+	[Fact]
+	public void TheSkillTutorialEndsAtOnceWhenItsPairIsLearned()
+	{
+		string save = Heroes(4, 380, "MARINE", "HEALER", "TANK", "WIZARD"), file = Path.Combine(save, "saveGame.dat");
+		File.WriteAllText(file, File.ReadAllText(file).Replace("\\\"MARINE1\\\":-1", "\\\"MARINE1\\\":-1,\\\"MARINE2\\\":-1,\\\"MARINE3\\\":-1"));
+		string[] shows = Shows(Play.Run(save, ToLevel1 + "wait 8;drag MARINE(Clone) TrooperA(Clone);wait 30;tap okBtn;wait 2;show"));
+		Assert.Contains("infoTxt: Congrats! Looks like you've mastered skill learning on your own.", shows[0]);
+		Assert.Equal(0, Count(shows[0], "blackMask(Clone)") + Count(shows[0], "tutorialArrow(Clone)"));
+	}
 }
