@@ -61,18 +61,18 @@ public static partial class Scenes
 			if (screen != null) Set(screen, h + "Button", GameObject.Find(h + "Button"));
 
 		GameObject staging = Obj("StagingSwitch", "StagingSwitch");
-		Set(staging.GetComponent("StagingSwitch"), "colliderA", MenuCollider(MenuAt(staging, "colliderA", -450, 290, null).gameObject, 60, 60),
+		Set(staging.GetComponent("StagingSwitch"), "colliderA", MenuCollider(MenuAt(staging, "colliderA", 450, -290, null).gameObject, 60, 60),
 			"colliderB", MenuCollider(MenuAt(staging, "colliderB", 450, 290, null).gameObject, 60, 60),
 			"restartString", MenuAt(staging, "restartString", 0, 250, "SpriteText"));
 
 		GameObject nav = Obj("NavMenu", "NavMenu");
 		nav.transform.position = new Vector3(0, 600, 0);
-		GameObject bar = MenuAt(nav, "navButtons", 0, -340, null).gameObject;
+		GameObject bar = MenuAt(nav, "navButtons", 0, 0, null).gameObject;
 		string[] navs = { "Home", "Fight", "Equip", "Store", "Raid" };
 		string[] goes = { "navToHome", "navToFight", "navToTeam", "navToStore", "navToRaid" };
 		Component navMenu = nav.GetComponent("NavMenu");
-		for (int i = 0; i < navs.Length; i++) MenuButton(bar, navs[i], -300 + 150 * i, -340, navMenu, goes[i]);
-		Set(navMenu, "navButtons", bar, "navArrow", MenuAt(nav, "navArrow", 0, 280, null).gameObject, "switchButton", MenuButton(nav, "switchButton", 0, 280, navMenu, null));
+		for (int i = 0; i < navs.Length; i++) MenuButton(bar, navs[i], -300 + 150 * i, 0, navMenu, goes[i]);
+		Set(navMenu, "navButtons", bar, "navArrow", MenuAt(nav, "navArrow", 0, -320, null).gameObject, "switchButton", MenuButton(nav, "switchButton", 0, -320, navMenu, null));
 
 		Obj("TutorPanel", "TutorPanel");
 		Obj("socialTest", "socialTest");
@@ -80,12 +80,12 @@ public static partial class Scenes
 		Set(back.GetComponent("BackButtonListener"), "virtualBackButton", GameObject.Find("backBtn").GetComponent("UIButton"));
 	}
 
-	// An object under parent (or at the top) at world (x, y), with the script if it is in the build.
+	// An object under parent (or at the top) at (x, y) from it, with the script if it is in the build.
 	static Component MenuAt(GameObject parent, string name, float x, float y, string script)
 	{
 		GameObject g = new GameObject(name);
 		if (parent != null) g.transform.parent = parent.transform;
-		g.transform.position = new Vector3(x, y, 0);
+		g.transform.localPosition = new Vector3(x, y, 0);
 		return script == null ? g.transform : Add(g, script);
 	}
 

@@ -61,7 +61,9 @@ public static class Start
 		case "frames": Host.Frames(int.Parse(w[1])); return "";
 		case "wait": Host.Wait(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
 		case "tap": return Tap(Find(w[1]));
+		case "hold": return Hold(Find(w[1]), float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture));
 		case "drag": return Drag(Find(w[1]), Find(w[2]));
+		case "key": Host.KeyUp((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Host.Frames(2); return "";
 		case "send": return Send(Find(w[1]), w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
 		case "show": return Show();
 		case "prefs": return string.Join("\n", Host.Prefs().OrderBy(p => p.Key).Select(p => p.Key + " = " + p.Value));
@@ -93,6 +95,17 @@ public static class Start
 		}
 		Vector2 p = ScreenPoint(g);
 		Host.Touch(p, TouchPhase.Began);
+		Host.Touch(p, TouchPhase.Ended);
+		Host.Frames(2);
+		return "";
+	}
+
+	// A long press: the touch stays on the object for SECONDS of real time (the game reads the clock), frames running.
+	static string Hold(GameObject g, float seconds)
+	{
+		Vector2 p = ScreenPoint(g);
+		Host.Touch(p, TouchPhase.Began);
+		for (DateTime end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; System.Threading.Thread.Sleep((int)(Host.frameTime * 1000))) Host.Step();
 		Host.Touch(p, TouchPhase.Ended);
 		Host.Frames(2);
 		return "";

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (the Unity engine): PlayerPrefs, kept in PlayerPrefs.txt under persistentDataPath.
+// Stand-in for UnityEngine (the Unity engine): PlayerPrefs, kept in PlayerPrefs.dat under persistentDataPath.
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -9,7 +9,7 @@ namespace UnityEngine
 	{
 		static Dictionary<string, object> values;
 
-		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
+		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.dat"); } }
 
 		// One line a key: "i" or "s", a tab, the escaped key, a tab, the escaped value.
 		static Dictionary<string, object> Values
