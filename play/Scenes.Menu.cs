@@ -51,6 +51,7 @@ public static partial class Scenes
 		}
 		MenuButton(video, "closeVideoButton", 420, 280, screen, "closeVideo");
 		MenuButton(null, "videoButton", -180, -280, screen, "goToVideo");
+		MenuButton(null, "teamButton", -40, -280, screen, "goToTeam");
 
 		GameObject fbLogin = new GameObject("fbLoginPanel");
 		fbLogin.transform.position = new Vector3(1300, 0, 0);

@@ -10,7 +10,7 @@ public class OptionsMethods:MonoBehaviour {
 		// The subject is already percent-encoded for the mailto URL.
 		string subject="Bug%20report%3A%20Sci-Fi%20Heroes";
 		string body=string.Empty;
-		Application.OpenURL("mailto:"+GData.feedbackMail()+"?subject="+subject);
+		Application.OpenURL("mailto:"+GData.feedbackMail().Replace("mailto:","").Split('?')[0]+"?subject="+subject);
 	}
 	
 	public virtual void  safari_survey (){

@@ -9,10 +9,10 @@ public class UIButton : AutoSpriteBase
 	public string methodToInvoke = "";
 	public bool controlIsEnabled = true;
 
-	// What a tap on the button does (driven by the start): when enabled, calls the named method, public or not.
+	// What a tap on the button does (driven by the start): when enabled and its collider takes hits, calls the named method, public or not.
 	public virtual void Tap()
 	{
-		if (!controlIsEnabled || scriptWithMethodToInvoke == null || string.IsNullOrEmpty(methodToInvoke))
+		if (!controlIsEnabled || (collider != null && !collider.enabled) || scriptWithMethodToInvoke == null || string.IsNullOrEmpty(methodToInvoke))
 			return;
 		for (Type t = scriptWithMethodToInvoke.GetType(); t != null; t = t.BaseType)
 		{
