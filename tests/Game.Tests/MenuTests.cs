@@ -1,0 +1,88 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// Jobs 23-26, 28-30 and 32: the main menu, navigation, settings, saving, tracking.
+public class MenuTests
+{
+	// A returning player in the main menu; what the start printed.
+	static string Menu(string save, string commands) { return Play.Run(save, "wait 5;" + commands); }
+
+	// The scenes that each `show` printed, in order.
+	static string[] Shown(string output) { return Regex.Matches(output, "^scene (\\w+)$", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToArray(); }
+
+	// Job 23: the nav bar and the menu's buttons reach their screens, whose back buttons lead home; so does the back key.
+	[Fact]
+	public void NavigationAndTheBackKey()
+	{
+		string output = Menu(Play.Returning(), "tap switchButton;wait 1;tap Fight;wait 1;show;send BattleShipBtnScript gotoToMainMenu;wait 1;show;" +
+			"tap switchButton;wait 1;tap Raid;wait 1;show;tap btnBack;wait 3;show;tap changeTeamBtn;wait 1;show");
+		Assert.Equal(new[] { "map", "mainMenu", "friendList", "mainMenu", "combinedArmory" }, Shown(output));
+
+		output = Menu(Play.Returning(), "send MainBtnHandler gotoToMap;wait 1;send BattleShipBtnScript friends;wait 1;tap btnBack;wait 3;show;key escape;wait 1;show");
+		Assert.Equal(new[] { "mainMenu", "map" }, Shown(output));
+	}
+
+	// Job 24: the music and sound buttons mute and unmute, and the next start keeps what was chosen.
+	[Fact]
+	public void MusicAndSoundToggles()
+	{
+		string save = Play.Returning();
+		string output = Menu(save, "tap musicButton;tap soundButton");
+		Assert.Contains("bg music muted\nsound effects muted", output);
+		output = Menu(save, "tap musicButton;tap soundButton;prefs");
+		Assert.Contains("bg music: bg_hero_ui (muted)", output);
+		Assert.Contains("bg music on: bg_hero_ui\nsound effects on", output);
+		Assert.Contains("isBgMute = 0\nisEffectMute = 0", output);
+	}
+
+	// Job 25: the options panel's buttons open the feedback and bug report mails, the survey and the store page.
+	[Fact]
+	public void OptionsOpenTheirLinks()
+	{
+		string output = Menu(Play.Returning(), "tap optionsButton;tap feedbackButton;tap bugReportButton;tap surveyButton;tap rateButton;tap closeOptionsButton");
+		Assert.Contains("OpenURL: mailto:feedback@game-support.example?subject=Feedback: Sci-Fi Heroes\n" +
+			"OpenURL: mailto:feedback@game-support.example?subject=Bug%20report%3A%20Sci-Fi%20Heroes\n" +
+			"OpenURL: http://www.game-site.example\nOpenURL: market://details?id=com.example.scifiheroes", output);
+	}
+
+	// Job 26: a cached hero video plays; the button of one not cached is greyed and takes no tap.
+	[Fact]
+	public void CachedVideoPlaysUncachedIsGreyed()
+	{
+		string save = Play.Returning();
+		File.WriteAllText(Path.Combine(save, "MARINE.mp4"), "video");
+		string output = Menu(save, "tap videoButton;tap tankButton;tap marineButton;tap closeVideoButton");
+		Assert.Contains("goToVideo\nPlayFullScreenMovie: file://" + save + "/MARINE.mp4", output);
+		Assert.DoesNotContain("TANK", output);
+	}
+
+	// Job 29: a long press on each hidden collider switches to staging, deletes the cached data and asks for a restart.
+	[Fact]
+	public void StagingSwitch()
+	{
+		string save = Play.Returning();
+		string output = Menu(save, "hold colliderA 4;hold colliderB 4;show;prefs");
+		Assert.Contains("restartString: Please restart game", output);
+		Assert.Contains("isStagingEnvironment = 1", output);
+		Assert.Empty(Directory.GetFiles(save, "*.xml"));
+		Assert.Contains("scene mainMenu", Menu(save, "show"));
+		Assert.NotEmpty(Directory.GetFiles(save, "*.xml"));
+	}
+
+	// Job 32: the first start tracks the install, the guest id and the device, and starts the Flurry session; the menu logs its events.
+	[Fact]
+	public void TrackingEvents()
+	{
+		string save = Play.NewSave();
+		string output = Play.Run(save, "wait 5");
+		Assert.Matches("track guestConvert \\{.*\"id\":1", output);
+		Assert.Matches("track install \\{.*\"device\":\"\\w+\"", output);
+		Assert.Matches("track userCapability \\{.*\"width\":960", output);
+		Assert.Contains("FlurryAgent.onStartSession(", output);
+		output = Menu(save, "tap teamButton;wait 1");
+		Assert.DoesNotContain("track install", output);
+		Assert.Contains("FlurryAgent.logEvent(Click_Team_button!)", output);
+	}
+}
