@@ -85,4 +85,43 @@ public class MenuTests
 		Assert.DoesNotContain("track install", output);
 		Assert.Contains("FlurryAgent.logEvent(Click_Team_button!)", output);
 	}
+
+	// The back key presses the back button only once it is enabled (after the slide-in); the menu's back leads to the map
+	// only when the player came from there, and once.
+	[Fact]
+	public void BackKeyRules()
+	{
+		string output = Menu(Play.Returning(), "send MainBtnHandler gotoToMap;wait 1;send BattleShipBtnScript friends;wait 1;tap btnBack;frames 2;key escape;wait 3;show;" +
+			"key escape;wait 1;show;send NavMenu navToHome;wait 3;key escape;wait 1;show");
+		Assert.Equal(new[] { "mainMenu", "map", "mainMenu" }, Shown(output));
+	}
+
+	// Offline the nav bar's Raid button is greyed and takes no tap.
+	[Fact]
+	public void RaidNeedsTheNetwork()
+	{
+		string save = Play.Returning();
+		Assert.Equal(new[] { "mainMenu" }, Shown(Play.Run(save, "wait 5;tap switchButton;wait 1;tap Raid;wait 1;show", "--offline")));
+	}
+
+	// A pause mutes the music and the resume brings it back, unless the player had muted it; a resume with no pause does nothing.
+	[Fact]
+	public void PauseMutesTheMusic()
+	{
+		string pause = "send MusicHandler OnApplicationPause true;send MusicHandler OnApplicationPause false;";
+		string output = Menu(Play.Returning(), "send MusicHandler OnApplicationPause false;" + pause + "tap musicButton;" + pause + "prefs");
+		Assert.Equal(new[] { "bg music muted", "bg music on: bg_hero_ui", "bg music muted" }, Regex.Matches(output, "^bg music (muted|on).*$", RegexOptions.Multiline).Select(m => m.Value).ToArray());
+		Assert.Contains("isBgMute = 1", output);
+	}
+
+	// The staging switch needs a long press on each collider, in either order; a short one does not count. It switches back.
+	[Fact]
+	public void StagingSwitchRules()
+	{
+		string save = Play.Returning();
+		string output = Menu(save, "hold colliderA 4;tap colliderB;show;hold colliderB 4;show;prefs");
+		Assert.Equal(new[] { "restartString", "restartString: Please restart game" }, Regex.Matches(output, "^restartString.*$", RegexOptions.Multiline).Select(m => m.Value).ToArray());
+		Assert.Contains("isStagingEnvironment = 1", output);
+		Assert.Contains("isStagingEnvironment = 0", Menu(save, "hold colliderB 4;hold colliderA 4;prefs"));
+	}
 }
