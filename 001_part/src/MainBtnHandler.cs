@@ -11,8 +11,10 @@ public class MainBtnHandler : MonoBehaviour
   public GameObject loadAnima;
 	public virtual void Awake (  ) 
 	{
-		if (GotoProxy.getSceneName() == GotoProxy.MAIN_MENU)
+		if (GotoProxy.getSceneName() == GotoProxy.MAIN_MENU) {
+			NavMenu.SenceStack(GotoProxy.MAIN_MENU);
 			initFixedPostWindow();
+		}
 	}
 	
 	public virtual void gotoEditTeam (  ) 

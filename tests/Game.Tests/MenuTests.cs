@@ -17,8 +17,9 @@ public class MenuTests
 	public void NavigationAndTheBackKey()
 	{
 		string output = Menu(Play.Returning(), "tap switchButton;wait 1;tap Fight;wait 1;show;send BattleShipBtnScript gotoToMainMenu;wait 1;show;" +
-			"tap switchButton;wait 1;tap Raid;wait 1;show;tap btnBack;wait 3;show;tap changeTeamBtn;wait 1;show");
-		Assert.Equal(new[] { "map", "mainMenu", "friendList", "mainMenu", "combinedArmory" }, Shown(output));
+			"tap switchButton;wait 1;tap Raid;wait 1;show;tap btnBack;wait 3;show;tap gearBtn;wait 1;show;send ButtonEven Back;wait 3;show;" +
+			"tap switchButton;wait 1;tap Equip;wait 1;show;send ButtonEven Back;wait 3;show");
+		Assert.Equal(new[] { "map", "mainMenu", "friendList", "mainMenu", "combinedArmory", "mainMenu", "combinedArmory", "mainMenu" }, Shown(output));
 
 		output = Menu(Play.Returning(), "send MainBtnHandler gotoToMap;wait 1;send BattleShipBtnScript friends;wait 1;tap btnBack;wait 3;show;key escape;wait 1;show");
 		Assert.Equal(new[] { "mainMenu", "map" }, Shown(output));
@@ -71,6 +72,19 @@ public class MenuTests
 		Assert.NotEmpty(Directory.GetFiles(save, "*.xml"));
 	}
 
+	// Job 30: the heroes' levels, fuel and coins saved on one start come back on the next.
+	[Fact]
+	public void ProgressComesBack()
+	{
+		string save = Play.Returning();
+		Menu(save, "send MainBtnHandler gotoToMap;wait 1;send BattleShipBtnScript addExp;send BattleShipBtnScript addCoins;send BattleShipBtnScript testConsumFuel;" +
+			"send NavMenu navToTeam;wait 2;send ButtonEven Back;wait 1");
+		string output = Menu(save, "show;send MainBtnHandler gotoToMap;wait 1;show;send NavMenu navToHome;wait 1;send MainBtnHandler gotoToArmory;wait 1;show");
+		Assert.Contains("heroName_first: Marine\nheroLv_first: Level: 5", output);
+		Assert.Contains("energyData: EnergyNum: 99", output);
+		Assert.Contains("moneyLable: 2000Coins  20Credits", output);
+	}
+
 	// Job 32: the first start tracks the install, the guest id and the device, and starts the Flurry session; the menu logs its events.
 	[Fact]
 	public void TrackingEvents()
@@ -93,6 +107,15 @@ public class MenuTests
 	{
 		string output = Menu(Play.Returning(), "send MainBtnHandler gotoToMap;wait 1;send BattleShipBtnScript friends;wait 1;tap btnBack;frames 2;key escape;wait 3;show;" +
 			"key escape;wait 1;show;send NavMenu navToHome;wait 3;key escape;wait 1;show");
+		Assert.Equal(new[] { "mainMenu", "map", "mainMenu" }, Shown(output));
+	}
+
+	// Back returns to the screen the player came from, also after going home by the nav bar.
+	[Fact]
+	public void BackFollowsTheHistory()
+	{
+		string output = Menu(Play.Returning(), "tap switchButton;wait 1;tap Fight;wait 1;send NavMenu navToHome;wait 3;tap gearBtn;wait 1;send ButtonEven Back;wait 1;show;" +
+			"tap switchButton;wait 1;tap Fight;wait 1;send NavMenu navToTeam;wait 1;send ButtonEven Back;wait 1;show;send BattleShipBtnScript gotoToMainMenu;wait 1;show");
 		Assert.Equal(new[] { "mainMenu", "map", "mainMenu" }, Shown(output));
 	}
 
