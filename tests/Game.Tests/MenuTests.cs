@@ -59,6 +59,18 @@ public class MenuTests
 		Assert.DoesNotContain("TANK", output);
 	}
 
+	// Job 28: a chest opened counts on from the saved count and completes its achievement; the options show the achievements.
+	[Fact]
+	public void AchievementsCountAndShow()
+	{
+		string save = Play.Returning(), file = Path.Combine(save, "saveGame.dat");
+		File.WriteAllText(file, "{\"achievements\":\"{\\\"OPEN_20_BOXES\\\":19}\"," + File.ReadAllText(file).Substring(1));
+		string output = Menu(save, "tap gearBtn;wait 2;tap bag0;wait 1;send ChestBox_ButtonEven OpenChestBox;wait 1;send ButtonEven Back;wait 3;tap optionsButton;tap achievementsButton");
+		Assert.Contains("ReportProgress OPEN_20_BOXES 100\nachievement OPEN_20_BOXES 100%: reported", output);
+		Assert.EndsWith("ShowAchievementsUI", output.TrimEnd());
+		Assert.Contains("OPEN_20_BOXES\\\":20", File.ReadAllText(file));
+	}
+
 	// Job 29: a long press on each hidden collider switches to staging, deletes the cached data and asks for a restart.
 	[Fact]
 	public void StagingSwitch()
