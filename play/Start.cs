@@ -38,6 +38,7 @@ public static class Start
 
 	public static void Stop()
 	{
+		Host.Exit();
 		if (server != null) server.Stop();
 	}
 

@@ -53,6 +53,8 @@ namespace UnityEngine
 		public static List<GameObject> SceneObjects() { return Engine.scene.FindAll(g => g.inHierarchy); }
 
 		public static void ResetPrefs() { PlayerPrefs.Reload(); }
+		// The player quits: PlayerPrefs are written out, as Unity does on quit.
+		public static void Exit() { PlayerPrefs.Flush(); }
 		public static Dictionary<string, object> Prefs() { return PlayerPrefs.All(); }
 
 		public static void Reset()

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (the Unity engine): PlayerPrefs, kept in PlayerPrefs.dat under persistentDataPath.
+// Stand-in for UnityEngine (the Unity engine): PlayerPrefs, kept in PlayerPrefs.txt under persistentDataPath.
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -9,7 +9,7 @@ namespace UnityEngine
 	{
 		static Dictionary<string, object> values;
 
-		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.dat"); } }
+		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
 
 		// One line a key: "i" or "s", a tab, the escaped key, a tab, the escaped value.
 		static Dictionary<string, object> Values
@@ -53,6 +53,7 @@ namespace UnityEngine
 		}
 
 		internal static void Reload() { values = null; }
+		internal static void Flush() { if (values != null) Save(); }
 		internal static Dictionary<string, object> All() { return new Dictionary<string, object>(Values); }
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
