@@ -12,17 +12,19 @@ public class MenuTests
 	// The scenes that each `show` printed, in order.
 	static string[] Shown(string output) { return Regex.Matches(output, "^scene (\\w+)$", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToArray(); }
 
-	// Job 23: the nav bar and the menu's buttons reach their screens, whose back buttons lead home; so does the back key.
+	// Job 23: the nav bar and the menu's buttons reach their screens, whose back buttons lead home (from a battle through
+	// the map). The back key: TheBackKey.
 	[Fact]
-	public void NavigationAndTheBackKey()
+	public void NavigationReachesEachScreenAndComesBack()
 	{
 		string output = Menu(Play.Returning(), "tap switchButton;wait 1;tap Fight;wait 1;show;send BattleShipBtnScript gotoToMainMenu;wait 1;show;" +
 			"tap switchButton;wait 1;tap Raid;wait 1;show;tap btnBack;wait 3;show;tap gearBtn;wait 1;show;send ButtonEven Back;wait 3;show;" +
 			"tap switchButton;wait 1;tap Equip;wait 1;show;send ButtonEven Back;wait 3;show");
 		Assert.Equal(new[] { "map", "mainMenu", "friendList", "mainMenu", "combinedArmory", "mainMenu", "combinedArmory", "mainMenu" }, Shown(output));
 
-		output = Menu(Play.Returning(), "send MainBtnHandler gotoToMap;wait 1;send BattleShipBtnScript friends;wait 1;tap btnBack;wait 3;show;key escape;wait 1;show");
-		Assert.Equal(new[] { "mainMenu", "map" }, Shown(output));
+		output = Menu(Play.Returning(), "tap switchButton;wait 1;tap Fight;wait 1;tap buttonA;wait 1;tap level1;wait 1;show;tap pauseButton;tap quitButton;wait 1;show;" +
+			"send BattleShipBtnScript gotoToMainMenu;send BattleShipBtnScript gotoToMainMenu;wait 1;show");
+		Assert.Equal(new[] { "battleScene", "map", "mainMenu" }, Shown(output));
 	}
 
 	// Job 24: the music and sound buttons mute and unmute, and the next start keeps what was chosen.
@@ -115,7 +117,7 @@ public class MenuTests
 	// The back key presses the back button only once it is enabled (after the slide-in); the menu's back leads to the map
 	// only when the player came from there, and once.
 	[Fact]
-	public void BackKeyRules()
+	public void TheBackKey()
 	{
 		string output = Menu(Play.Returning(), "send MainBtnHandler gotoToMap;wait 1;send BattleShipBtnScript friends;wait 1;tap btnBack;frames 2;key escape;wait 3;show;" +
 			"key escape;wait 1;show;send NavMenu navToHome;wait 3;key escape;wait 1;show");
