@@ -83,13 +83,13 @@ public class HeroesTests
 		string save = Play.Returning();
 		string learn = Play.Run(save, Skills + "tap MARINE2;wait 1;tap openLearnPanelBtn;wait 1;show;tap yesBtn;wait 1;show;tap learnBtn;wait 1;show;send CombinedArmoryManager toArmoryScene;wait 1");
 		Assert.Contains("infoTxt: You can either use this skill or Space Cadet's March, but not both. Learn this skill anyway?", learn);
-		Assert.Contains("learnInfo: This skill will take 3 Seconds to learn.", learn);
+		Assert.Contains("learnInfo: This skill will take 5 Seconds to learn.", learn);
 		Assert.Contains("learnCoins: 200", learn);
 		Assert.Contains("buyChipCredits: 2", learn);
 		Assert.Equal(800, Saved(save).GetProperty("coins").GetInt32());
 		Assert.Equal("[\"Space Cadet's March\"]", Hero(save, "MARINE").GetProperty("skList").GetRawText());
 
-		Thread.Sleep(4000);
+		Thread.Sleep(6000);
 		string later = Play.Run(save, Skills + "tap HEALER;wait 1;show;tap HEALER2;wait 1;tap openLearnPanelBtn;wait 1;tap yesBtn;wait 1;tap fastLearnBtn;wait 1;show;"
 			+ "tap HEALER1;wait 1;send CombinedArmoryManager toArmoryScene;wait 1");
 		Assert.Contains("skillHeroName: Healbot", later);
@@ -123,6 +123,15 @@ public class HeroesTests
 		Play.Run(save, Team + "send CombinedArmoryManager toArmoryScene;wait 1;send CombinedArmoryManager toEditTeamScene;wait 1;"
 			+ "tap collider0;wait 1;tap collider1;wait 1;tap collider2;wait 1;tap collider3;wait 1;drag TANK collider1;wait 1;send EditTeamBtnScript returnToMain;wait 1");
 		Assert.Equal(new[] { "TANK", "WIZARD" }, Selected(save));
+	}
+
+	// Paging through the hired heroes shows each with its own avatar, whatever order the hero list has.
+	[Fact]
+	public void PagingThroughTheTeamShowsEachHeroWithItsAvatar()
+	{
+		string output = Play.Run(Play.Returning(), Team + "tap MARINE;wait 1;tap nextHiredButton;wait 1;show");
+		Assert.Contains("classNameText: Healbot", output);
+		Assert.Equal("HEALER", Regex.Matches(output, "^(\\w+)\\(Clone\\)$", RegexOptions.Multiline).Last().Groups[1].Value);
 	}
 
 	// Too poor, a locked level, a later skill before the sixth: a prompt or an alert, and nothing is spent.
