@@ -19,8 +19,10 @@ public class MenuTests
 	{
 		string output = Menu(Play.Returning(), "tap switchButton;wait 1;tap Fight;wait 1;show;send BattleShipBtnScript gotoToMainMenu;wait 1;show;" +
 			"tap switchButton;wait 1;tap Raid;wait 1;show;tap btnBack;wait 3;show;tap gearBtn;wait 1;show;send ButtonEven Back;wait 3;show;" +
-			"tap switchButton;wait 1;tap Equip;wait 1;show;send ButtonEven Back;wait 3;show");
-		Assert.Equal(new[] { "map", "mainMenu", "friendList", "mainMenu", "combinedArmory", "mainMenu", "combinedArmory", "mainMenu" }, Shown(output));
+			"tap switchButton;wait 1;tap Equip;wait 1;show;send ButtonEven Back;wait 3;show;tap merchantBtn;wait 1;show;tap backBtn;wait 3;show;" +
+			"tap switchButton;wait 1;tap Store;wait 1;show;tap backBtn;wait 1;show");
+		Assert.Equal(new[] { "map", "mainMenu", "friendList", "mainMenu", "combinedArmory", "mainMenu", "combinedArmory", "mainMenu",
+			"merchant", "mainMenu", "merchant", "mainMenu" }, Shown(output));
 
 		output = Menu(Play.Returning(), "tap switchButton;wait 1;tap Fight;wait 1;tap buttonA;wait 1;tap level1;wait 1;show;tap pauseButton;tap quitButton;wait 1;show;" +
 			"send BattleShipBtnScript gotoToMainMenu;send BattleShipBtnScript gotoToMainMenu;wait 1;show");
