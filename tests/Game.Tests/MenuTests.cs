@@ -13,7 +13,7 @@ public class MenuTests
 	static string[] Shown(string output) { return Regex.Matches(output, "^scene (\\w+)$", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToArray(); }
 
 	// Job 23: the nav bar and the menu's buttons reach their screens, whose back buttons lead home (from a battle through
-	// the map). The back key: TheBackKey.
+	// the map, or the armory after a victory). The back key: TheBackKey.
 	[Fact]
 	public void NavigationReachesEachScreenAndComesBack()
 	{
@@ -25,8 +25,9 @@ public class MenuTests
 			"merchant", "mainMenu", "merchant", "mainMenu" }, Shown(output));
 
 		output = Menu(Play.Returning(), "tap switchButton;wait 1;tap Fight;wait 1;tap buttonA;wait 1;tap level1;wait 1;show;tap pauseButton;tap quitButton;wait 1;show;" +
-			"send BattleShipBtnScript gotoToMainMenu;send BattleShipBtnScript gotoToMainMenu;wait 1;show");
-		Assert.Equal(new[] { "battleScene", "map", "mainMenu" }, Shown(output));
+			"send BattleShipBtnScript gotoToMainMenu;send BattleShipBtnScript gotoToMainMenu;wait 1;show;" +
+			"tap switchButton;wait 1;tap Fight;wait 1;tap buttonA;wait 1;tap level1;wait 40;tap equioBtn;wait 1;show;send Armory_ButtonEven Back;wait 1;show");
+		Assert.Equal(new[] { "battleScene", "map", "mainMenu", "armory", "mainMenu" }, Shown(output));
 	}
 
 	// Job 24: the music and sound buttons mute and unmute, and the next start keeps what was chosen.
