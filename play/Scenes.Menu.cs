@@ -51,12 +51,16 @@ public static partial class Scenes
 		}
 		MenuButton(video, "closeVideoButton", 420, 280, screen, "closeVideo");
 		MenuButton(null, "videoButton", -180, -280, screen, "goToVideo");
-		MenuButton(null, "teamButton", -40, -280, screen, "goToTeam");
+		GameObject main = new GameObject("mainBg");
+		MenuButton(main, "teamButton", -40, -280, screen, "goToTeam");
+		MenuButton(main, "mapButton", 80, -280, screen, "gotoToMap");
+		MenuButton(main, "friendsButton", 200, -280, screen, "gotoToFriendList");
+		MenuButton(main, "raidsButton", 320, -280, screen, "gotoRaids");
 
 		GameObject fbLogin = new GameObject("fbLoginPanel");
 		fbLogin.transform.position = new Vector3(1300, 0, 0);
 		if (screen != null)
-			Set(screen, "homeScreen", home.GetComponent("InitHomeScreen"), "optionsPanel", options, "videoPlane", video, "fbLoginPanel", fbLogin,
+			Set(screen, "mainBg", main, "teamBg", team, "homeScreen", home.GetComponent("InitHomeScreen"), "optionsPanel", options, "videoPlane", video, "fbLoginPanel", fbLogin,
 				"refuseFBButton", MenuButton(fbLogin, "refuseFBButton", 0, -100, null, null));
 		foreach (string h in heroes)
 			if (screen != null) Set(screen, h + "Button", GameObject.Find(h + "Button"));

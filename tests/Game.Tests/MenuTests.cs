@@ -28,6 +28,10 @@ public class MenuTests
 			"send BattleShipBtnScript gotoToMainMenu;send BattleShipBtnScript gotoToMainMenu;wait 1;show;" +
 			"tap switchButton;wait 1;tap Fight;wait 1;tap buttonA;wait 1;tap level1;wait 40;tap equioBtn;wait 1;show;send Armory_ButtonEven Back;wait 1;show");
 		Assert.Equal(new[] { "battleScene", "map", "mainMenu", "armory", "mainMenu" }, Shown(output));
+
+		output = Menu(Play.Returning(), "tap mapButton;wait 1;show;send BattleShipBtnScript gotoToMainMenu;wait 3;tap friendsButton;wait 1;show;tap btnBack;wait 3;tap raidsButton;wait 1;show");
+		Assert.Equal(new[] { "map", "friendList", "friendList" }, Shown(output));
+		Assert.Contains("raidPanel", output.Substring(output.LastIndexOf("scene ")));
 	}
 
 	// Job 24: the music and sound buttons mute and unmute, and the next start keeps what was chosen.
