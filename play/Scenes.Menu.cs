@@ -47,7 +47,7 @@ public static partial class Scenes
 		string[] heroes = { "healer", "druid", "tank", "trainer", "cowboy", "marine", "wizard", "priest", "introVid" };
 		for (int i = 0; i < heroes.Length; i++) {
 			string get = heroes[i] == "introVid" ? "getIntroVideo" : "get" + char.ToUpper(heroes[i][0]) + heroes[i].Substring(1) + "Video";
-			MenuButton(video, heroes[i] + "Button", -320 + 160 * (i % 5), 100 - 160 * (i / 5), screen, get);
+			Set(screen, heroes[i] + "Button", MenuButton(video, heroes[i] + "Button", -320 + 160 * (i % 5), 100 - 160 * (i / 5), screen, get).gameObject);
 		}
 		MenuButton(video, "closeVideoButton", 420, 280, screen, "closeVideo");
 		MenuButton(null, "videoButton", -180, -280, screen, "goToVideo");
@@ -59,11 +59,8 @@ public static partial class Scenes
 
 		GameObject fbLogin = new GameObject("fbLoginPanel");
 		fbLogin.transform.position = new Vector3(1300, 0, 0);
-		if (screen != null)
-			Set(screen, "mainBg", main, "teamBg", team, "homeScreen", home.GetComponent("InitHomeScreen"), "optionsPanel", options, "videoPlane", video, "fbLoginPanel", fbLogin,
-				"refuseFBButton", MenuButton(fbLogin, "refuseFBButton", 0, -100, null, null));
-		foreach (string h in heroes)
-			if (screen != null) Set(screen, h + "Button", GameObject.Find(h + "Button"));
+		Set(screen, "mainBg", main, "teamBg", team, "homeScreen", home.GetComponent("InitHomeScreen"), "optionsPanel", options, "videoPlane", video, "fbLoginPanel", fbLogin,
+			"refuseFBButton", MenuButton(fbLogin, "refuseFBButton", 0, -100, null, null));
 
 		GameObject staging = Obj("StagingSwitch", "StagingSwitch");
 		Set(staging.GetComponent("StagingSwitch"), "colliderA", MenuCollider(MenuAt(staging, "colliderA", 450, -290, null).gameObject, 60, 60),
