@@ -53,6 +53,7 @@ namespace UnityEngine
 		}
 
 		internal static void Reload() { values = null; }
+		internal static void Flush() { if (values != null) Save(); }
 		internal static Dictionary<string, object> All() { return new Dictionary<string, object>(Values); }
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
