@@ -34,17 +34,6 @@ public static partial class Scenes
 		skill.active = team.active = false;
 	}
 
-	// MAIN_MENU: the team on its stands, with the buttons that slide in.
-	static void YourTeam()
-	{
-		GameObject g = Obj("yourTeam", "yourTeam");
-		Component t = g.GetComponent("yourTeam"), main = GameObject.Find("MainBtnHandler").GetComponent("MainBtnHandler");
-		string[] buttons = { "changeTeamBtn", "gotoEditTeam", "trainSkillsBtn", "gotoToSkillTreePanel", "gearBtn", "gotoToArmory", "merchantBtn", "gotoToMerchant", "backBtn", "" };
-		for (int i = 0; i < buttons.Length; i += 2) Set(t, buttons[i], HBtn(g, buttons[i], main, buttons[i + 1], 300, 200 - 50 * i).gameObject);
-		string[] n = { "first", "second", "third", "fourth" };
-		for (int i = 0; i < 4; i++) Set(t, "heroName_" + n[i], HText(g, "heroName_" + n[i], -360 + 200 * i, -200).gameObject, "heroLv_" + n[i], HText(g, "heroLv_" + n[i], -360 + 200 * i, -240).gameObject);
-	}
-
 	// The team slots and the hire popups of TeamDragManager, for the hero list whose icons it serves.
 	static void HireHeroes(Component t, Component list, Component icon)
 	{
