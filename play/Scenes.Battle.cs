@@ -27,7 +27,7 @@ public static partial class Scenes
 			GameObject sk1 = SkillSlot(hud, "skIcon1", 250), sk2 = SkillSlot(hud, "skIcon2", 330);
 			GameObject ccd = Box(Child(Obj("ItemIconsCCD", "HUDItemIconCCD"), hud, -330, 260, -200), 60, 60);
 			Box(Child(Obj("ItemIconsRL", "HUDItemIconRL"), hud, -250, 260, -200), 60, 60);
-			GameObject pause = Child(Obj("pauseButton", "UIButton"), hud, 420, 280, -200);
+			GameObject pause = Box(Child(Obj("pauseButton", "UIButton"), hud, 420, 280, -200), 60, 60);
 
 			GameObject heal = Obj("HealMenu", "HealMenu");
 			GameObject[] icons = new GameObject[3];
@@ -56,7 +56,8 @@ public static partial class Scenes
 				"backButtonListener", Obj("BackButtonListener", "BackButtonListener", "virtualBackButton", pauseBtn).GetComponent("BackButtonListener"));
 
 			GameObject alert = Obj("AlertBattleEnd", "AlertBattleEnd");
-			Set(alert.GetComponent("AlertBattleEnd"), "equipIcon", Child(Obj("equipIcon", "SimpleSprite"), Child(new GameObject("itemPanel"), alert, 0, 0, 0), 0, 0, 0).GetComponent("SimpleSprite"));
+			Set(alert.GetComponent("AlertBattleEnd"), "homeBtn", Button(alert, "homeBtn", null, null, -100), "nextBtn", Button(alert, "nextBtn", null, null, 100),
+				"equioBtn", Button(alert, "equioBtn", null, null, 0), "equipIcon", Child(Obj("equipIcon", "SimpleSprite"), Child(new GameObject("itemPanel"), alert, 0, 0, 0), 0, 0, 0).GetComponent("SimpleSprite"));
 			alert.SetActiveRecursively(false);
 			Obj("LevelMgr", "LevelMgr", "alertBattleEnd", alert.GetComponent("AlertBattleEnd"), "buttonHandler", bh);
 			Obj("Fps", "Fps");
@@ -79,10 +80,10 @@ public static partial class Scenes
 			return Box(g, 60, 60);
 		}
 
-		static UIButton Button(GameObject parent, string name, Component script, string method)
+		static UIButton Button(GameObject parent, string name, Component script, string method, float x = 0)
 		{
-			GameObject g = Child(Obj(name, "UIButton", "scriptWithMethodToInvoke", script, "methodToInvoke", method), parent, 0, -100, 0);
-			return g.GetComponent<UIButton>();
+			GameObject g = Child(Obj(name, "UIButton", "scriptWithMethodToInvoke", script, "methodToInvoke", method ?? ""), parent, x, -100, 0);
+			return Box(g, 120, 50).GetComponent<UIButton>();
 		}
 
 		static SpriteText Label(GameObject parent, string name)

@@ -44,10 +44,15 @@ public static partial class Scenes
 				"buyFuel", MapButton(fuel, "fuelBuy", null, null), "raid", MapButton(fuel, "fuelRaid", null, null), "cancel", MapButton(fuel, "fuelCancel", null, null));
 			Obj("EnergyData", "EnergyData");
 
-			GameObject navButtons = new GameObject("navButtons");
-			foreach (string b in new[] { "Fight", "Equip", "Store", "Raid" })
-				MapChild(navButtons, b, null, new Vector3(400, -300, 0)).AddComponent<BoxCollider>();
-			Obj("NavMenu", "NavMenu", "navButtons", navButtons);
+			GameObject nav = MapChild(cam, "NavMenu", "NavMenu", new Vector3(0, 100, 400)), navButtons = MapChild(nav, "navButtons", null, Vector3.zero);
+			Component navMenu = nav.GetComponent("NavMenu");
+			string[] navs = { "Home", "Fight", "Equip", "Store", "Raid" };
+			for (int i = 0; i < navs.Length; i++)
+				MapButton(navButtons, navs[i], navMenu, i == 2 ? "navToTeam" : "navTo" + navs[i]).transform.localPosition = new Vector3(-300 + 150 * i, 300, 0);
+			Set(navMenu, "navButtons", navButtons, "switchButton", MapButton(nav, "switchButton", navMenu, "showNavButtons").GetComponent("UIButton"));
+			GameObject back = MapButton(cam, "backBtn", bs, "gotoToMainMenu");
+			back.transform.localPosition = new Vector3(-300, 200, 400);
+			Set(Obj("BackButtonListener", "BackButtonListener").GetComponent("BackButtonListener"), "virtualBackButton", back.GetComponent("UIButton"));
 			Obj("SL", "SL");
 			Obj("tempSL", "tempSL");
 		});
@@ -67,6 +72,7 @@ public static partial class Scenes
 	{
 		GameObject g = MapChild(parent, name, "UIButton", Vector3.zero);
 		if (script != null) Set(g.GetComponent("UIButton"), "scriptWithMethodToInvoke", script, "methodToInvoke", method);
+		g.AddComponent<BoxCollider>().size = new Vector3(120, 50, 1);
 		MapChild(g, name + "Label", null, Vector3.zero);
 		return g;
 	}

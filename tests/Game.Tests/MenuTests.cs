@@ -12,22 +12,23 @@ public class MenuTests
 	// The scenes that each `show` printed, in order.
 	static string[] Shown(string output) { return Regex.Matches(output, "^scene (\\w+)$", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToArray(); }
 
-	// Job 23: the nav bar and the menu's buttons reach their screens, whose back buttons lead home (from a battle through
-	// the map, or the armory after a victory). The back key: TheBackKey.
+	// Job 23: the nav bar (on the menu and the map) and the menu's buttons reach their screens, whose back buttons lead
+	// home (from a battle through the map, or the armory after a victory); the back key pauses a battle, then quits
+	// it; on the map it closes the planet, then leaves.
 	[Fact]
 	public void NavigationReachesEachScreenAndComesBack()
 	{
-		string output = Menu(Play.Returning(), "tap switchButton;wait 1;tap Fight;wait 1;show;send BattleShipBtnScript gotoToMainMenu;wait 1;show;" +
+		string output = Menu(Play.Returning(), "tap switchButton;wait 1;tap Fight;wait 1;show;tap switchButton;tap Store;wait 1;show;tap backBtn;wait 3;show;tap backBtn;wait 1;show;" +
 			"tap switchButton;wait 1;tap Raid;wait 1;show;tap btnBack;wait 3;show;tap gearBtn;wait 1;show;send ButtonEven Back;wait 3;show;" +
 			"tap switchButton;wait 1;tap Equip;wait 1;show;send ButtonEven Back;wait 3;show;tap merchantBtn;wait 1;show;tap backBtn;wait 3;show;" +
 			"tap switchButton;wait 1;tap Store;wait 1;show;tap backBtn;wait 1;show");
-		Assert.Equal(new[] { "map", "mainMenu", "friendList", "mainMenu", "combinedArmory", "mainMenu", "combinedArmory", "mainMenu",
+		Assert.Equal(new[] { "map", "merchant", "map", "mainMenu", "friendList", "mainMenu", "combinedArmory", "mainMenu", "combinedArmory", "mainMenu",
 			"merchant", "mainMenu", "merchant", "mainMenu" }, Shown(output));
 
-		output = Menu(Play.Returning(), "tap switchButton;wait 1;tap Fight;wait 1;tap buttonA;wait 1;tap level1;wait 1;show;tap pauseButton;tap quitButton;wait 1;show;" +
-			"send BattleShipBtnScript gotoToMainMenu;send BattleShipBtnScript gotoToMainMenu;wait 1;show;" +
+		output = Menu(Play.Returning(), "tap switchButton;wait 1;tap Fight;wait 1;tap buttonA;wait 1;tap level1;wait 1;show;key escape;show;key escape;wait 1;show;key escape;key escape;wait 1;show;" +
 			"tap switchButton;wait 1;tap Fight;wait 1;tap buttonA;wait 1;tap level1;wait 40;tap equioBtn;wait 1;show;send Armory_ButtonEven Back;wait 1;show");
-		Assert.Equal(new[] { "battleScene", "map", "mainMenu", "armory", "mainMenu" }, Shown(output));
+		Assert.Equal(new[] { "battleScene", "battleScene", "map", "mainMenu", "armory", "mainMenu" }, Shown(output));
+		Assert.Contains("continueButton", output);
 
 		output = Menu(Play.Returning(), "tap mapButton;wait 1;show;send BattleShipBtnScript gotoToMainMenu;wait 3;tap friendsButton;wait 1;show;tap btnBack;wait 3;tap raidsButton;wait 1;show");
 		Assert.Equal(new[] { "map", "friendList", "friendList" }, Shown(output));
