@@ -31,100 +31,57 @@ public class TrackDMgr : MonoBehaviour
 		return "1.0";
 	}
 
-	private void track(string eventName, Hashtable param) {
+	// Writes the event with its name/value pairs, the session and the platform.
+	private void track(string eventName, params object[] pairs) {
+		Hashtable param = new Hashtable();
+		for (int i = 0; i + 1 < pairs.Length; i += 2)
+			param[pairs[i]] = pairs[i + 1];
 		param["session"] = session;
 		param["plat"] = plat;
 		Debug.Log("track " + eventName + " " + MiniJSON.jsonEncode(param));
 	}
 
 	public void install() {
-		Hashtable p = new Hashtable();
-		p["device"] = SystemInfo.deviceUniqueIdentifier;
-		track("install", p);
+		track("install", "device", SystemInfo.deviceUniqueIdentifier);
 	}
 
 	public void guestConvert() {
-		Hashtable p = new Hashtable();
-		p["id"] = PlayerPrefs.GetInt("gameID");
-		track("guestConvert", p);
+		track("guestConvert", "id", PlayerPrefs.GetInt("gameID"));
 	}
 
 	public void userCapability() {
-		Hashtable p = new Hashtable();
-		p["width"] = Screen.currentResolution.width;
-		p["height"] = Screen.currentResolution.height;
-		track("userCapability", p);
+		track("userCapability", "width", Screen.currentResolution.width, "height", Screen.currentResolution.height);
 	}
 
 	public void fueStep(int step, string description, bool isLast = false) {
-		Hashtable p = new Hashtable();
-		p["step"] = step;
-		p["description"] = description;
-		p["isLast"] = isLast;
-		track("fueStep", p);
+		track("fueStep", "step", step, "description", description, "isLast", isLast);
 	}
 
 	public void itemPurchase(string item, bool isSale, int currency, int price, int listPrice) {
-		Hashtable p = new Hashtable();
-		p["item"] = item;
-		p["isSale"] = isSale;
-		p["currency"] = currency;
-		p["price"] = price;
-		p["listPrice"] = listPrice;
-		track("itemPurchase", p);
+		track("itemPurchase", "item", item, "isSale", isSale, "currency", currency, "price", price, "listPrice", listPrice);
 	}
 
 	public void declinePurchase(string item) {
-		Hashtable p = new Hashtable();
-		p["item"] = item;
-		track("declinePurchase", p);
+		track("declinePurchase", "item", item);
 	}
 
 	public void skillTraining(string heroType, string skill, bool fast) {
-		Hashtable p = new Hashtable();
-		p["hero"] = heroType;
-		p["skill"] = skill;
-		p["fast"] = fast;
-		track("skillTraining", p);
+		track("skillTraining", "hero", heroType, "skill", skill, "fast", fast);
 	}
 
 	public void upgrades(string item, string level) {
-		Hashtable p = new Hashtable();
-		p["item"] = item;
-		p["level"] = level;
-		track("upgrades", p);
+		track("upgrades", "item", item, "level", level);
 	}
 
 	public void levelComplete(int progress, int level, int heroesLeft, bool win, int coins, int exp, int relives, int clearCDs, int fails, ArrayList skills, int quit) {
-		Hashtable p = new Hashtable();
-		p["progress"] = progress;
-		p["level"] = level;
-		p["heroesLeft"] = heroesLeft;
-		p["win"] = win;
-		p["coins"] = coins;
-		p["exp"] = exp;
-		p["relives"] = relives;
-		p["clearCDs"] = clearCDs;
-		p["fails"] = fails;
-		p["skills"] = skills;
-		p["heroes"] = levelUsedHeroes;
-		p["quit"] = quit;
-		track("levelComplete", p);
+		track("levelComplete", "progress", progress, "level", level, "heroesLeft", heroesLeft, "win", win, "coins", coins, "exp", exp, "relives", relives, "clearCDs", clearCDs, "fails", fails, "skills", skills, "heroes", levelUsedHeroes, "quit", quit);
 	}
 
 	public void socialRaidInvite(string raidID, string friends, int timeLimit, string path) {
-		Hashtable p = new Hashtable();
-		p["raid"] = raidID;
-		p["friends"] = friends;
-		p["timeLimit"] = timeLimit;
-		p["path"] = path;
-		track("socialRaidInvite", p);
+		track("socialRaidInvite", "raid", raidID, "friends", friends, "timeLimit", timeLimit, "path", path);
 	}
 
 	public void socialRaidAccepted(string raidID, string fbID) {
-		Hashtable p = new Hashtable();
-		p["raid"] = raidID;
-		p["fbID"] = fbID;
-		track("socialRaidAccepted", p);
+		track("socialRaidAccepted", "raid", raidID, "fbID", fbID);
 	}
 }
