@@ -1,7 +1,5 @@
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Text.Json.Nodes;
 using Xunit;
 
 // Jobs 10-14: the armory (COMBINED_ARMORY's sub-screen "A", the older ARMORY screen and its repair screen).
@@ -13,13 +11,8 @@ public class ArmoryTests
 	// A returning player whose bag holds these items (ids, as the merchant sells them), with these coins and chests.
 	static string Save(string bag, int coins = 1000, int box = 2, int key = 1)
 	{
-		string save = Play.Returning(), file = Path.Combine(save, "saveGame.dat");
-		JsonObject data = JsonNode.Parse(File.ReadAllText(file)).AsObject();
-		data["equipmentIDList"] = bag;
-		data["coins"] = coins;
-		data["box"] = box;
-		data["boxKey"] = key;
-		File.WriteAllText(file, data.ToJsonString());
+		string save = Play.Returning();
+		Play.SetSaved(save, "equipmentIDList", bag, "coins", coins, "box", box, "boxKey", key);
 		return save;
 	}
 

@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using Xunit;
 
 // Jobs 5 and 7: battles started from the map's checkpoints.
@@ -9,34 +6,17 @@ public class BattleTests
 	// To the map, zoomed in on the fire planet's levels.
 	const string ToMap = "wait 3;send MainBtnHandler gotoToMap;wait 1;tap buttonA;wait 1;";
 
-	// A returning player's save whose team is the given heroes (the team screen's part, written to the save).
-	static string Team(params string[] team)
-	{
-		string save = Play.Returning(), file = Path.Combine(save, "saveGame.dat"), json = File.ReadAllText(file);
-		foreach (string type in new[] { "MARINE", "HEALER", "TANK", "WIZARD" })
-			json = json.TrimEnd('}') + ",\"" + type + "\":\"{\\\"level\\\":1,\\\"exp\\\":0,\\\"isHired\\\":true,\\\"isSelect\\\":"
-				+ (team.Contains(type) ? "true" : "false") + ",\\\"skList\\\":[],\\\"passiveList\\\":[],\\\"equips\\\":\\\"\\\",\\\"hasTeacher\\\":false}\"}";
-		File.WriteAllText(file, json);
-		return save;
-	}
-
-	// What each `show` printed, in order.
-	static List<string> Shows(string output)
-	{
-		return output.Split("\nscene ").Skip(1).Select(s => "scene " + s).ToList();
-	}
-
 	[Fact]
 	public void Job5_LevelsOpenInOrderFromTheMapCheckpoints()
 	{
-		List<string> shows = Shows(Play.Run(Play.Returning(), ToMap + "tap level2;wait 1;show;tap level1;wait 40;show;"
+		string[] shows = Play.Shows(Play.Run(Play.Returning(), ToMap + "tap level2;wait 1;show;tap level1;wait 40;show;"
 			+ "tap homeBtn;wait 1;tap level3;wait 1;show;tap level2;tap fuelOk;tap fuelOk;tap level2;wait 1;show"));
-		Assert.StartsWith("scene map", shows[0]);
+		Assert.StartsWith("map", shows[0]);
 		Assert.DoesNotContain("energyDesc:", shows[0]);
 		Assert.Contains("tipsTxt: 40 Coins", shows[1]);
-		Assert.StartsWith("scene map", shows[2]);
+		Assert.StartsWith("map", shows[2]);
 		Assert.DoesNotContain("energyDesc:", shows[2]);
-		Assert.StartsWith("scene battleScene", shows[3]);
+		Assert.StartsWith("battleScene", shows[3]);
 	}
 
 	[Fact]
@@ -45,7 +25,7 @@ public class BattleTests
 		string save = Play.Returning();
 		string output = Play.Run(save, ToMap + "tap level1;wait 8;drag MARINE(Clone) TrooperA(Clone);tap skIcon1;wait 1;show;"
 			+ "tap ItemIconsCCD;wait 1;show;wait 30;show;tap nextBtn;wait 1;tap pauseButton;show;tap quitButton;show");
-		List<string> shows = Shows(output);
+		string[] shows = Play.Shows(output);
 		Assert.Matches("cdTxt: 1[01]\n", shows[0]);
 		Assert.Contains("clearCDTxt: 1", shows[0]);
 		Assert.DoesNotContain("ItemIconsCCD", shows[1]);
@@ -53,8 +33,8 @@ public class BattleTests
 		Assert.Contains("tipsTxt: 40 Coins", shows[2]);
 		Assert.Contains("\"win\":true", output);
 		Assert.Contains("infoTxt: Leave the battle and return to the map?", shows[3]);
-		Assert.StartsWith("scene map", shows[4]);
-		string saved = File.ReadAllText(Path.Combine(save, "saveGame.dat"));
+		Assert.StartsWith("map", shows[4]);
+		string saved = Play.Saved(save);
 		Assert.Contains("\"coins\":1040", saved);
 		Assert.Contains("\"clearCD\":0", saved);
 		// Level 1 cleared, level 2 opened for 5 fuel.
@@ -65,15 +45,15 @@ public class BattleTests
 	[Fact]
 	public void Job7_AWeakTeamFallsAndTriesAgainAndARelivePillBringsAHeroBack()
 	{
-		List<string> shows = Shows(Play.Run(Team("HEALER"), ToMap + "tap level1;wait 130;show;tap retryButton;wait 1;show"));
+		string[] shows = Play.Shows(Play.Run(Play.Heroes(1, 0, "HEALER"), ToMap + "tap level1;wait 130;show;tap retryButton;wait 1;show"));
 		Assert.Contains("infoTxt: Your squad has fallen. Try again?", shows[0]);
-		Assert.StartsWith("scene battleScene", shows[1]);
+		Assert.StartsWith("battleScene", shows[1]);
 		Assert.DoesNotContain("pauseDialog", shows[1]);
 
 		// With the start's seed the first trooper goes for the marine and falls; the second brings the healer down
 		// (at about 126 s) while the marine stands by.
-		string output = Play.Run(Team("HEALER", "MARINE"), ToMap + "tap level1;wait 128;tap ItemIconsRL;show;wait 30");
-		Assert.DoesNotContain("ItemIconsRL", Shows(output)[0]);
+		string output = Play.Run(Play.Heroes(1, 0, "HEALER", "MARINE"), ToMap + "tap level1;wait 128;tap ItemIconsRL;show;wait 30");
+		Assert.DoesNotContain("ItemIconsRL", Play.Shows(output)[0]);
 		Assert.Contains("\"relives\":1", output);
 		Assert.Contains("\"heroesLeft\":100", output);
 	}
@@ -81,7 +61,7 @@ public class BattleTests
 	[Fact]
 	public void ASkillWithoutATargetWaitsForTheNextDragAndItemsAreKeptWhenNothingNeedsThem()
 	{
-		List<string> shows = Shows(Play.Run(Play.Returning(), ToMap + "tap level1;wait 8;tap HEALER(Clone);tap skIcon1;tap ItemIconsCCD;tap ItemIconsRL;wait 1;show;"
+		string[] shows = Play.Shows(Play.Run(Play.Returning(), ToMap + "tap level1;wait 8;tap HEALER(Clone);tap skIcon1;tap ItemIconsCCD;tap ItemIconsRL;wait 1;show;"
 			+ "drag HEALER(Clone) WIZARD(Clone);wait 1;show;wait 5;tap skIcon1;wait 1;show"));
 		Assert.DoesNotMatch("cdTxt: \\d", shows[0]);
 		Assert.Contains("clearCDTxt: 1", shows[0]);

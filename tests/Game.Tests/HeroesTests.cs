@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Text.Json;
 using System.Text.RegularExpressions;
@@ -15,7 +14,7 @@ public class HeroesTests
 
 	static JsonElement Saved(string save)
 	{
-		return JsonDocument.Parse(File.ReadAllText(Path.Combine(save, "saveGame.dat"))).RootElement;
+		return JsonDocument.Parse(Play.Saved(save)).RootElement;
 	}
 
 	static JsonElement Hero(string save, string type)
@@ -28,14 +27,6 @@ public class HeroesTests
 		return new[] { "MARINE", "HEALER", "TANK", "WIZARD", "COWBOY", "TRAINER", "PRIEST", "DRUID" }.Where(t => Hero(save, t).GetProperty("isSelect").GetBoolean()).ToArray();
 	}
 
-	// A player with this much money (the save as the game keeps it).
-	static void Money(string save, int coins, int credits)
-	{
-		string f = Path.Combine(save, "saveGame.dat");
-		string s = Regex.Replace(File.ReadAllText(f), "\"coins\":\\d+", "\"coins\":" + coins);
-		File.WriteAllText(f, Regex.Replace(s, "\"credits\":\\d+", "\"credits\":" + credits));
-	}
-
 	[Fact]
 	public void HireAHeroWithCoinsAndWithCreditsOrGoToTheMerchant()
 	{
@@ -46,7 +37,7 @@ public class HeroesTests
 		Assert.Contains("cashPromptText: You don't have enough coins! Want to get some?", poor);
 		Assert.Contains("CacheMgr.loadScene: merchant", poor);
 
-		Money(save, 5000, 100);
+		Play.SetSaved(save, "coins", 5000, "credits", 100);
 		string hire = Play.Run(save, Team + "tap COWBOY;wait 1;tap hireCurrentButton;wait 1;show;tap hireYesBtn;wait 1;show;tap purchaseSuccessOkBtn;wait 1;"
 			+ "tap PRIEST;wait 1;tap hireCurrentButton;wait 1;show;tap hireYesBtn;wait 1;show;tap purchaseSuccessOkBtn;send EditTeamBtnScript returnToMain;wait 1");
 		Assert.Contains("charPurchasePromptText: Buy Cowboy for 2000 coins ?", hire);
@@ -139,7 +130,7 @@ public class HeroesTests
 	public void SkillsAndHiresThatCannotBeHadSayWhy()
 	{
 		string save = Play.Returning();
-		Money(save, 100, 1);
+		Play.SetSaved(save, "coins", 100, "credits", 1);
 		string output = Play.Run(save, Team + "tap PRIEST;wait 1;tap hireCurrentButton;wait 1;show;tap cashNoBtn;wait 1;send CombinedArmoryManager toSkillScene;wait 1;" + LearnMarine2 + "tap learnBtn;wait 1;show;"
 			+ "tap fastLearnBtn;wait 1;show;tap MARINE3;wait 1;tap openLearnPanelBtn;wait 1;tap learnBtn;wait 1;show;tap MARINE7;wait 1;tap openLearnPanelBtn;wait 1;show;"
 			+ "send CombinedArmoryManager toArmoryScene;wait 1");

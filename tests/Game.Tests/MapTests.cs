@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -12,14 +11,6 @@ public class MapTests
 	{
 		string output = Play.Run(save, "wait 5;send MainBtnHandler gotoToMap;wait 1;" + commands);
 		return output.Split("scene map\n").Skip(1).ToArray();
-	}
-
-	static string Saved(string save) { return File.ReadAllText(Path.Combine(save, "saveGame.dat")); }
-
-	static void Seed(string save, string key, int value)
-	{
-		string path = Path.Combine(save, "saveGame.dat");
-		File.WriteAllText(path, "{\"" + key + "\":" + value + "," + File.ReadAllText(path).Substring(1));
 	}
 
 	// Job 4: a tap on an open planet zooms in to its levels, on a locked one does nothing, on the zoomed one zooms out.
@@ -42,7 +33,7 @@ public class MapTests
 		string save = Play.Returning();
 		string[] shows = OnMap(save, "tap buttonA;wait 1;" + SHIP + "addCoins;" + SHIP + "addCredits;" + SHIP + "testConsumFuel;" + SHIP + "addExp;" + SHIP + "lockNextLevel;show");
 		Assert.Contains("energyData: EnergyNum: 99", shows[0]);
-		string saved = Saved(save);
+		string saved = Play.Saved(save);
 		Assert.Contains("\"coins\":2000", saved);
 		Assert.Contains("\"credits\":1020", saved);
 		Assert.Matches("FIRE PLANET\\\\\":\\[\\\\\"1\\|1\\|0\\|1\\|\\d+\\|1\\\\\",\\\\\"0\\|0\\|", saved);
@@ -102,7 +93,7 @@ public class MapTests
 		string save = Play.Returning();
 		string[] shows = OnMap(save, "show");
 		Assert.DoesNotContain("difficultyButton\n", shows[0]);
-		Seed(save, "maxDifficulty", 2);
+		Play.SetSaved(save, "maxDifficulty", 2);
 		shows = OnMap(save, "tap difficultyButton;show;tap Nova;show;tap buttonB;wait 1;show;tap difficultyButton;tap Normal;tap buttonB;wait 1;show");
 		Assert.Contains("Normal\nNova\ncurrentDifficulty: Normal", shows[0]);
 		Assert.DoesNotContain("SuperNova", shows[0]);

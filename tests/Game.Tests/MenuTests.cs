@@ -73,12 +73,12 @@ public class MenuTests
 	[Fact]
 	public void AchievementsCountAndShow()
 	{
-		string save = Play.Returning(), file = Path.Combine(save, "saveGame.dat");
-		File.WriteAllText(file, "{\"achievements\":\"{\\\"OPEN_20_BOXES\\\":19}\"," + File.ReadAllText(file).Substring(1));
+		string save = Play.Returning();
+		Play.SetSaved(save, "achievements", "{\"OPEN_20_BOXES\":19}");
 		string output = Menu(save, "tap gearBtn;wait 2;tap bag0;wait 1;send ChestBox_ButtonEven OpenChestBox;wait 1;send ButtonEven Back;wait 3;tap optionsButton;tap achievementsButton");
 		Assert.Contains("ReportProgress OPEN_20_BOXES 100\nachievement OPEN_20_BOXES 100%: reported", output);
 		Assert.EndsWith("ShowAchievementsUI", output.TrimEnd());
-		Assert.Contains("OPEN_20_BOXES\\\":20", File.ReadAllText(file));
+		Assert.Contains("OPEN_20_BOXES\\\":20", Play.Saved(save));
 	}
 
 	// Job 29: a long press on each hidden collider switches to staging, deletes the cached data and asks for a restart.

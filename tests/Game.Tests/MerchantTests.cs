@@ -21,19 +21,13 @@ public class MerchantTests
 		return Play.Run(save, "wait 3;tap merchantBtn;wait 1;" + commands);
 	}
 
-	// What each `show` printed, from its scene line on.
-	static string[] Shown(string output)
-	{
-		return output.Split("\nscene ").Skip(1).ToArray();
-	}
-
 	// Job 15: each category lists its items; buying with coins and with credits adds the item and spends the
 	// money, saved; the older screen shows them and sells the one picked.
 	[Fact]
 	public void CategoriesAndBuyingWithCoinsAndCredits()
 	{
 		string save = Save();
-		string[] shown = Shown(Merchant(save, "tap showWeapon;show;tap backBtn;tap showArmory;show;tap backBtn;tap showSupplies;show;tap backBtn;" +
+		string[] shown = Play.Shows(Merchant(save, "tap showWeapon;show;tap backBtn;tap showArmory;show;tap backBtn;tap showSupplies;show;tap backBtn;" +
 			"tap showCurrency;show;tap backBtn;tap showTrinkets;show;tap coinsBuyBtn;show;tap yesBtn;tap creditBuyBtn;show;tap yesBtn;show"));
 		Assert.Contains("panelTitle: WEAPONS\n", shown[0]);
 		Assert.Contains("title: Ion Carbine\n", shown[0]);
@@ -50,7 +44,7 @@ public class MerchantTests
 		Assert.Contains("coinsText: 500\ncreditsText: 5\nnameText: Lucky Charm\n", again);
 		Assert.Contains("nameText: Shield Chip\npriceText: Sale Price: 1500 Coins", again);
 		string after = Merchant(save, "tap bag0;show;tap bag1;show");
-		Assert.Equal(2, Shown(after).Count(s => s.Contains("coinsText: 1500\ncreditsText: 5\nnameText: Lucky Charm\n")));
+		Assert.Equal(2, Play.Shows(after).Count(s => s.Contains("coinsText: 1500\ncreditsText: 5\nnameText: Lucky Charm\n")));
 	}
 
 	// Job 16: a credit pack bought with money goes to the store, which answers unpaid: the waiting shield lifts
@@ -59,7 +53,7 @@ public class MerchantTests
 	public void BuyingCreditsWithMoneyEndsUnpaid()
 	{
 		string output = Merchant(Save(), "tap Buy099;show;frames 2;show");
-		string[] shown = Shown(output);
+		string[] shown = Play.Shows(output);
 		Assert.Contains("StoreKit: buy credits1", output);
 		Assert.Contains("PlayHaven: purchase credits1 Cancel", output);
 		Assert.Contains("creditsFront(Clone)", shown[0]);
@@ -74,7 +68,7 @@ public class MerchantTests
 	public void NewsBarAndSaleBannerOpenTheirItem()
 	{
 		string output = Play.Run(Save(), "wait 3;show;tap NewsBar;wait 1;show;tap backBtn;wait 1;tap saleGoToMerchant;wait 1;show;tap backBtn;wait 1;show");
-		string[] shown = Shown(output);
+		string[] shown = Play.Shows(output);
 		Assert.Contains("newsText: New at the merchant: the Power Cell trinket!\n", shown[0]);
 		Assert.Contains("rewardAmount: And get 500\ncoinIcon\n", shown[0]);
 		Assert.DoesNotContain("creditIcon", shown[0]);
@@ -91,7 +85,7 @@ public class MerchantTests
 	{
 		string output = Merchant(Save(), "tap showSupplies;tap coinsBuyBtn;tap noBtn;tap coinsBuyBtn;show;tap yesBtn;show;tap backBtn;" +
 			"tap showTrinkets;tap creditBuyBtn;tap yesBtn;tap creditBuyBtn;show;tap yesBtn;show;tap backBtn;tap showHighlyDifficult;show");
-		string[] shown = Shown(output);
+		string[] shown = Play.Shows(output);
 		Assert.Matches("track declinePurchase .*\"item\":\"9901\"", output);
 		Assert.Contains("infoTxt: Not enongh coins ! Do you want to buy some ?", shown[0]);
 		Assert.Contains("panelTitle: CURRENCY\n", shown[1]);
@@ -110,7 +104,7 @@ public class MerchantTests
 		string sale = "{\"merchandiseID\":\"3000\",\"CornerRGB\":\"255,64,0\",\"CornerTag\":\"HOT\",\"salePercent\":0.5}," +
 			"{\"merchandiseID\":\"3002\",\"CornerRGB\":\"255,64,0\",\"CornerTag\":\"HOT\",\"salePercent\":0.5}";
 		string output = Merchant(Save(sale), "tap showTrinkets;show;tap coinsBuyBtn;tap yesBtn;tap creditBuyBtn;tap yesBtn;show");
-		string[] shown = Shown(output);
+		string[] shown = Play.Shows(output);
 		Assert.Contains("title: Lucky Charm\ndes: LUCK +5\nprice: 250\n", shown[0]);
 		Assert.Contains("tagText: HOT\n", shown[0]);
 		Assert.Contains("percentage: 50%\nsale: 500\n", shown[0]);

@@ -1,6 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+using System.Text.Json.Nodes;
 
 // Runs the start (play/) as the player would: a new process, commands on standard input; returns what it printed.
 public static class Play
@@ -17,6 +21,36 @@ public static class Play
 	{
 		string save = NewSave();
 		Run(save, "wait 5");
+		return save;
+	}
+
+	// What each `show` printed, from its scene's name on.
+	public static string[] Shows(string output)
+	{
+		return output.Split("\nscene ").Skip(1).ToArray();
+	}
+
+	// The save as the game keeps it.
+	public static string Saved(string save)
+	{
+		return File.ReadAllText(Path.Combine(save, "saveGame.dat"));
+	}
+
+	// A test's fixture: top-level values of the save, name after name, set before a start.
+	public static void SetSaved(string save, params object[] pairs)
+	{
+		JsonObject data = JsonNode.Parse(Saved(save)).AsObject();
+		for (int i = 0; i + 1 < pairs.Length; i += 2) data[(string)pairs[i]] = JsonSerializer.SerializeToNode(pairs[i + 1]);
+		File.WriteAllText(Path.Combine(save, "saveGame.dat"), data.ToJsonString(new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
+	}
+
+	// A returning player whose first four heroes are hired at this level and experience, the team the given ones.
+	public static string Heroes(int level, int exp, params string[] team)
+	{
+		string save = Returning();
+		foreach (string type in new[] { "MARINE", "HEALER", "TANK", "WIZARD" })
+			SetSaved(save, type, "{\"level\":" + level + ",\"exp\":" + exp + ",\"isHired\":true,\"isSelect\":" + (team.Contains(type) ? "true" : "false")
+				+ ",\"skList\":[],\"passiveList\":[],\"equips\":\"\",\"hasTeacher\":false}");
 		return save;
 	}
 

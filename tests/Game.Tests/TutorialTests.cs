@@ -15,30 +15,14 @@ public class TutorialTests
 
 	const string ToLevel1 = "wait 3;send MainBtnHandler gotoToMap;wait 1;tap buttonA;wait 1;tap level1;";
 
-	// A returning player's save with these heroes hired at this level and experience, the team the given ones.
-	static string Heroes(int level, int exp, params string[] team)
-	{
-		string save = Play.Returning(), file = Path.Combine(save, "saveGame.dat"), json = File.ReadAllText(file);
-		foreach (string type in new[] { "MARINE", "HEALER", "TANK", "WIZARD" })
-			json = json.TrimEnd('}') + ",\"" + type + "\":\"{\\\"level\\\":" + level + ",\\\"exp\\\":" + exp + ",\\\"isHired\\\":true,\\\"isSelect\\\":"
-				+ (team.Contains(type) ? "true" : "false") + ",\\\"skList\\\":[],\\\"passiveList\\\":[],\\\"equips\\\":\\\"\\\",\\\"hasTeacher\\\":false}\"}";
-		File.WriteAllText(file, json);
-		return save;
-	}
-
 	// The merchant's supplies with only the chest and the key (the cached game data without the two pills), and coins
 	// for the chest.
 	static string ChestAndKey()
 	{
-		string save = Play.Returning(), data = Path.Combine(save, "1_x_gameData.xml"), file = Path.Combine(save, "saveGame.dat");
+		string save = Play.Returning(), data = Path.Combine(save, "1_x_gameData.xml");
 		File.WriteAllText(data, Regex.Replace(File.ReadAllText(data), "<item id=\"981[12]\"[^\n]*\n", ""));
-		File.WriteAllText(file, Regex.Replace(File.ReadAllText(file), "\"coins\":\\d+", "\"coins\":3000"));
+		Play.SetSaved(save, "coins", 3000);
 		return save;
-	}
-
-	static string[] Shows(string output)
-	{
-		return output.Split("\nscene ").Skip(1).ToArray();
 	}
 
 	static int Count(string show, string name)
@@ -51,7 +35,7 @@ public class TutorialTests
 	{
 		string save = Play.NewSave();
 		string output = Play.Run(save, Lessons + "tap teachInfoBottom;wait 15;show;drag MARINE(Clone) TrooperA(Clone);wait 40");
-		string[] shows = Shows(output);
+		string[] shows = Play.Shows(output);
 		Assert.Contains("details: An enemy! Drag from me onto it to attack.", shows[0]);
 		Assert.Contains("details: It hits hard!", shows[1]);
 		Assert.Contains("details: Area clear. Well done.", shows[2]);
@@ -59,7 +43,7 @@ public class TutorialTests
 		Assert.StartsWith("battleScene", shows[3]);
 		Assert.Contains("\"step\":17", output);
 		// The first level of the fire planet won: level 2 open.
-		Assert.Contains("[\\\"1|1|0|1|", File.ReadAllText(Path.Combine(save, "saveGame.dat")));
+		Assert.Contains("[\\\"1|1|0|1|", Play.Saved(save));
 	}
 
 	// The skill tutorial once a hero reaches level 5 (mask and arrows on the pair, then on the learn button), the
@@ -67,9 +51,9 @@ public class TutorialTests
 	[Fact]
 	public void Job3_TheSkillResurrectionChestAndKeyTutorials()
 	{
-		string output = Play.Run(Heroes(4, 380, "MARINE", "HEALER", "TANK", "WIZARD"), ToLevel1 + "wait 8;drag MARINE(Clone) TrooperA(Clone);wait 30;show;"
+		string output = Play.Run(Play.Heroes(4, 380, "MARINE", "HEALER", "TANK", "WIZARD"), ToLevel1 + "wait 8;drag MARINE(Clone) TrooperA(Clone);wait 30;show;"
 			+ "tap okBtn;wait 2;tap okBtn;wait 1;show;tap MARINE3;wait 1;tap okBtn;tap okBtn;wait 1;show;tap openLearnPanelBtn;wait 1;show;prefs");
-		string[] shows = Shows(output);
+		string[] shows = Play.Shows(output);
 		Assert.Contains("infoTxt: One of your characters just reached level 5!", shows[0]);
 		Assert.StartsWith("combinedArmory", shows[1]);
 		Assert.Equal(1, Count(shows[1], "blackMask(Clone)"));
@@ -80,12 +64,12 @@ public class TutorialTests
 		Assert.Contains("SKILL_TUTORIAL = 1", output);
 
 		// The healer falls at about 126 s; the marine fights on.
-		shows = Shows(Play.Run(Heroes(1, 0, "HEALER", "MARINE"), ToLevel1 + "wait 128;show;tap okBtn;wait 1;show;tap ItemIconsRL;wait 1;show"));
+		shows = Play.Shows(Play.Run(Play.Heroes(1, 0, "HEALER", "MARINE"), ToLevel1 + "wait 128;show;tap okBtn;wait 1;show;tap ItemIconsRL;wait 1;show"));
 		Assert.Contains("infoTxt: What just happened? One of your characters died!", shows[0]);
 		Assert.Equal(1, Count(shows[1], "tutorialArrow(Clone)"));
 		Assert.Equal(0, Count(shows[2], "tutorialArrow(Clone)"));
 
-		shows = Shows(Play.Run(ChestAndKey(), "wait 3;tap merchantBtn;wait 1;tap showSupplies;tap creditBuyBtn;tap yesBtn;wait 1;show;tap okBtn;"
+		shows = Play.Shows(Play.Run(ChestAndKey(), "wait 3;tap merchantBtn;wait 1;tap showSupplies;tap creditBuyBtn;tap yesBtn;wait 1;show;tap okBtn;"
 			+ "tap coinsBuyBtn;tap yesBtn;wait 1;show;tap okBtn;tap coinsBuyBtn;tap yesBtn;wait 1;show"));
 		Assert.Contains("infoTxt: You've got a key!  Now go tap on the Spoils of War Chests and see what's inside!", shows[0]);
 		Assert.Contains("infoTxt: You've found a Spoils of War Chest!", shows[1]);
@@ -97,7 +81,7 @@ public class TutorialTests
 	[Fact]
 	public void TheChestAndKeyDialogsComeOnceToAPlayerWhoBeganNew()
 	{
-		string[] shows = Shows(Play.Run(ChestAndKey(), "wait 3;tap merchantBtn;wait 1;tap showSupplies;tap coinsBuyBtn;tap yesBtn;wait 1;show;tap okBtn;"
+		string[] shows = Play.Shows(Play.Run(ChestAndKey(), "wait 3;tap merchantBtn;wait 1;tap showSupplies;tap coinsBuyBtn;tap yesBtn;wait 1;show;tap okBtn;"
 			+ "tap creditBuyBtn;tap yesBtn;wait 1;show;tap okBtn;tap creditBuyBtn;tap yesBtn;wait 1;show"));
 		Assert.Contains("infoTxt: You've found a Spoils of War Chest!", shows[0]);
 		Assert.Contains("infoTxt: What does this key open? Could be a Chest Key.", shows[1]);
@@ -106,7 +90,7 @@ public class TutorialTests
 		string save = ChestAndKey(), prefs = Path.Combine(save, "PlayerPrefs.txt");
 		File.WriteAllText(prefs, Regex.Replace(File.ReadAllText(prefs), "[^\n]*\tTutorialUI\t[^\n]*\n?", ""));
 		string output = Play.Run(save, "wait 3;tap merchantBtn;wait 1;tap showSupplies;tap creditBuyBtn;tap yesBtn;wait 1;show;prefs");
-		Assert.DoesNotContain("AlertView", Shows(output)[0]);
+		Assert.DoesNotContain("AlertView", Play.Shows(output)[0]);
 		Assert.DoesNotContain("BOX_KEY", output);
 	}
 
@@ -114,10 +98,10 @@ public class TutorialTests
 	[Fact]
 	public void TheResurrectionTutorialNeedsAPillAndComesOnce()
 	{
-		string save = Heroes(1, 0, "HEALER", "MARINE"), file = Path.Combine(save, "saveGame.dat"), fall = ToLevel1 + "wait 128;show";
-		File.WriteAllText(file, Regex.Replace(File.ReadAllText(file), "\"relive\":\\d+", "\"relive\":0"));
+		string save = Play.Heroes(1, 0, "HEALER", "MARINE"), fall = ToLevel1 + "wait 128;show";
+		Play.SetSaved(save, "relive", 0);
 		Assert.DoesNotContain("AlertView", Play.Run(save, fall));
-		File.WriteAllText(file, Regex.Replace(File.ReadAllText(file), "\"relive\":\\d+", "\"relive\":1"));
+		Play.SetSaved(save, "relive", 1);
 		Assert.Contains("infoTxt: What just happened?", Play.Run(save, fall));
 		Assert.DoesNotContain("AlertView", Play.Run(save, fall));
 	}
@@ -126,9 +110,9 @@ public class TutorialTests
 	[Fact]
 	public void TheSkillTutorialEndsAtOnceWhenItsPairIsLearned()
 	{
-		string save = Heroes(4, 380, "MARINE", "HEALER", "TANK", "WIZARD"), file = Path.Combine(save, "saveGame.dat");
+		string save = Play.Heroes(4, 380, "MARINE", "HEALER", "TANK", "WIZARD"), file = Path.Combine(save, "saveGame.dat");
 		File.WriteAllText(file, File.ReadAllText(file).Replace("\\\"MARINE1\\\":-1", "\\\"MARINE1\\\":-1,\\\"MARINE2\\\":-1,\\\"MARINE3\\\":-1"));
-		string[] shows = Shows(Play.Run(save, ToLevel1 + "wait 8;drag MARINE(Clone) TrooperA(Clone);wait 30;tap okBtn;wait 2;show"));
+		string[] shows = Play.Shows(Play.Run(save, ToLevel1 + "wait 8;drag MARINE(Clone) TrooperA(Clone);wait 30;tap okBtn;wait 2;show"));
 		Assert.Contains("infoTxt: Congrats! Looks like you've mastered skill learning on your own.", shows[0]);
 		Assert.Equal(0, Count(shows[0], "blackMask(Clone)") + Count(shows[0], "tutorialArrow(Clone)"));
 	}
