@@ -17,19 +17,14 @@ public static partial class Scenes
 		Prefab("armory/item", g => {
 			Add(g, "Weapon_Item");
 			Set(g.GetComponent("Weapon_Item"), "radius", 45f);
-			BoxCollider box = g.AddComponent<BoxCollider>();
-			box.size = new Vector3(90, 90, 1);
-			box.center = new Vector3(0, 0, -1);
+			Box(g, 90, 90).GetComponent<BoxCollider>().center = new Vector3(0, 0, -1);
 		});
 		Prefab("armory/point", g => { });
-		Prefab("armory/oldItem", g => { Add(g, "Item_Properties"); g.AddComponent<BoxCollider>().size = new Vector3(80, 80, 1); });
+		Prefab("armory/oldItem", g => { Add(g, "Item_Properties"); Box(g, 80, 80); });
 		Prefab("armory/repairIcon", g => {
 			Add(g, "ArmoryIconPanel");
 			g.AddComponent<BoxCollider>();
-			GameObject label = new GameObject("availability");
-			label.AddComponent<SpriteText>();
-			label.transform.parent = g.transform;
-			Set(g.GetComponent("ArmoryIconPanel"), "availability", label);
+			Set(g.GetComponent("ArmoryIconPanel"), "availability", Label(g, "availability").gameObject);
 		});
 
 		Scene(GotoProxy.ARMORY, () => {
@@ -69,8 +64,7 @@ public static partial class Scenes
 	static void ArmoryObjects()
 	{
 		// 600 in front of the camera, where a dragged item goes.
-		GameObject root = new GameObject("armoryObjects");
-		root.transform.position = new Vector3(0, 0, 600);
+		GameObject root = Child(null, "armoryObjects", null, 0, 0, 600);
 		Obj("CombinedArmoryManager", "CombinedArmoryManager", "armoryObjects", root);
 		ArmoryPart(root, "inArmory", -150, 0, "inArmory", 0);
 		ArmoryPart(root, "inItemFrame", 120, 0, "inItemFrame", 0);
@@ -112,12 +106,11 @@ public static partial class Scenes
 	// An object at (x, y) on its parent, tagged, with a box collider of that size (none for 0) and a script.
 	static GameObject ArmoryPart(GameObject parent, string name, float x, float y, string tag, float size, string script = null, params object[] fields)
 	{
-		GameObject g = Obj(name, script, fields);
-		g.transform.parent = parent.transform;
-		g.transform.localPosition = new Vector3(x, y, 0);
+		GameObject g = Child(parent, name, null, x, y);
+		Component c = Add(g, script);
+		if (c != null) Set(c, fields);
 		if (tag != null) g.tag = tag;
-		if (size > 0) g.AddComponent<BoxCollider>().size = new Vector3(size, size, 1);
-		return g;
+		return size > 0 ? Box(g, size, size) : g;
 	}
 
 	// The hero icons, in the given order, on their list panel (added after them: it starts the first one).

@@ -8,15 +8,15 @@ public static partial class Scenes
 		Prefab("friends/friendListItem", g => {
 			Component item = Add(g, "FriendListItem");
 			// The rows get the scene's list through setFlist; the prefab holds an inert one.
-			GameObject f = FrChild("friendList", g, 0, 0);
+			GameObject f = Child(g, "friendList", null, 0, 0, 1);
 			f.active = false;
 			Set(item, "friendList", Add(f, "FriendList"));
 		});
 		Prefab("friends/partnerItem", g => {
 			Set(Add(g, "PartnerItem"), "portrait", g);
-			FrBox(g, 300, 90);
+			Box(g, 300, 90);
 		});
-		Prefab("friends/raidItem", g => { Add(g, "SpriteText"); FrBox(g, 600, 70); });
+		Prefab("friends/raidItem", g => { Add(g, "SpriteText"); Box(g, 600, 70); });
 		Scene(GotoProxy.FRIEND_LIST, () => {
 			GameObject rm = Obj("RaidManager", "RaidManager");
 			Obj("facebookConnect", "facebookConnect");
@@ -24,35 +24,35 @@ public static partial class Scenes
 			Component list = fl.GetComponent("FriendList");
 			GameObject friends = Obj("friendPanel", null), raids = Obj("raidPanel", null), times = Obj("timePanel", null);
 			GameObject paths = Obj("pathPanel", null), partners = Obj("partnerPanel", null);
-			FrButton("btnEdit", friends, list, "toggleEditMode", -300, 280);
-			FrButton("btnRaids", friends, list, "setRaidMode", 0, 280);
-			FrButton("btnInvite", friends, list, "inviteFriends", 300, 280);
-			UIButton newRaid = FrButton("btnNewRaid", raids, list, "newRaid", 300, 280);
-			FrButton("btnCreateRaid", partners, list, "createRaid", 300, 280);
-			GameObject raidList = FrChild("RaidList", raids, 0, 200);
+			Button(friends, "btnEdit", list, "toggleEditMode", -300, 280, 1);
+			Button(friends, "btnRaids", list, "setRaidMode", 0, 280, 1);
+			Button(friends, "btnInvite", list, "inviteFriends", 300, 280, 1);
+			UIButton newRaid = Button(raids, "btnNewRaid", list, "newRaid", 300, 280, 1);
+			Button(partners, "btnCreateRaid", list, "createRaid", 300, 280, 1);
+			GameObject raidList = Child(raids, "RaidList", null, 0, 200, 1);
 			Set(Add(raidList, "RaidList"), "itemPrb", Host.Prefab("friends/raidItem"), "newRaidBtn", newRaid.gameObject);
 			int[] hours = { 3, 12, 24 };
 			for (int i = 0; i < 3; i++) {
-				GameObject t = FrChild("time" + hours[i] + "h", times, -300 + i * 300, 0);
+				GameObject t = Child(times, "time" + hours[i] + "h", null, -300 + i * 300, 0, 1);
 				Set(Add(t, "RaidTimeSelection"), "raidTime", hours[i], "Flist", list);
-				FrBox(t, 200, 200);
+				Box(t, 200, 200);
 			}
 			SpriteText[] pathTexts = new SpriteText[4];
 			for (int i = 0; i < 4; i++) {
-				GameObject p = FrChild("path" + "ABCD"[i], paths, -360 + i * 240, 0);
+				GameObject p = Child(paths, "path" + "ABCD"[i], null, -360 + i * 240, 0, 1);
 				Set(Add(p, "RaidPathSelection"), "raidPath", "ABCD"[i].ToString(), "flist", list, "rm", rm.GetComponent("RaidManager"));
 				pathTexts[i] = (SpriteText)Add(p, "SpriteText");
-				FrBox(p, 200, 200);
+				Box(p, 200, 200);
 			}
-			GameObject prompt = FrChild("partnerPrompt", partners, 0, 280);
+			GameObject prompt = Child(partners, "partnerPrompt", null, 0, 280, 1);
 			Set(rm.GetComponent("RaidManager"), "rlItem", raidList.GetComponent("RaidList"), "flist", list, "partnerPromptText", Add(prompt, "SpriteText"));
-			GameObject root = FrChild("friendRoot", friends, 0, 200);
+			GameObject root = Child(friends, "friendRoot", null, 0, 200, 1);
 			Add(root, "DragList");
 			GameObject reward = Obj("RewardPanel", "RewardPanel");
-			FrButton("btnRewardOK", reward, list, "closeReward", 0, -200);
+			Button(reward, "btnRewardOK", list, "closeReward", 0, -200, 1);
 			Set(list, "friendPanel", friends, "raidPanel", raids, "timePanel", times, "pathPanel", paths, "partnerPanel", partners,
-				"friendRoot", root.transform, "partnerRoot", FrChild("partnerRoot", partners, 0, 200).transform,
-				"pathTexts", pathTexts, "backBtn", FrButton("btnBack", null, list, "gotoMainMenu", -400, 280), "rewardPanel", reward.GetComponent("RewardPanel"));
+				"friendRoot", root.transform, "partnerRoot", Child(partners, "partnerRoot", null, 0, 200, 1).transform,
+				"pathTexts", pathTexts, "backBtn", Button(null, "btnBack", list, "gotoMainMenu", -400, 280, 1), "rewardPanel", reward.GetComponent("RewardPanel"));
 		});
 	}
 
@@ -60,26 +60,5 @@ public static partial class Scenes
 	static void FriendsInMenu()
 	{
 		Obj("facebookConnect", "facebookConnect");
-	}
-
-	static GameObject FrChild(string name, GameObject parent, float x, float y)
-	{
-		GameObject g = new GameObject(name);
-		if (parent != null) g.transform.parent = parent.transform;
-		g.transform.position = new Vector3(x, y, 1);
-		return g;
-	}
-
-	static void FrBox(GameObject g, float w, float h)
-	{
-		g.AddComponent<BoxCollider>().size = new Vector3(w, h, 1);
-	}
-
-	static UIButton FrButton(string name, GameObject parent, Component target, string method, float x, float y)
-	{
-		UIButton b = FrChild(name, parent, x, y).AddComponent<UIButton>();
-		b.scriptWithMethodToInvoke = (MonoBehaviour)target;
-		b.methodToInvoke = method;
-		return b;
 	}
 }

@@ -10,13 +10,13 @@ public static partial class Scenes
 			GameObject menu = new GameObject("merchantMenu"), list = new GameObject("scrollContainer");
 			GameObject drag = Obj("merchantControler", "GMDragManager", "fg_armoryPanel", list);
 			drag.transform.position = new Vector3(240, 0, 0);
-			drag.AddComponent<BoxCollider>().size = new Vector3(480, 640, 1);
+			Box(drag, 480, 640);
 			GameObject bg = Obj("Bg_Merchants", "MerchantsManager", "merchandisePrb", Host.Prefab("merchant/merchandise"),
 				"merchantMenu", menu, "scrollContainer", list, "merchantControler", drag);
 			MonoBehaviour mm = (MonoBehaviour)bg.GetComponent("MerchantsManager");
 			foreach (string m in new[] { "showWeapon", "showArmory", "showTrinkets", "showSupplies", "showCurrency", "showHighlyDifficult" })
-				MerchantBtn(m, mm, m).transform.parent = menu.transform;
-			MerchantBtn("backBtn", mm, "backBtnInvoke");
+				Button(null, m, mm, m).transform.parent = menu.transform;
+			Button(null, "backBtn", mm, "backBtnInvoke");
 			Obj("buttonScript", "purchaseCredit");
 			OldMerchant();
 		});
@@ -25,7 +25,7 @@ public static partial class Scenes
 			icon.transform.parent = g.transform;
 			Set(Add(g, "MerchandiseItem"), "itemIcon", icon, "displayObjs", new[] { icon }, "usableObjs", MerchantSprites(g, "usable"), "arrowObjs", MerchantSprites(g, "arrow"));
 		});
-		Prefab("merchant/item", g => { Add(g, "Item_Properties"); g.AddComponent<BoxCollider>().size = new Vector3(60, 60, 1); });
+		Prefab("merchant/item", g => { Add(g, "Item_Properties"); Box(g, 60, 60); });
 		Prefab("merchant/equipItem", g => Add(g, "EquipItem"));
 		Prefab("merchant/creditsFront", g => Add(g, "D_FrontBack"));
 	}
@@ -36,20 +36,14 @@ public static partial class Scenes
 	{
 		GameObject[] pages = new GameObject[4], slots = new GameObject[36], heroes = new GameObject[7];
 		for (int p = 0; p < pages.Length; p++) {
-			pages[p] = new GameObject("bagPage" + p);
-			pages[p].transform.position = new Vector3(p == 0 ? -240.2096f : -1000 * (p + 1), -60, 0);
-			for (int i = 0; i < 9; i++) {
-				GameObject s = slots[p * 9 + i] = Obj("bag" + (p * 9 + i), "Merchant_Bag");
-				s.tag = "Bag";
-				s.transform.parent = pages[p].transform;
-				s.transform.localPosition = new Vector3(90 * (i % 3 - 1), 90 * (1 - i / 3), 0);
-				s.AddComponent<BoxCollider>().size = new Vector3(60, 60, 1);
-			}
+			pages[p] = Child(null, "bagPage" + p, null, p == 0 ? -240.2096f : -1000 * (p + 1), -60);
+			for (int i = 0; i < 9; i++)
+				Box(slots[p * 9 + i] = Child(pages[p], "bag" + (p * 9 + i), "Merchant_Bag", 90 * (i % 3 - 1), 90 * (1 - i / 3)), 60, 60).tag = "Bag";
 		}
 		for (int i = 0; i < heroes.Length; i++) heroes[i] = new GameObject("heroIcon" + i);
 		GameObject sl = new GameObject("slObj"), icon = new GameObject("weaponIcon");
 		MonoBehaviour select = (MonoBehaviour)Obj("Merchant_Select", "Merchant_Select", "slObj", sl, "weaponIcon", icon, "heroIcon", heroes).GetComponent("Merchant_Select");
-		Set(select, "buyButton", MerchantBtn("buyButton", select, "Buy"), "sellButton", MerchantBtn("sellButton", select, "Sell"));
+		Set(select, "buyButton", Button(null, "buyButton", select, "Buy").gameObject, "sellButton", Button(null, "sellButton", select, "Sell").gameObject);
 		MonoBehaviour shop = (MonoBehaviour)Obj("Merchant_ButtonEven", "Merchant_ButtonEven", "bagPage", pages, "bag", slots, "slObj", sl, "weaponIcon", icon,
 			"merchantSelect", select, "weaponObj", Host.Prefab("merchant/item"), "creditsFront", Host.Prefab("merchant/creditsFront")).GetComponent("Merchant_ButtonEven");
 		foreach (string t in new[] { "Weapons", "Armors", "Trinkets", "Potions", "Pets", "DropshipFuels" }) {
@@ -59,7 +53,7 @@ public static partial class Scenes
 			Set(shop, field, b);
 		}
 		foreach (string m in new[] { "NextPage", "PreviousPage", "InCreditsPlanel", "OutCreditsPlanel", "Buy099", "Buy199", "Buy499", "Buy999", "Back" })
-			MerchantBtn(m, shop, m);
+			Button(null, m, shop, m);
 		Obj("Merchant", "Merchant", "itemObj", Host.Prefab("merchant/equipItem"));
 	}
 
@@ -70,26 +64,14 @@ public static partial class Scenes
 		Set(news.gameObject.AddComponent<UIButton>(), "scriptWithMethodToInvoke", news, "methodToInvoke", "execNewsRequest");
 		GameObject sale = Obj("saleGoToMerchant", "saleGoToMerchant");
 		sale.transform.position = new Vector3(300, -200, 0);
-		sale.AddComponent<BoxCollider>().size = new Vector3(200, 100, 1);
+		Box(sale, 200, 100);
 		Obj("IncentiveFB", "IncentiveFB");
-	}
-
-	// A button that calls method on target when tapped.
-	static GameObject MerchantBtn(string name, MonoBehaviour target, string method)
-	{
-		GameObject g = new GameObject(name);
-		Set(g.AddComponent<UIButton>(), "scriptWithMethodToInvoke", target, "methodToInvoke", method);
-		return g;
 	}
 
 	static PackedSprite[] MerchantSprites(GameObject parent, string name)
 	{
 		PackedSprite[] s = new PackedSprite[3];
-		for (int i = 0; i < s.Length; i++) {
-			GameObject g = new GameObject(name + i);
-			g.transform.parent = parent.transform;
-			s[i] = g.AddComponent<PackedSprite>();
-		}
+		for (int i = 0; i < s.Length; i++) s[i] = Child(parent, name + i, "PackedSprite").GetComponent<PackedSprite>();
 		return s;
 	}
 }

@@ -72,5 +72,36 @@ public static partial class Scenes
 			c.GetType().GetField((string)fields[i], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).SetValue(c, fields[i + 1]);
 	}
 
+	// An object named name under parent (at the top for null) at (x, y, z) from it, with the script if it is in the build.
+	static GameObject Child(GameObject parent, string name, string script, float x = 0, float y = 0, float z = 0)
+	{
+		GameObject g = Obj(name, script);
+		if (parent != null) g.transform.parent = parent.transform;
+		g.transform.localPosition = new Vector3(x, y, z);
+		return g;
+	}
+
+	// A box collider w x h x depth on g, centred on it.
+	static GameObject Box(GameObject g, float w, float h, float depth = 1)
+	{
+		g.AddComponent<BoxCollider>().size = new Vector3(w, h, depth);
+		return g;
+	}
+
+	// A button whose tap calls method on target; box > 0 gives it a 120 x 50 collider that deep.
+	static UIButton Button(GameObject parent, string name, Component target, string method, float x = 0, float y = 0, float z = 0, float box = 0)
+	{
+		UIButton b = Child(parent, name, "UIButton", x, y, z).GetComponent<UIButton>();
+		Set(b, "scriptWithMethodToInvoke", target, "methodToInvoke", method ?? "");
+		if (box > 0) Box(b.gameObject, 120, 50, box);
+		return b;
+	}
+
+	// A text label under parent at (x, y).
+	static SpriteText Label(GameObject parent, string name, float x = 0, float y = 0)
+	{
+		return Child(parent, name, "SpriteText", x, y).GetComponent<SpriteText>();
+	}
+
 	static TextAsset Text(string file) { return new TextAsset(File.ReadAllText(Path.Combine(Start.dataDir, file))); }
 }
