@@ -20,8 +20,9 @@ public static partial class Scenes
 				"eftData", Text("effects.xml"), "planetAInfo", Text("levelconfig.json"), "dialogue", Text("dialogue.txt"),
 				"newsXml", Text("news.xml"), "gameConfig", Text("gameConfig.xml"), "cacheMgrPrb", Host.Prefab("CacheMgr"));
 			GameObject g = GameObject.Find("InitGameData");
+			TextAsset anim = Text("heroAnim.xml");
 			foreach (string hero in new[] { "Tank", "Priest", "Marine", "Druida", "Druidb", "Cowboy", "Wizard", "Healer", "Trainer" })
-				Set(g.GetComponent("InitGameData"), "XML" + hero + "Act", Text("heroAnim.xml"), "XML" + hero + "Bone", Text("heroAnim.xml"));
+				Set(g.GetComponent("InitGameData"), "XML" + hero + "Act", anim, "XML" + hero + "Bone", anim);
 			Obj("loading", "loading");
 		});
 		Scene(GotoProxy.MAIN_MENU, () => { MenuObjects(); MerchantInMenu(); FriendsInMenu(); });

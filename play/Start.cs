@@ -103,11 +103,7 @@ public static class Start
 			Host.Step();
 			return "";
 		}
-		Vector2 p = ScreenPoint(g);
-		Host.Touch(p, TouchPhase.Began);
-		Host.Touch(p, TouchPhase.Ended);
-		Host.Frames(2);
-		return "";
+		return Hold(g, 0);
 	}
 
 	// A long press: the touch stays on the object for SECONDS of real time (the game reads the clock), frames running.
