@@ -9,7 +9,12 @@ public static class Program
 		Start.Boot(args);
 		string line;
 		while (!UnityEngine.Host.quit && (line = Console.ReadLine()) != null) {
-			string answer = Start.Do(line.Trim());
+			string answer;
+			try {
+				answer = Start.Do(line.Trim());
+			} catch (Exception e) {
+				answer = (e.InnerException ?? e).Message;
+			}
 			if (answer == null) break;
 			if (answer.Length > 0) Console.WriteLine(answer);
 		}

@@ -72,7 +72,11 @@ public static partial class Scenes
 		for (int i = 0; i < navs.Length; i++) Button(bar, navs[i], navMenu, goes[i], -300 + 150 * i, 0, box: 1);
 		Set(navMenu, "navButtons", bar, "navArrow", Child(nav, "navArrow", null, 0, -320), "switchButton", Button(nav, "switchButton", navMenu, null, 0, -320, box: 1));
 
-		Obj("TutorPanel", "TutorPanel");
+		GameObject tutor = Obj("TutorPanel", "TutorPanel");
+		Component tutorPanel = tutor.GetComponent("TutorPanel");
+		Set(tutorPanel, "singleTutorText", Label(tutor, "singleTutorText"), "multiTutorText", Label(tutor, "multiTutorText"), "multiTutorName", Label(tutor, "multiTutorName"),
+			"accept", Button(tutor, "accept", tutorPanel, "acceptRequest").gameObject, "decline", Button(tutor, "decline", tutorPanel, "declineRequest").gameObject,
+			"ok", Button(tutor, "ok", tutorPanel, "ackTutorGet").gameObject);
 		Obj("socialTest", "socialTest");
 		GameObject back = Obj("BackButtonListener", "BackButtonListener");
 		Set(back.GetComponent("BackButtonListener"), "virtualBackButton", GameObject.Find("backBtn").GetComponent("UIButton"));

@@ -28,6 +28,7 @@ public static class Start
 		if (serverUrl == null) {
 			server = GameServer.Start(dataDir);
 			serverUrl = server.baseUrl;
+			Console.WriteLine("game server " + serverUrl);
 		}
 		ServerProxy.url = ServerProxy.cdn = serverUrl;
 		typeof(ServerProxy).GetField("hostURLBase", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ServerProxy.instance, serverUrl + "sw_social/");
@@ -67,6 +68,8 @@ public static class Start
 		case "drag": return Drag(Find(w[1]), Find(w[2]));
 		case "key": Host.KeyUp((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Host.Frames(2); return "";
 		case "send": return Send(Find(w[1]), w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
+		case "pause": Host.Pause(true); Host.Step(); return "";
+		case "resume": Host.Pause(false); Host.Step(); return "";
 		case "show": return Show();
 		case "prefs": return string.Join("\n", Host.Prefs().OrderBy(p => p.Key).Select(p => p.Key + " = " + p.Value));
 		case "quit": return null;

@@ -57,7 +57,7 @@ public class TrackDMgr : MonoBehaviour
 		track("fueStep", "step", step, "description", description, "isLast", isLast);
 	}
 
-	public void itemPurchase(string item, bool isSale, int currency, int price, int listPrice) {
+	public void itemPurchase(string item, bool isSale, int currency, int listPrice, int price) {
 		track("itemPurchase", "item", item, "isSale", isSale, "currency", currency, "price", price, "listPrice", listPrice);
 	}
 

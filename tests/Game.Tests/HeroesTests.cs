@@ -98,7 +98,7 @@ public class HeroesTests
 	{
 		string requests = "[{\"id\":\"7\",\"name\":\"Ann\",\"heroType\":\"TANK\",\"accept\":\"1\"},{\"id\":\"8\",\"name\":\"Bob\",\"heroType\":\"MARINE\",\"accept\":\"2\"},"
 			+ "{\"id\":\"9\",\"name\":\"Cy\",\"heroType\":\"HEALER\",\"accept\":\"2\"}]";
-		string output = Play.Run(Play.Returning(), "wait 1;send TutorPanel initTutorWindow " + requests + ";show;send TutorPanel acceptRequest;wait 1;show;send TutorPanel declineRequest;wait 1;show");
+		string output = Play.Run(Play.Returning(), "wait 1;send TutorPanel initTutorWindow " + requests + ";show;tap accept;wait 1;show;tap decline;wait 1;show");
 		Assert.Contains("you have a teacher.  save this heroDataTANK", output);
 		Assert.Contains("multiTutorName: Bob want you for his Technomancer research!", output);
 		Assert.Contains("multiTutorName: Cy want you for his Technomancer research!", output);

@@ -153,8 +153,7 @@ public class MenuTests
 	[Fact]
 	public void PauseMutesTheMusic()
 	{
-		string pause = "send MusicHandler OnApplicationPause true;send MusicHandler OnApplicationPause false;";
-		string output = Menu(Play.Returning(), "send MusicHandler OnApplicationPause false;" + pause + "tap musicButton;" + pause + "prefs");
+		string output = Menu(Play.Returning(), "resume;pause;resume;tap musicButton;pause;resume;prefs");
 		Assert.Equal(new[] { "bg music muted", "bg music on: bg_hero_ui", "bg music muted" }, Regex.Matches(output, "^bg music (muted|on).*$", RegexOptions.Multiline).Select(m => m.Value).ToArray());
 		Assert.Contains("isBgMute = 1", output);
 	}

@@ -60,6 +60,13 @@ public class MerchantTests
 		Assert.DoesNotContain("creditsFront(Clone)", shown[1]);
 		Assert.Contains("creditsText: 20\n", shown[1]);
 		Assert.DoesNotContain("purchaseCredit.BuyCancel_CallBack", output);
+
+		// The same from the combined armory's credit packs.
+		output = Play.Run(Save(), "wait 3;tap gearBtn;wait 2;send ButtonEven Buy499;show;frames 2;show");
+		shown = Play.Shows(output);
+		Assert.Contains("PlayHaven: purchase credits3 Cancel", output);
+		Assert.Contains("creditsFront(Clone)", shown[0]);
+		Assert.DoesNotContain("creditsFront(Clone)", shown[1]);
 	}
 
 	// Job 27: the news bar and the sale banner open the merchant at their item and back leads home; the
@@ -111,5 +118,6 @@ public class MerchantTests
 		Assert.Contains("title: Power Cell\ndes: ATK +8\nprice: 900\n", shown[0]);
 		Assert.Contains("title: Shield Chip\ndes: DEF +6\nprice: 8\n", shown[0]);
 		Assert.Contains("coinsText: 750\ncreditsText: 12\n", shown[1]);
+		Assert.Matches("track itemPurchase (?=.*\"price\":250\\b)(?=.*\"listPrice\":500\\b)", output);
 	}
 }

@@ -8,10 +8,13 @@ public class StartTests
 	{
 		string save = Play.NewSave();
 		string first = Play.Run(save, "wait 5;show");
+		Assert.Matches("^game server http://127.0.0.1:\\d+/\n", first);
 		Assert.Contains("get guest id: {\"id\":1}", first);
 		Assert.Contains("scene tutorial", first);
 
-		string again = Play.Run(save, "wait 5;show");
+		// A mistyped name, or a method that throws, is answered and the next command read.
+		string again = Play.Run(save, "wait 5;tap nothing;send TutorPanel showRequest;show");
+		Assert.Contains("no active object named nothing\nObject reference not set to an instance of an object.\n", again);
 		Assert.DoesNotContain("get guest id", again);
 		Assert.Contains("UserInfo.instance.getID()-> 1", again);
 		Assert.Contains("scene mainMenu", again);

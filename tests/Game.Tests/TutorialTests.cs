@@ -34,7 +34,7 @@ public class TutorialTests
 	public void Job2_TheLessonsRunThroughToTheBattleOnTheFirePlanetsFirstLevel()
 	{
 		string save = Play.NewSave();
-		string output = Play.Run(save, Lessons + "tap teachInfoBottom;wait 15;show;drag MARINE(Clone) TrooperA(Clone);wait 40");
+		string output = Play.Run(save, Lessons + "tap teachInfoBottom;wait 15;show;drag MARINE(Clone) TrooperA(Clone);wait 40;tap homeBtn;wait 1");
 		string[] shows = Play.Shows(output);
 		Assert.Contains("details: An enemy! Drag from me onto it to attack.", shows[0]);
 		Assert.Contains("details: It hits hard!", shows[1]);
@@ -44,6 +44,8 @@ public class TutorialTests
 		Assert.Contains("\"step\":17", output);
 		// The first level of the fire planet won: level 2 open.
 		Assert.Contains("[\\\"1|1|0|1|", Play.Saved(save));
+		// The hero videos downloaded during the lessons are kept on the map.
+		Assert.Equal(9, Directory.GetFiles(save, "*.mp4").Length);
 	}
 
 	// The skill tutorial once a hero reaches level 5 (mask and arrows on the pair, then on the learn button), the
