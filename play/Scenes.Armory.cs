@@ -93,6 +93,8 @@ public static partial class Scenes
 		GameObject buttons = ArmoryPart(root, "ButtonEven", 0, 0, null, 0, "ButtonEven", "heroIcon", icons, "heroListPanel", list,
 			"itemList", itemList.GetComponent("ItemList"), "weaponicon", ArmoryParts(root, "weaponicon", 4), "arrows", ArmoryParts(root, "arrow", 2),
 			"hidePlanel", ArmoryParts(root, "hidePlanel", 3));
+		// Back (on every sub-screen) and the nav bar.
+		NavBar(Button(null, "backBtn", buttons.GetComponent("ButtonEven"), "Back", -420, 300, box: 1));
 		GameObject chest = ArmoryPart(root, "ChestBox_ButtonEven", 0, 0, null, 0, "ChestBox_ButtonEven", "itemL", itemList.GetComponent("ItemList"));
 		Set(drag.GetComponent("DragObj"), "ChestBoxButtonEven", chest.GetComponent("ChestBox_ButtonEven"));
 		GameObject[] arrows = ArmoryParts(root, "sArrow", 3);

@@ -52,7 +52,8 @@ public static partial class Scenes
 			Button(reward, "btnRewardOK", list, "closeReward", 0, -200, 1);
 			Set(list, "friendPanel", friends, "raidPanel", raids, "timePanel", times, "pathPanel", paths, "partnerPanel", partners,
 				"friendRoot", root.transform, "partnerRoot", Child(partners, "partnerRoot", null, 0, 200, 1).transform,
-				"pathTexts", pathTexts, "backBtn", Button(null, "btnBack", list, "gotoMainMenu", -400, 280, 1), "rewardPanel", reward.GetComponent("RewardPanel"));
+				"pathTexts", pathTexts, "backBtn", Button(null, "btnBack", list, "gotoMainMenu", -400, 280, 1, 1), "rewardPanel", reward.GetComponent("RewardPanel"));
+			NavBar(GameObject.Find("btnBack").GetComponent("UIButton"));
 		});
 	}
 

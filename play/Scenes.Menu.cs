@@ -64,6 +64,14 @@ public static partial class Scenes
 			"colliderB", Box(Child(staging, "colliderB", null, 450, 290), 60, 60),
 			"restartString", Label(staging, "restartString", 0, 250));
 
+		Obj("TutorPanel", "TutorPanel");
+		Obj("socialTest", "socialTest");
+		NavBar(GameObject.Find("backBtn").GetComponent("UIButton"));
+	}
+
+	// The nav bar (MAIN_MENU, COMBINED_ARMORY, MERCHANT, FRIEND_LIST) and the back key's listener, which presses back.
+	static void NavBar(Component back)
+	{
 		GameObject nav = Child(null, "NavMenu", "NavMenu", 0, 600);
 		GameObject bar = Child(nav, "navButtons", null);
 		string[] navs = { "Home", "Fight", "Equip", "Store", "Raid" };
@@ -71,10 +79,6 @@ public static partial class Scenes
 		Component navMenu = nav.GetComponent("NavMenu");
 		for (int i = 0; i < navs.Length; i++) Button(bar, navs[i], navMenu, goes[i], -300 + 150 * i, 0, box: 1);
 		Set(navMenu, "navButtons", bar, "navArrow", Child(nav, "navArrow", null, 0, -320), "switchButton", Button(nav, "switchButton", navMenu, null, 0, -320, box: 1));
-
-		Obj("TutorPanel", "TutorPanel");
-		Obj("socialTest", "socialTest");
-		GameObject back = Obj("BackButtonListener", "BackButtonListener");
-		Set(back.GetComponent("BackButtonListener"), "virtualBackButton", GameObject.Find("backBtn").GetComponent("UIButton"));
+		Set(Obj("BackButtonListener", "BackButtonListener").GetComponent("BackButtonListener"), "virtualBackButton", back);
 	}
 }

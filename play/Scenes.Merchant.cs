@@ -16,7 +16,7 @@ public static partial class Scenes
 			MonoBehaviour mm = (MonoBehaviour)bg.GetComponent("MerchantsManager");
 			foreach (string m in new[] { "showWeapon", "showArmory", "showTrinkets", "showSupplies", "showCurrency", "showHighlyDifficult" })
 				Button(null, m, mm, m).transform.parent = menu.transform;
-			Button(null, "backBtn", mm, "backBtnInvoke");
+			NavBar(Button(null, "backBtn", mm, "backBtnInvoke", -420, 280, box: 1));
 			Obj("buttonScript", "purchaseCredit");
 			OldMerchant();
 		});
