@@ -20,26 +20,31 @@ public class MainBtnHandler : MonoBehaviour
 	public virtual void gotoEditTeam (  ) 
 	{
 		GotoProxy.fadeInScene(GotoProxy.COMBINED_ARMORY);	
+		NavMenu.SenceStack(GotoProxy.COMBINED_ARMORY);
 	}
 	
 	public virtual void gotoToArmory (  ) 
 	{
 		GotoProxy.fadeInScene(GotoProxy.ARMORY);
+		NavMenu.SenceStack(GotoProxy.ARMORY);
 	}
 	
 	public virtual void gotoToSkillTreePanel (  ) 
 	{
 		GotoProxy.fadeInScene(GotoProxy.COMBINED_ARMORY);
+		NavMenu.SenceStack(GotoProxy.COMBINED_ARMORY);
 	}
 	
 	public virtual void gotoToFriendList (  ) 
 	{
 		GotoProxy.fadeInScene(GotoProxy.FRIEND_LIST);
+		NavMenu.SenceStack(GotoProxy.FRIEND_LIST);
 	}
 	
 	public virtual void gotoToMap (  ) 
 	{
 		GotoProxy.fadeInScene(GotoProxy.MAP);
+		NavMenu.SenceStack(GotoProxy.MAP);
 	}
 
 	public virtual void loadDefaultAchievementView (  ) 
@@ -142,6 +147,7 @@ public class MainBtnHandler : MonoBehaviour
 	public virtual void gotoToMerchant (  ) 
 	{
 		GotoProxy.fadeInScene(GotoProxy.MERCHANT);
+		NavMenu.SenceStack(GotoProxy.MERCHANT);
 	}
 	
 	public virtual void gotoToMainMenu (  ) 

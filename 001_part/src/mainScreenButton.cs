@@ -76,7 +76,10 @@ public partial class mainScreenButton : MonoBehaviour
 		if (GData.loggedInAsGuest)
 			showFBLoginScreen ();
         else
+        {
         FriendList.jumpToRaidList ();
+		NavMenu.SenceStack(GotoProxy.FRIEND_LIST);
+        }
     }
     /// <summary>
     /// Panels are shown and hidden by moving them along x: 0 is on screen, and the far x values
@@ -111,6 +114,7 @@ public partial class mainScreenButton : MonoBehaviour
     public virtual void  gotoEditTeam ()
     {
 		GotoProxy.fadeInScene(GotoProxy.COMBINED_ARMORY);
+		NavMenu.SenceStack(GotoProxy.COMBINED_ARMORY);
     }
     public virtual void  gotoToMap ()
     {
@@ -120,6 +124,7 @@ public partial class mainScreenButton : MonoBehaviour
     public virtual void  gotoToSkillTreePanel ()
     {
 		GotoProxy.fadeInScene(GotoProxy.COMBINED_ARMORY);
+		NavMenu.SenceStack(GotoProxy.COMBINED_ARMORY);
     }
     public virtual System.Collections.IEnumerator  asyncLoad ()
     {
@@ -149,6 +154,7 @@ public partial class mainScreenButton : MonoBehaviour
 		{
 			GData.prevSceneName = string.Empty;
 			GotoProxy.fadeInScene(GotoProxy.MAP);
+			NavMenu.SenceStack(GotoProxy.MAP);
 		}
 		else GotoProxy.fadeInScene(GotoProxy.MAIN_MENU);
     }
