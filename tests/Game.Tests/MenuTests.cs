@@ -141,6 +141,18 @@ public class MenuTests
 		Assert.Equal(new[] { "mainMenu", "map", "mainMenu" }, Shown(output));
 	}
 
+	// Back and the back key on the combined armory, the merchant and the friend list return where the player came from,
+	// also after friends or the map went before.
+	[Fact]
+	public void BackReturnsWhereThePlayerCameFrom()
+	{
+		string output = Menu(Play.Returning(), "tap friendsButton;wait 1;tap btnBack;wait 3;tap trainSkillsBtn;wait 1;tap backBtn;wait 3;show;" +
+			"tap mapButton;wait 1;tap switchButton;wait 1;tap Home;wait 3;tap changeTeamBtn;wait 1;tap backBtn;wait 3;show;" +
+			"tap friendsButton;wait 1;key escape;wait 3;show;tap merchantBtn;wait 1;key escape;wait 3;show;" +
+			"tap mapButton;wait 1;tap switchButton;wait 1;tap Store;wait 1;key escape;wait 3;show;tap switchButton;wait 1;tap Equip;wait 1;key escape;wait 3;show");
+		Assert.Equal(new[] { "mainMenu", "mainMenu", "mainMenu", "mainMenu", "map", "map" }, Shown(output));
+	}
+
 	// Offline the nav bar's Raid button is greyed and takes no tap.
 	[Fact]
 	public void RaidNeedsTheNetwork()
