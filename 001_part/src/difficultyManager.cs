@@ -13,5 +13,6 @@ public class difficultyManager
 		if (maxDifficulty >= 3) return;
 		maxDifficulty++;
 		SaveGameManager.instance().SetInt("maxDifficulty", maxDifficulty);
+		MapMgr.clearPlaneMgr();
 	}
 }

@@ -102,4 +102,17 @@ public class MapTests
 		Assert.DoesNotContain("Persephia III", shows[2]);
 		Assert.Contains("PlanetNameTxt: Persephia III", shows[3]);
 	}
+
+	// Job 4: winning ASTEROID PLANET level 13 opens Nova, where the map starts again from each planet's first level.
+	[Fact]
+	public void ANewDifficultyStartsTheMapAfresh()
+	{
+		string save = Play.Heroes(20, 0, "MARINE"), rows = string.Concat(Enumerable.Repeat("\"1|1|0|1|0|1\",", 12));
+		Play.SetSaved(save, "map", "{" + string.Concat(new[] { "FIRE", "ICE", "TECH" }.Select(p => "\"" + p + " PLANET\":[" + rows + "\"1|1|0|1|0|1\"],"))
+			+ "\"ASTEROID PLANET\":[" + rows + "\"0|1|0|0|0|0\"]}");
+		string[] shows = OnMap(save, "tap buttonB;wait 1;tap level13;wait 120;tap homeBtn;wait 1;show;tap closeBtn;tap difficultyButton;tap Nova;tap buttonB;wait 1;show");
+		Assert.Contains("infoTxt: Nova difficulty unlocked!", shows[0]);
+		Assert.DoesNotContain("Persephia III", shows[1]);
+		Assert.Contains("FIRE PLANET\\\":[\\\"0|1|0|1|0|1\\\",\\\"0|0|", Play.Saved(save));
+	}
 }
