@@ -590,7 +590,9 @@ public class MerchandiseItem : MonoBehaviour
 				{
 					// A clone is added so the owned copy does not share state with this shop
 					// entry's equipD.
-					EquipFactory.list.Add(equipD.clone());
+					var bought=equipD.clone();
+					bought.state=EquipData.STATE_ENUM.INVENTORY;
+					EquipFactory.list.Add(bought);
 					UserInfo.instance.savePackage();
 				
 					//for tutorial

@@ -116,32 +116,32 @@ public class Merchant_Select : MonoBehaviour {
 								nameText.Text = itemProperties.QName;
 								
 								if(itemProperties.specialType.length == 2){
-									if(itemProperties.specialType[0] == "HEALER") usedHeroIcon[0] = heroIcon[0];
-									else if(itemProperties.specialType[0] == "MARINE") usedHeroIcon[0] = heroIcon[2];
-									else if(itemProperties.specialType[0] == "TANK") usedHeroIcon[0] = heroIcon[2];
-									else if(itemProperties.specialType[0] == "TRAINER") usedHeroIcon[0] = heroIcon[1];
-									else if(itemProperties.specialType[0] == "PRIEST") usedHeroIcon[0] = heroIcon[3];
-									else if(itemProperties.specialType[0] == "WIZARD") usedHeroIcon[0] = heroIcon[4];
-									else if(itemProperties.specialType[0] == "COWBOY") usedHeroIcon[0] = heroIcon[5];
-									else if(itemProperties.specialType[0] == "DRUID") usedHeroIcon[0] = heroIcon[6];
-									if(itemProperties.specialType[1] == "HEALER") usedHeroIcon[1] = heroIcon[0];
-									else if(itemProperties.specialType[1] == "MARINE") usedHeroIcon[1] = heroIcon[2];
-									else if(itemProperties.specialType[1] == "TANK") usedHeroIcon[1] = heroIcon[2];
-									else if(itemProperties.specialType[1] == "TRAINER") usedHeroIcon[1] = heroIcon[1];
-									else if(itemProperties.specialType[1] == "PRIEST") usedHeroIcon[1] = heroIcon[3];
-									else if(itemProperties.specialType[1] == "WIZARD") usedHeroIcon[1] = heroIcon[4];
-									else if(itemProperties.specialType[1] == "COWBOY") usedHeroIcon[1] = heroIcon[5];
-									else if(itemProperties.specialType[1] == "DRUID") usedHeroIcon[1] = heroIcon[6];
+									if(object.Equals(itemProperties.specialType[0], "HEALER")) usedHeroIcon[0] = heroIcon[0];
+									else if(object.Equals(itemProperties.specialType[0], "MARINE")) usedHeroIcon[0] = heroIcon[2];
+									else if(object.Equals(itemProperties.specialType[0], "TANK")) usedHeroIcon[0] = heroIcon[2];
+									else if(object.Equals(itemProperties.specialType[0], "TRAINER")) usedHeroIcon[0] = heroIcon[1];
+									else if(object.Equals(itemProperties.specialType[0], "PRIEST")) usedHeroIcon[0] = heroIcon[3];
+									else if(object.Equals(itemProperties.specialType[0], "WIZARD")) usedHeroIcon[0] = heroIcon[4];
+									else if(object.Equals(itemProperties.specialType[0], "COWBOY")) usedHeroIcon[0] = heroIcon[5];
+									else if(object.Equals(itemProperties.specialType[0], "DRUID")) usedHeroIcon[0] = heroIcon[6];
+									if(object.Equals(itemProperties.specialType[1], "HEALER")) usedHeroIcon[1] = heroIcon[0];
+									else if(object.Equals(itemProperties.specialType[1], "MARINE")) usedHeroIcon[1] = heroIcon[2];
+									else if(object.Equals(itemProperties.specialType[1], "TANK")) usedHeroIcon[1] = heroIcon[2];
+									else if(object.Equals(itemProperties.specialType[1], "TRAINER")) usedHeroIcon[1] = heroIcon[1];
+									else if(object.Equals(itemProperties.specialType[1], "PRIEST")) usedHeroIcon[1] = heroIcon[3];
+									else if(object.Equals(itemProperties.specialType[1], "WIZARD")) usedHeroIcon[1] = heroIcon[4];
+									else if(object.Equals(itemProperties.specialType[1], "COWBOY")) usedHeroIcon[1] = heroIcon[5];
+									else if(object.Equals(itemProperties.specialType[1], "DRUID")) usedHeroIcon[1] = heroIcon[6];
 								}
 								else if(itemProperties.specialType.length == 1){
-									if(itemProperties.specialType[0] == "HEALER") usedHeroIcon[0] = heroIcon[0];
-									else if(itemProperties.specialType[0] == "MARINE") usedHeroIcon[0] = heroIcon[2];
-									else if(itemProperties.specialType[0] == "TANK") usedHeroIcon[0] = heroIcon[2];
-									else if(itemProperties.specialType[0] == "TRAINER") usedHeroIcon[0] = heroIcon[1];
-									else if(itemProperties.specialType[0] == "PRIEST") usedHeroIcon[0] = heroIcon[3];
-									else if(itemProperties.specialType[0] == "WIZARD") usedHeroIcon[0] = heroIcon[4];
-									else if(itemProperties.specialType[0] == "COWBOY") usedHeroIcon[0] = heroIcon[5];
-									else if(itemProperties.specialType[0] == "DRUID") usedHeroIcon[0] = heroIcon[6];
+									if(object.Equals(itemProperties.specialType[0], "HEALER")) usedHeroIcon[0] = heroIcon[0];
+									else if(object.Equals(itemProperties.specialType[0], "MARINE")) usedHeroIcon[0] = heroIcon[2];
+									else if(object.Equals(itemProperties.specialType[0], "TANK")) usedHeroIcon[0] = heroIcon[2];
+									else if(object.Equals(itemProperties.specialType[0], "TRAINER")) usedHeroIcon[0] = heroIcon[1];
+									else if(object.Equals(itemProperties.specialType[0], "PRIEST")) usedHeroIcon[0] = heroIcon[3];
+									else if(object.Equals(itemProperties.specialType[0], "WIZARD")) usedHeroIcon[0] = heroIcon[4];
+									else if(object.Equals(itemProperties.specialType[0], "COWBOY")) usedHeroIcon[0] = heroIcon[5];
+									else if(object.Equals(itemProperties.specialType[0], "DRUID")) usedHeroIcon[0] = heroIcon[6];
 								}
 								
 								explainText.Text = itemProperties.explain;

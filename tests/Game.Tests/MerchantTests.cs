@@ -22,13 +22,14 @@ public class MerchantTests
 	}
 
 	// Job 15: each category lists its items; buying with coins and with credits adds the item and spends the
-	// money, saved; the older screen shows them and sells the one picked.
+	// money, saved; the older screen shows them as the player's, in the same session too, and sells the one picked.
 	[Fact]
 	public void CategoriesAndBuyingWithCoinsAndCredits()
 	{
 		string save = Save();
 		string[] shown = Play.Shows(Merchant(save, "tap showWeapon;show;tap backBtn;tap showArmory;show;tap backBtn;tap showSupplies;show;tap backBtn;" +
-			"tap showCurrency;show;tap backBtn;tap showTrinkets;show;tap coinsBuyBtn;show;tap yesBtn;tap creditBuyBtn;show;tap yesBtn;show"));
+			"tap showCurrency;show;tap backBtn;tap showTrinkets;show;tap coinsBuyBtn;show;tap yesBtn;tap creditBuyBtn;show;tap yesBtn;show;" +
+			"tap backBtn;tap backBtn;wait 3;tap merchantBtn;wait 1;tap bag2;show"));
 		Assert.Contains("panelTitle: WEAPONS\n", shown[0]);
 		Assert.Contains("title: Ion Carbine\n", shown[0]);
 		Assert.Contains("lockTxt: Unlock at level 3\n", shown[0]);
@@ -39,12 +40,24 @@ public class MerchantTests
 		Assert.Contains("infoTxt: This will cost 500 coins, are you sure ?", shown[5]);
 		Assert.Contains("infoTxt: This will cost 15 credits, are you sure ?", shown[6]);
 		Assert.Contains("coinsText: 500\ncreditsText: 5\n", shown[7]);
+		Assert.Contains("nameText: Lucky Charm\npriceText: Sale Price: 250 Coins\n", shown[8]);
 
 		string again = Merchant(save, "tap bag0;show;tap bag1;show;tap sellButton;tap showTrinkets;tap coinsBuyBtn;tap yesBtn");
 		Assert.Contains("coinsText: 500\ncreditsText: 5\nnameText: Lucky Charm\n", again);
 		Assert.Contains("nameText: Shield Chip\npriceText: Sale Price: 1500 Coins", again);
 		string after = Merchant(save, "tap bag0;show;tap bag1;show");
 		Assert.Equal(2, Play.Shows(after).Count(s => s.Contains("coinsText: 1500\ncreditsText: 5\nnameText: Lucky Charm\n")));
+	}
+
+	// Job 13: picking a weapon of two hero classes or of one in the older screen's bag shows its sale price.
+	[Fact]
+	public void TheOlderScreenPricesAWeapon()
+	{
+		string save = Save();
+		Play.SetSaved(save, "equipmentIDList", "1200|1015");
+		string[] shown = Play.Shows(Merchant(save, "tap bag0;show;tap bag1;show"));
+		Assert.Contains("nameText: Ion Carbine\npriceText: Sale Price: 400 Coins\n", shown[0]);
+		Assert.Contains("nameText: Pulse Rifle\npriceText: Sale Price: 0 Coins\n", shown[1]);
 	}
 
 	// Job 16: a credit pack bought with money goes to the store, which answers unpaid: the waiting shield lifts
