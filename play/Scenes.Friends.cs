@@ -20,6 +20,7 @@ public static partial class Scenes
 		Scene(GotoProxy.FRIEND_LIST, () => {
 			GameObject rm = Obj("RaidManager", "RaidManager");
 			Obj("facebookConnect", "facebookConnect");
+			Obj("facebookCallback", "facebookCallback");
 			GameObject fl = Obj("FriendList", "FriendList", "itemPrb", Host.Prefab("friends/friendListItem"), "partnerPrb", Host.Prefab("friends/partnerItem"));
 			Component list = fl.GetComponent("FriendList");
 			GameObject friends = Obj("friendPanel", null), raids = Obj("raidPanel", null), times = Obj("timePanel", null);
@@ -60,5 +61,6 @@ public static partial class Scenes
 	static void FriendsInMenu()
 	{
 		Obj("facebookConnect", "facebookConnect");
+		Obj("facebookCallback", "facebookCallback");
 	}
 }

@@ -213,6 +213,7 @@ public class FriendList : MonoBehaviour
 			int hours = System.Convert.ToInt32(info["pathType"]);
 			rewardPanel.gameObject.SetActiveRecursively(true);
 			rewardPanel.initWithDifficulty(hours <= 3 ? 1 : hours <= 12 ? 2 : 3);
+			UserInfo.instance.savePackage();
 		}
 	}
 

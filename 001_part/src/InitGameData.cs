@@ -176,6 +176,7 @@ public class InitGameData : MonoBehaviour
                         {
                             UserInfo.instance.setID(Convert.ToInt32(result["id"]));
                             UserInfo.instance.cacheGuestID();
+                            UserInfo.instance.setUserName(TrackDMgr.session);
 
                             TrackDMgr.instance.guestConvert();
                         }

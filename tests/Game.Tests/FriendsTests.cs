@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Jobs 19-22: raids, friends, gifts and Facebook, against a game server the test shares with the game (player 1).
@@ -24,7 +25,7 @@ public class FriendsTests : IDisposable
 
 	string Get(string query) { return http.GetStringAsync(server.baseUrl + query).Result; }
 
-	string Run(string commands) { return Play.Run(save, commands, "--server " + server.baseUrl); }
+	string Run(string commands, string who = null) { return Play.Run(who ?? save, commands, "--server " + server.baseUrl); }
 
 	// Another player asks player 1 to be friends; accepted at once unless only asked.
 	void Friend(string name, int id, bool accept = true)
@@ -80,7 +81,7 @@ public class FriendsTests : IDisposable
 		Assert.Contains("scene battleScene", output);
 		Assert.Contains("\"win\":true", output);
 		Assert.Contains("path=A&success=1", output);
-		Assert.Contains("raid1: 's raid: 1/4 paths done", output);
+		Assert.Matches("raid1: \\d+'s raid: 1/4 paths done", output);
 
 		// The partners raid their paths.
 		foreach (string p in new[] { "Ann$2$&path=B", "Bob$3$&path=C", "Cid$4$&path=D" }) {
@@ -100,11 +101,11 @@ public class FriendsTests : IDisposable
 	{
 		string output = Run("wait 5;send MainBtnHandler FBLogin;frames 2;send MainBtnHandler FBLogin;show;tap feedConfirmBtn;frames 2;"
 			+ "send mainScreenButton gotoToFriendList;frames 2;tap btnInvite;frames 2;prefs");
-		Assert.Contains("Facebook: {\"access_token\":\"local-", output);
+		Assert.Contains("FacebookDelegate: {\"access_token\":\"local-", output);
 		Assert.Contains("feedHintSpriteText: I'm playing Space Warfare", output);
-		Assert.Contains("Facebook: {\"id\":\"local-", output);
+		Assert.Contains("FacebookDelegate: {\"id\":\"local-", output);
 		Assert.Contains("Join me in the fight for the galaxy!", output);
-		Assert.Contains("Facebook: {\"request\":", output);
+		Assert.Contains("FacebookDelegate: {\"request\":", output);
 		Assert.Contains("FBAccessTokenKey = local-", output);
 	}
 
@@ -157,7 +158,7 @@ public class FriendsTests : IDisposable
 		Assert.Contains("pathB: Path B: Bob raiding", output);
 		Assert.DoesNotContain("path=B&start=1", output);
 		Assert.Contains("track socialRaidAccepted", output);
-		Assert.Contains("\"pathA\":{\"name\":\"\",\"completeTime\":\"progress\"}", Get("socialRaidDev.php?gameInfo=$1$&type=1"));
+		Assert.Matches("\"pathA\":{\"name\":\"\\d+\",\"completeTime\":\"progress\"}", Get("socialRaidDev.php?gameInfo=$1$&type=1"));
 
 		foreach (string p in new[] { "Bob$3$&path=B", "Cid$4$&path=C", "Ann$2$&path=D" }) {
 			Get("socialRaidDev.php?social_id=1&start=1&gameInfo=" + p);
@@ -165,7 +166,37 @@ public class FriendsTests : IDisposable
 		}
 		output = Run(ToRaids + "show;tap raid1;frames 2;show");
 		Assert.Contains("raid1: Ann's raid: 3/4 paths done", output);
-		Assert.Contains("pathA: Path A:  raiding", output);
+		Assert.Matches("pathA: Path A: \\d+ raiding", output);
 		Assert.DoesNotContain("potionText", output);
+	}
+
+	[Fact]
+	public void APartnerOnTheSameServerPlaysAFreePathAndTheHostKeepsTheReward()
+	{
+		Friend("Cid", 3);
+		Friend("Dee", 4);
+		// Player 5 starts for the first time on player 1's server and befriends player 1.
+		string other = Play.NewSave();
+		string bea = Regex.Match(Run("wait 5;prefs", other), "userName = (\\d+)").Groups[1].Value;
+		Friend("", 5);
+		Assert.Contains("path=A&success=1", Run(ToRaids + "tap btnNewRaid;tap time12h;tap pathA;tap " + bea + ";tap Cid;tap Dee;tap btnCreateRaid;frames 5;wait 300;tap homeBtn;frames 3"));
+
+		string output = Run(ToRaids + "show;tap raid1;frames 2;tap pathB;frames 5;wait 300;tap homeBtn;frames 3", other);
+		Assert.Contains("btnNewRaid", output);
+		Assert.Contains("path=B&success=1", output);
+		foreach (string p in new[] { "Cid$3$&path=C", "Dee$4$&path=D" }) {
+			Get("socialRaidDev.php?social_id=1&start=1&gameInfo=" + p);
+			Get("socialRaidDev.php?social_id=1&success=1&gameInfo=" + p);
+		}
+		// The bag without the battles' loot: the reward is its first item.
+		Play.SetSaved(save, "equipmentIDList", "");
+		string item = Regex.Match(Run(ToRaids + "tap raid1;frames 2;show"), "weaponText: (.+)").Groups[1].Value;
+		Assert.Contains("nameSpriteText: " + item + "\n", Run("wait 3;send NavMenu navToTeam;wait 2;tap bag0;wait 1;show"));
+	}
+
+	[Fact]
+	public void AfterAFacebookLogInTheRaidRequestCarriesTheFacebookId()
+	{
+		Assert.Matches("socialRaidDev.php\\?gameInfo=\\d+\\$1\\$local-\\w+&type=1", Run("wait 5;send MainBtnHandler FBLogin;frames 3;" + ToRaids));
 	}
 }
