@@ -333,6 +333,7 @@ public class Character : MonoBehaviour
 		setTarget(obj);
 		if (isDead)
 			return;
+		cancelAtk();
 		state = MOVE_STATE;
 		playAnim(MOVE_ANIM);
 	}
