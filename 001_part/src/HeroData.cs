@@ -5,7 +5,8 @@ using Array = UnityScript.Lang.Array;
 /// <summary>
 /// A hero type's stats, level, hire state, skills and equipment. Base stats grow by their
 /// proportion each level (hp 100 at proportion 0.1 is 120 at level 3); weapon and armor add
-/// their effect amount to attack and defense, trinkets their ATK, DEF or MSPD effect.
+/// their effect amount to attack and defense, trinkets their ATK, DEF or MSPD effect, and the
+/// chosen passive skills theirs (in percent of the stat where isPer).
 /// </summary>
 [Serializable]
 public class HeroData : CharacterData
@@ -70,11 +71,23 @@ public class HeroData : CharacterData
 
 	public override int maxHp { get { return byLevel(hp, hpProportion); } }
 
-	public override int attack { get { return byLevel(atk, atkProportion) + getWeaponValue() + trinketValue(EquipEft.ATK); } }
+	public override int attack { get { return withPassives(EquipEft.ATK, byLevel(atk, atkProportion) + getWeaponValue() + trinketValue(EquipEft.ATK)); } }
 
-	public override int defense { get { return byLevel(def, defProportion) + getArmorValue() + trinketValue(EquipEft.DEF); } }
+	public override int defense { get { return withPassives(EquipEft.DEF, byLevel(def, defProportion) + getArmorValue() + trinketValue(EquipEft.DEF)); } }
 
-	public override int moveSpeed { get { return mspd + trinketValue(EquipEft.MSPD); } }
+	public override int moveSpeed { get { return withPassives(EquipEft.MSPD, mspd + trinketValue(EquipEft.MSPD)); } }
+
+	private int withPassives(string eName, int v)
+	{
+		int sum = v;
+		foreach (string name in passiveList)
+		{
+			Hashtable sk = SkillLib.instance.lib[name] as Hashtable;
+			if (sk != null && (string)sk["eft"] == eName)
+				sum += (bool)sk["isPer"] ? v * Convert.ToInt32(sk["num"]) / 100 : Convert.ToInt32(sk["num"]);
+		}
+		return sum;
+	}
 
 	private int slotValue(string slot)
 	{
