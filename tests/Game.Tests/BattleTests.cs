@@ -1,6 +1,6 @@
 using Xunit;
 
-// Jobs 5 and 7: battles started from the map's checkpoints.
+// Jobs 5, 7 and 17: battles started from the map's checkpoints.
 public class BattleTests
 {
 	// To the map, zoomed in on the fire planet's levels.
@@ -68,5 +68,24 @@ public class BattleTests
 		Assert.Contains("reliveTxt: 1", shows[0]);
 		Assert.Matches("cdTxt: 1[01]\n", shows[1]);
 		Assert.Matches("cdTxt: [56]\n", shows[2]);
+	}
+
+	[Fact]
+	public void Job7_AHeroOrderedAgainOntoTheEnemyItFightsFightsOn()
+	{
+		// At 8 s the marine is mid-swing at the trooper; wave 2 (the quit's level 101, wave 1 from 0) comes by 48 s.
+		string output = Play.Run(Play.Heroes(1, 0, "MARINE", "HEALER", "WIZARD"), ToMap + "tap level1;wait 8;drag MARINE(Clone) TrooperA(Clone);wait 40;tap pauseButton;tap quitButton");
+		Assert.Contains("\"level\":10101", output);
+	}
+
+	[Fact]
+	public void Job17_AChosenPassiveSkillCountsInBattle()
+	{
+		// A level-8 healer alone at Nova falls at about 116 s; with Overclock (DEF +40%) at about 395 s.
+		string save = Play.Heroes(8, 0, "HEALER");
+		Play.SetSaved(save, "maxDifficulty", 2, "HEALER", "{\"level\":8,\"exp\":0,\"isHired\":true,\"isSelect\":true,\"skList\":[],\"passiveList\":[\"Overclock\"],\"equips\":\"\",\"hasTeacher\":false}");
+		string[] shows = Play.Shows(Play.Run(save, "wait 3;send MainBtnHandler gotoToMap;wait 1;tap difficultyButton;tap Nova;tap buttonA;wait 1;tap level1;wait 125;show"));
+		Assert.StartsWith("battleScene", shows[0]);
+		Assert.DoesNotContain("Your squad has fallen", shows[0]);
 	}
 }
