@@ -43,7 +43,7 @@ public static partial class Scenes
 			}
 			string[] slots = { "oldWeapon", "oldArmor", "oldTrinket" };
 			for (int i = 0; i < 3; i++)
-				ArmoryPart(root, slots[i], -150, 60 - 110 * i, "Armory", 90, "Armory_PlayerArmory", "armoryType", (ArmoryTypes)(i + 1), "heroData", new HeroData());
+				ArmoryPart(root, slots[i], -150, 60 - 110 * i, "Armory", 90, "Armory_PlayerArmory", "armoryType", (ArmoryTypes)(i + 1));
 			GameObject select = ArmoryPart(root, "Armory_Select", 0, 0, null, 0, "Armory_Select");
 			ArmoryPart(root, "Armory_ButtonEven", 0, 0, null, 0, "Armory_ButtonEven", "bagPage", pages, "bag", cells, "weaponObj", Host.Prefab("armory/oldItem"),
 				"heroIcon", icons, "heroListPanel", list, "heroBody", bodies, "armorySL", select.GetComponent("Armory_Select"));

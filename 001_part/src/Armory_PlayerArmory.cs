@@ -48,7 +48,7 @@ public class Armory_PlayerArmory : MonoBehaviour {
       itemProperties.isar=this.gameObject;
       
       //先傳物品回到自己這方等裝備物件.(呼叫HeroData.cs裡的方法)
-      heroData.equipObj(type,itemProperties.equipDs);
+      Armory_ButtonEven.heroData.equipObj(type,itemProperties.equipDs);
       
 			print(itemProperties.equipDs);
 		}

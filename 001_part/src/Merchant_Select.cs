@@ -62,6 +62,7 @@ public class Merchant_Select : MonoBehaviour {
 			itemProperties.equipDs.state = 	EquipData.STATE_ENUM.INVENTORY;	
 			EquipFactory.list.Add(itemProperties.equipDs);
 			itemProperties.equipDiD = EquipFactory.list.Count-1;
+			UserInfo.instance.savePackage();
 			
 			if(itemProperties.price == 0) priceText.Text = "Sale Price: "+itemProperties.credits*100+" Coins";
 			else if(itemProperties.credits == 0) priceText.Text = "Sale Price: "+itemProperties.price/2+" Coins";
@@ -83,6 +84,7 @@ public class Merchant_Select : MonoBehaviour {
 		
 		itemProperties.equipDs.state = EquipData.STATE_ENUM.STORE;
 		EquipFactory.list.Remove(itemProperties.equipDs);
+		UserInfo.instance.savePackage();
 		
 		if(itemProperties.price == 0) priceText.Text = "Credits: "+itemProperties.credits;
 		else if(itemProperties.credits == 0) priceText.Text = "Coins: "+itemProperties.price;

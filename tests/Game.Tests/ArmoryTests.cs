@@ -35,9 +35,10 @@ public class ArmoryTests
 		Assert.Contains("nameSpriteText: Cadet Vest", last);
 		Assert.Contains("pageText: 1/2", last.Substring(last.LastIndexOf("scene ")));
 
-		// The older screen: an item dragged from the bag onto the weapon slot.
+		// The older screen: an item dragged from the bag onto the weapon slot arms the chosen hero (MARINE).
 		string old = Play.Run(save, OldArmory + "drag cell0 oldWeapon;wait 1;show");
 		Assert.Contains("nameText: Pulse Rifle", old);
+		Assert.Contains("attackText: 45", old);
 		Assert.Contains("Weapons__Weapons", old);
 	}
 

@@ -60,6 +60,16 @@ public class MerchantTests
 		Assert.Contains("nameText: Pulse Rifle\npriceText: Sale Price: 0 Coins\n", shown[1]);
 	}
 
+	// Job 13: what the older screen sells is gone from the bag on the next start.
+	[Fact]
+	public void WhatTheOlderScreenSellsIsGoneOnTheNextStart()
+	{
+		string save = Save();
+		Play.SetSaved(save, "equipmentIDList", "1200|1015");
+		Merchant(save, "tap bag0;tap sellButton");
+		Assert.Contains("coinsText: 1400\ncreditsText: 20\nnameText: Pulse Rifle\n", Merchant(save, "tap bag0;show"));
+	}
+
 	// Job 16: a credit pack bought with money goes to the store, which answers unpaid: the waiting shield lifts
 	// and nothing is added.
 	[Fact]
