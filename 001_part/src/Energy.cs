@@ -182,7 +182,8 @@ public class Energy : UnityEngine.MonoBehaviour
 	}
 	
 	public virtual void  buyFuelDown(){
-
+		UserInfo.BackCall = 0;
+		StoreKit.Buy(GData.IAP_FUEL_10);
 	}
 	
 	public virtual void  raidDown(){

@@ -56,7 +56,8 @@ public class MapTests
 	}
 
 	// Job 6: a tap on a level not landed on yet asks for its fuel; OK burns it and opens the level, whose next tap asks
-	// for the battle. With too little fuel the dialog offers a raid or to close.
+	// for the battle. With too little fuel the dialog offers to buy fuel (the store is asked for getFuel10), a raid or
+	// to close.
 	[Fact]
 	public void LandWithFuel()
 	{
@@ -66,11 +67,14 @@ public class MapTests
 		Assert.Contains("energyDesc: This area can now be landed on when you're ready.\nenergyData: EnergyNum: 95", shows[1]);
 		Assert.Contains("scene battleScene", string.Concat(shows.Skip(1)));
 
-		shows = OnMap(save, "tap buttonA;wait 1;" + SHIP + "lockNextLevel;" + string.Concat(Enumerable.Repeat(SHIP + "testConsumFuel;", 91)) + "tap level3;show;tap fuelRaid;wait 1;show");
+		shows = OnMap(save, "tap buttonA;wait 1;" + SHIP + "lockNextLevel;" + string.Concat(Enumerable.Repeat(SHIP + "testConsumFuel;", 91)) + "tap level3;show;tap fuelBuy;show;tap fuelRaid;wait 1;show");
 		Assert.Contains("fuelRaid\nfuelRaidLabel\nfuelCancel", shows[0]);
 		Assert.DoesNotContain("fuelOk", shows[0]);
 		Assert.Contains("energyDesc: You don't have enough fuel to make this landing!", shows[0]);
-		Assert.Contains("friendList", shows[0].Substring(shows[0].IndexOf("enough fuel")));
+		Assert.Contains("StoreKit: buy getFuel10", shows[0]);
+		Assert.Contains("with your friends!\nenergyData: EnergyNum: 4\n", shows[0]);
+		Assert.Contains("with your friends!\nenergyData: EnergyNum: 4\n", shows[1]);
+		Assert.Contains("friendList", shows[1].Substring(shows[1].IndexOf("enough fuel")));
 	}
 
 	// A level after one not cleared asks nothing. Exactly the level's fuel is enough; fuel spent while the dialog is
