@@ -19,7 +19,7 @@ public class Alert
 	}
 
 	/// <summary>
-	/// Same as the info-only alert, plus setOnClose on the view.
+	/// Same as the info-only alert, plus setOnClose on the view when isQuit is set.
 	/// </summary>
 	public static void show(string info, bool isQuit)
 	{
@@ -27,7 +27,8 @@ public class Alert
 		view.infoTxt.Text = info;
 		view.yesBtn.Hide(true);
 		view.noBtn.Hide(true);
-		view.setOnClose();
+		if (isQuit)
+			view.setOnClose();
 	}
 
 	/// <summary>

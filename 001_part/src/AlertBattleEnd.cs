@@ -183,6 +183,12 @@ public class AlertBattleEnd : MonoBehaviour {
 	}
 	
 	public virtual void  gotaToNextPanel (){
+		// Without the fuel for the next level the player goes back to the map, where landing asks
+		// for it.
+		if(fuelLack){
+			gotoToMainMenu();
+			return;
+		}
 		Time.timeScale = 1;
 		GData.paused = false ;
 		GData.isBattleEnd = true;

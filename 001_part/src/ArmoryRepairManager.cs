@@ -147,7 +147,7 @@ public class ArmoryRepairManager : MonoBehaviour {
 		}else if(afterAdj == EquipEft.DE_DEF){
 			des += "DE_DEF";
 		}else if(afterAdj == EquipEft.PLANT_F_ATK){
-			des += "Attack";	
+			des += "F_ATK";	
 		}else if(afterAdj == EquipEft.PLANT_F_DEF){
 			des += "F_DEF";	
 		}else if(afterAdj == EquipEft.PLANT_A_ATK){

@@ -165,7 +165,7 @@ public class Armory_ButtonEven : MonoBehaviour {
 						clone.transform.position =heroItem[0].armors.transform.position;
 					}
 					if(equipD.type=="TRINKET"){
-						if(heroItem[0].trinkets1==null){
+						if(heroItem[0].trinkets1!=null){
 							clone.transform.position =heroItem[0].trinkets1.transform.position;
 						}else{
 							clone.transform.position =heroItem[0].trinkets2.transform.position;
@@ -182,7 +182,7 @@ public class Armory_ButtonEven : MonoBehaviour {
 						clone.transform.position =heroItem[1].armors.transform.position;
 					}
 					if(equipD.type=="TRINKET"){
-						if(heroItem[1].trinkets1==null){
+						if(heroItem[1].trinkets1!=null){
 							clone.transform.position =heroItem[1].trinkets1.transform.position;
 						}else{
 							clone.transform.position =heroItem[1].trinkets2.transform.position;
@@ -199,7 +199,7 @@ public class Armory_ButtonEven : MonoBehaviour {
 						clone.transform.position =heroItem[2].armors.transform.position;
 					}
 					if(equipD.type=="TRINKET"){
-						if(heroItem[2].trinkets1==null){
+						if(heroItem[2].trinkets1!=null){
 							clone.transform.position =heroItem[2].trinkets1.transform.position;
 						}else{
 							clone.transform.position =heroItem[2].trinkets2.transform.position;
@@ -216,7 +216,7 @@ public class Armory_ButtonEven : MonoBehaviour {
 						clone.transform.position =heroItem[3].armors.transform.position;
 					}
 					if(equipD.type=="TRINKET"){
-						if(heroItem[3].trinkets1==null){
+						if(heroItem[3].trinkets1!=null){
 							clone.transform.position =heroItem[3].trinkets1.transform.position;
 						}else{
 							clone.transform.position =heroItem[3].trinkets2.transform.position;
@@ -233,7 +233,7 @@ public class Armory_ButtonEven : MonoBehaviour {
 						clone.transform.position =heroItem[4].armors.transform.position;
 					}
 					if(equipD.type=="TRINKET"){
-						if(heroItem[4].trinkets1==null){
+						if(heroItem[4].trinkets1!=null){
 							clone.transform.position =heroItem[4].trinkets1.transform.position;
 						}else{
 							clone.transform.position =heroItem[4].trinkets2.transform.position;
@@ -250,7 +250,7 @@ public class Armory_ButtonEven : MonoBehaviour {
 						clone.transform.position =heroItem[5].armors.transform.position;
 					}
 					if(equipD.type=="TRINKET"){
-						if(heroItem[5].trinkets1==null){
+						if(heroItem[5].trinkets1!=null){
 							clone.transform.position =heroItem[5].trinkets1.transform.position;
 						}else{
 							clone.transform.position =heroItem[5].trinkets2.transform.position;
@@ -282,12 +282,12 @@ public class Armory_ButtonEven : MonoBehaviour {
 		//、取得道具初始位置並存到bagPos陣列內
 		
 		for (var i=0;i<all_List.Count;i++) {
-			// Items are placed into the bag cell of the same index, so all_List must not hold more
-			// entries than bag has cells.
+			// Items are placed into the bag cell of the same index; those past the last cell stay
+			// off screen.
 			GameObject go = (GameObject)all_List[i];
 			// Inactive items keep their spot but still use up their index, which leaves that cell
 			// empty.
-			if (go.active){
+			if (go.active && i < bagPos.Length){
 					go.collider.enabled = true;
 					go.transform.position = bagPos[i];
 			}
@@ -361,8 +361,7 @@ public class Armory_ButtonEven : MonoBehaviour {
 		if (page>0) {
 			nextPage = 1;
 			Vector3 pagePos = bagPage[page].transform.position;
-			// Every page leaving backwards goes to -1000, not its own x, and bagPos is not read
-			// again here.
+			// Every page leaving backwards goes to -1000, not its own x.
 			pagePos.x = -1000;
 			bagPage[page].transform.position = pagePos;
 			page--;
@@ -371,16 +370,19 @@ public class Armory_ButtonEven : MonoBehaviour {
 			bagPage[page].transform.position = pagePos;
 			pageText.Text = (page+1)+"/4";
 		}
+		for (var i = 0; i<bag.Length; i++) {
+			bagPos[i] = bag[i].transform.position;
+		}
 	}
 	
 	//g測試排列(RESET鈕)
 	public void Auto() {
 		// k counts only active items, so Auto packs them into the first cells with no gaps, unlike
-		// Start.
+		// Start; those past the last cell stay where they are.
 		int k = 0;//重置迴圈
 		for (var i=0;i<all_List.Count;i++) {
 			GameObject go = (GameObject)all_List[i];
-			if (go.active==true){
+			if (go.active==true && k < bagPos.Length){
 					go.collider.enabled = true;
 					go.transform.position = bagPos[k];
 					k++;

@@ -32,13 +32,12 @@ public class Armory_Select : MonoBehaviour {
 	
 	public virtual void Update (){
 		bool cc = true;
-		// Each touch casts its own ray, but the phase is always read from touch 0, so with several
-		// fingers the ray and the phase may come from different touches.
+		// Each touch casts its own ray and is read in its own phase.
 		foreach (var k  in Input.touches) {
 			ray = Camera.main.ScreenPointToRay (k.position);
 			if(Input.touchCount>0){
 				if(Physics.Raycast (ray,out outhit))
-				if(Input.GetTouch(0).phase ==TouchPhase.Began){
+				if(k.phase ==TouchPhase.Began){
 					// The istouch guard keeps a second Began event from taking another item while
 					// one is already held.
 					if(outhit.transform.tag =="Bag" && !istouch ){
@@ -68,6 +67,9 @@ public class Armory_Select : MonoBehaviour {
 							bagtouchObj =null;
 							itemProperties = (Item_Properties)armorytouchObj.GetComponent("Item_Properties");
 							nameText.Text = itemProperties.QName;
+							explainText.Text = itemProperties.explain;
+							explainFrame.renderer.enabled = true;
+							explainFrame.transform.localPosition = Vector3.zero;
 							lastTouchPos = armory.armory.transform.position;
 							armory.armory =null;
 							istouch = true;	
@@ -80,7 +82,7 @@ public class Armory_Select : MonoBehaviour {
 					itemProperties = null;	
 				}
 				if(Input.touchCount>0)
-				if(Input.GetTouch(0).phase ==TouchPhase.Moved)
+				if(k.phase ==TouchPhase.Moved)
 				if((bagtouchObj !=null)|| (armorytouchObj !=null) ){
 					if(bagtouchObj !=null)
 					bagtouchObj.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(k.position.x,k.position.y,200));
@@ -141,9 +143,11 @@ public class Armory_Select : MonoBehaviour {
 			}	
 			if(armory !=null && armory.armory !=null){
 				// The item may go into an armory slot only if its type matches the slot type and
-				// it has no mismatch overlay clone.
+				// it has no mismatch overlay clone; the held item takes the slot and its holder
+				// goes back to where the held item came from.
+				GameObject held = bagtouchObj !=null ? bagtouchObj : armorytouchObj;
 				if(armory.type == itemProperties.type && itemProperties.clone ==null ){
-					bagtouchObj.transform.position = slObj.transform.position;
+					held.transform.position = slObj.transform.position;
 					armory.armory.transform.position = lastTouchPos;
 					if(bagtouchObj !=null)
 						armory.armory.collider.enabled = true;	
@@ -152,8 +156,8 @@ public class Armory_Select : MonoBehaviour {
 						armorytouchObj.collider.enabled = true;		
 				}
 				else{
-					armorytouchObj.transform.position = lastTouchPos;
-					armorytouchObj.collider.enabled = true;
+					held.transform.position = lastTouchPos;
+					held.collider.enabled = true;
 				}
 			}	
 			else if(armory!=null && armory.armory ==null){

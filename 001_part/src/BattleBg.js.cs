@@ -87,9 +87,9 @@ public class BattleBg : MonoBehaviour
 	[HideInInspector]
 	public int skillCastCount;
 
-	public int selectHeroCX;
+	public float selectHeroCX;
 
-	public int selectHeroCY;
+	public float selectHeroCY;
 
 	public static Vector3 getPointInScreen()
 	{
@@ -382,22 +382,20 @@ public class BattleBg : MonoBehaviour
 				fingerMoveHandler(Input.mousePosition);
 			}
 		}
-		// Ends a drag that lost its release event, such as a touch cancelled by the system. On
-		// non-iOS input touchCount is always 0, so this fires every frame while the circle is
-		// visible.
-		if (Input.touchCount == 0 && (bool)sCircel && sCircel.transform.localScale != new Vector3(0f, 0f, 0f))
+		// Ends a drag that lost its release event, such as a touch cancelled by the system; a
+		// mouse button still held is a drag going on.
+		if (Input.touchCount == 0 && !Input.GetMouseButton(0) && (bool)sCircel && sCircel.transform.localScale != new Vector3(0f, 0f, 0f))
 		{
 			drawLineEnd();
 		}
 		if (GData.isTouch4)
 		{
-			// Time.time is a float, so exact equality with 0 or 4 holds only on rare frames; these
-			// calls run irregularly, not on a fixed period.
-			if (Time.time % 2f == 0f)
+			// Each runs on the frame whose time passes its mark: every 2 s, and 4 s into every 5 s.
+			if (Time.time % 2f < Time.deltaTime)
 			{
 				GC.Collect();
 			}
-			if (Time.time % 5f == 4f)
+			if (Time.time % 5f >= 4f && Time.time % 5f - 4f < Time.deltaTime)
 			{
 				Resources.UnloadUnusedAssets();
 			}
@@ -615,11 +613,10 @@ public class BattleBg : MonoBehaviour
 		if (Physics.Raycast(ray, out outHit, float.PositiveInfinity, layerMask) && (string)outHit.transform.tag == "Player")
 		{
 			BoxCollider boxCollider = (BoxCollider)outHit.transform.gameObject.collider;
-			// The collider's original height and centre y are saved as ints before they are shrunk
-			// below; fingerUpHandler writes them back, so any fraction in either value is lost on
-			// each press.
-			selectHeroCY = (int)boxCollider.size.y;
-			selectHeroCX = (int)boxCollider.center.y;
+			// The collider's original height and centre y are saved before they are shrunk below;
+			// fingerUpHandler writes them back.
+			selectHeroCY = boxCollider.size.y;
+			selectHeroCX = boxCollider.center.y;
 			selectedHero = (Hero)outHit.transform.gameObject.GetComponent("Hero");
 			if ((selectedHero.data as HeroData).type == HeroData.HEALER)
 			{
@@ -791,12 +788,12 @@ public class BattleBg : MonoBehaviour
 			// Restores the pressed hero's collider height and centre y saved in fingerDownHandler.
 			// This must run before the raycast below, so the hit test sees the normal box.
 			BoxCollider boxCollider = (BoxCollider)selectedHero.gameObject.collider;
-			int num = selectHeroCY;
+			float num = selectHeroCY;
 			Vector3 size = boxCollider.size;
 			Vector3 size2 = size;
 			float num2 = size2.y = (float)num;
 			Vector3 vector2 = boxCollider.size = size2;
-			int num3 = selectHeroCX;
+			float num3 = selectHeroCX;
 			Vector3 center = boxCollider.center;
 			Vector3 center2 = center;
 			float num4 = center2.y = (float)num3;
@@ -858,6 +855,8 @@ public class BattleBg : MonoBehaviour
 						}
 						if (selectedHero.getIsDead())
 						{
+							shrinkHeroColliders();
+							shrinkEnemyColliders();
 							return;
 						}
 						// skContainer holds skill names queued for a target. A queued skill is
@@ -1006,8 +1005,8 @@ public class BattleBg : MonoBehaviour
 			}
 			skillIcon3.buildSkill((SkillData)obj);
 			skillIcon.clickHandler(this, "skillSlotHandler1");
-			// A one-skill hero hides the second icon object entirely. The next two-skill hero only
-			// turns its renderer back on, not the object.
+			// A one-skill hero hides the second icon object entirely; the next two-skill hero turns
+			// it back on.
 			if (skillList.Count == 1)
 			{
 				skIcon2.renderer.enabled = false;
@@ -1016,6 +1015,7 @@ public class BattleBg : MonoBehaviour
 			}
 			else
 			{
+				skillIcon2.gameObject.SetActiveRecursively(true);
 				SkillIcon skillIcon4 = skillIcon2;
 				object obj2 = skillList[1];
 				if (!(obj2 is SkillData))

@@ -728,6 +728,7 @@ public class ButtonEven : MonoBehaviour
                                 if (RuntimeServices.EqualityOperator(msg.data, "TANK"))
                                 {
                                     heroData = ((HeroIconArmy)heroIcon[6].GetComponent(typeof(HeroIconArmy))).heroData;
+                                    HeroV3 = new Vector3(-155, -223.7412f, -55);
                                     if (allHero[6] == null)
                                     {
                                         ebp = (((GameObject)CacheMgr.getHeroPrb("TANK")));
@@ -908,6 +909,7 @@ public class ButtonEven : MonoBehaviour
             else
             {
                 ((System.Collections.CollectionBase)ItemList.allBagObj).RemoveAt(i);
+                i--;
             }
             k++;
         }

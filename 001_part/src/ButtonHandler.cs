@@ -107,9 +107,9 @@ public class ButtonHandler : MonoBehaviour {
 			// Level id and zero-based wave are concatenated into one number, e.g. level "5" on
 			// wave 3 gives 52, or 502 after the padding below.
 			int lvParam = int.Parse(curLv[1] + "" + (LevelMgr.wavesCurrent - 1));
-			// When the wave number has one digit, a "0" is inserted so the wave always takes two
-			// digits; at wave 10 or more no padding is added.
-			if ((LevelMgr.wavesCurrent+"").Length == 1) {
+			// When the zero-based wave has one digit, a "0" is inserted so the wave always takes two
+			// digits; from wave index 10 on no padding is added.
+			if (((LevelMgr.wavesCurrent - 1)+"").Length == 1) {
 				lvParam = int.Parse(curLv[1] + "0" + (LevelMgr.wavesCurrent - 1));
 			}
 			TrackDMgr.instance.levelComplete(System.Convert.ToInt32(curLv[0]), lvParam, queFrd, false, 0, 0, rlvCount, cdCount, System.Convert.ToInt32(curLv[3]), skArray, 1);
@@ -278,6 +278,7 @@ public class ButtonHandler : MonoBehaviour {
 					Time.timeScale = 0;
 					showPauseBtns(true);
 					GData.paused = true;
+					backButtonListener.virtualBackButton = quitButton;
 				}
 				showPauseBtns(GData.paused);
 			}

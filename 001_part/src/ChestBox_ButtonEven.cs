@@ -73,11 +73,11 @@ public class ChestBox_ButtonEven : MonoBehaviour {
 			
 			// Rounds down to a multiple of six, for example 14 becomes 12 and 6 stays 6.
 			itemL.creteEquipObj(itemL.chestBoxEquipNum-itemL.chestBoxEquipNum%6);
-			icoObj.renderer.material.mainTexture = (Texture)Resources.Load("itemIcons/"+eD.iconID);
-			if(eD.credits>0)
-				priceTex.Text ="Regular Price: "+ eD.credits+" Credits";
+			icoObj.renderer.material.mainTexture = (Texture)Resources.Load("itemIcons/"+equipD.iconID);
+			if(equipD.credits>0)
+				priceTex.Text ="Regular Price: "+ equipD.credits+" Credits";
 			else
-				priceTex.Text ="Regular Price: "+eD.price+" Coins";
+				priceTex.Text ="Regular Price: "+equipD.price+" Coins";
 				
 				
 			// Panels are hidden by moving them to 1000,1000,1000 and shown by moving them back to

@@ -8,7 +8,7 @@ public class CombinedArmoryManager : MonoBehaviour
     /// Reset to the armory in OnDestroy, so a fresh load starts from the armory.
     /// </summary>
     public static string currentScene = ARMORY;
-    public static string ARMORY = "A";
+    public const string ARMORY = "A";
 	public static string SKILL = "S";
 	public static string EDITTEAM = "E";
     

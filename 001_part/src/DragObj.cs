@@ -146,9 +146,8 @@ public class DragObj : MonoBehaviour {
 				ray = Camera.main.ScreenPointToRay (finger.position);
 				if (Input.touchCount>0)
 				{
-					// Only touch 0's phase is checked, even inside the loop over every finger.
 					if (Physics.Raycast (ray, out outhit ))
-						if(Input.GetTouch(0).phase==TouchPhase.Began)
+						if(finger.phase==TouchPhase.Began)
 							if(outhit.transform.tag=="Weapons" || outhit.transform.tag=="Armors" 
 								|| outhit.transform.tag=="Trinkets" || outhit.transform.tag=="Potions"
 								|| outhit.transform.tag=="Pets" || outhit.transform.tag=="DropshipFuels"
@@ -214,7 +213,7 @@ public class DragObj : MonoBehaviour {
 	              		}
 					
 					if(Physics.Raycast (ray, out outhit ))
-						if(Input.GetTouch(0).phase==TouchPhase.Moved && onDrag==0)
+						if(finger.phase==TouchPhase.Moved && onDrag==0)
 						{
 							Vector2 aa =new Vector2(outhit.point.x,outhit.point.y);
 							// A move is ignored until the hit point is more than dragActiveRange

@@ -448,6 +448,7 @@ public class FriendListItem : MonoBehaviour
         if (www.error != null)
         {
             print(www.error);
+            www.Dispose();
         }
         else
         {

@@ -445,7 +445,7 @@ public class GData : MonoBehaviour
 
     /// <summary>
     /// When the element exists, all four attributes are required. When it's absent, the table is
-    /// left as it was. float.Parse follows the device's current culture for the decimal separator.
+    /// left as it was. The values are read with a dot as the decimal separator, whatever the device's culture.
     /// </summary>
     public static void setRaidModifier()
     {
@@ -456,10 +456,10 @@ public class GData : MonoBehaviour
             string value2 = xmlNode.Attributes["ice"].Value;
             string value3 = xmlNode.Attributes["tech"].Value;
             string value4 = xmlNode.Attributes["asteroid"].Value;
-            raidModifier[FIRE] = float.Parse(value);
-            raidModifier[ICE] = float.Parse(value2);
-            raidModifier[TECH] = float.Parse(value3);
-            raidModifier[ASTEROID] = float.Parse(value4);
+            raidModifier[FIRE] = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+            raidModifier[ICE] = float.Parse(value2, System.Globalization.CultureInfo.InvariantCulture);
+            raidModifier[TECH] = float.Parse(value3, System.Globalization.CultureInfo.InvariantCulture);
+            raidModifier[ASTEROID] = float.Parse(value4, System.Globalization.CultureInfo.InvariantCulture);
             Debug.Log("raidModifier:" + raidModifier);
         }
     }
@@ -476,9 +476,9 @@ public class GData : MonoBehaviour
         difficultyModifier[2] = 3.2f;
         if (xmlNode != null && xmlNode != null)
         {
-            difficultyModifier[0] = float.Parse(xmlNode.Attributes["normal"].Value);
-            difficultyModifier[1] = float.Parse(xmlNode.Attributes["nightmare"].Value);
-            difficultyModifier[2] = float.Parse(xmlNode.Attributes["hell"].Value);
+            difficultyModifier[0] = float.Parse(xmlNode.Attributes["normal"].Value, System.Globalization.CultureInfo.InvariantCulture);
+            difficultyModifier[1] = float.Parse(xmlNode.Attributes["nightmare"].Value, System.Globalization.CultureInfo.InvariantCulture);
+            difficultyModifier[2] = float.Parse(xmlNode.Attributes["hell"].Value, System.Globalization.CultureInfo.InvariantCulture);
             Debug.Log("dif modifiers: normal=" + difficultyModifier[0] + ", nightmare: " + difficultyModifier[1] + ", hell: " + difficultyModifier[2] + ".");
         }
     }

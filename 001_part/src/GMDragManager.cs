@@ -96,7 +96,8 @@ public class GMDragManager : MonoBehaviour{
     public void drag()
     {
 	
-		if (isDrag){
+		// The panel glides on only once no finger is on the screen.
+		if (isDrag && UnityEngine.Input.touchCount == 0){
 			spd = (int)((float)spd * 0.9f);
 			if(spd == 0){
 				isDrag = false;

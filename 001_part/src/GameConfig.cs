@@ -104,14 +104,14 @@ public class GameConfig
 
     /// <summary>
     /// Picks one entry uniformly and copies its name, version and item id into slots 0, 1 and 3;
-    /// slot 2 is left alone. For example, with 3 entries, value*3 truncates to 0, 1 or 2. Does
-    /// nothing when the list is empty.
+    /// slot 2 is left alone. For example, with 3 entries, the index is 0, 1 or 2. Does nothing when
+    /// the list is empty.
     /// </summary>
     public static void randomImage()
     {
         if (list != null && list.length > 0)
         {
-            object obj = list[(int)(UnityEngine.Random.value * (float)list.length)];
+            object obj = list[UnityEngine.Random.Range(0, list.length)];
             if (!(obj is Hashtable))
             {
                 obj = RuntimeServices.Coerce(obj, typeof(Hashtable));

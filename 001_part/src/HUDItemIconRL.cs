@@ -8,7 +8,9 @@ public class HUDItemIconRL : MonoBehaviour
 	
 	public  virtual void OnMouseDown()
 	{
-		onConsumeReliveItem();
+		// A touch is handled in Update; this takes the mouse alone.
+		if(Input.touchCount == 0)
+			onConsumeReliveItem();
 
 	}
 	public virtual void  onConsumeReliveItem (){

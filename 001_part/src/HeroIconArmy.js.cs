@@ -34,7 +34,7 @@ public class HeroIconArmy : MonoBehaviour
 		else {
 			selectThisHero();
 		}
-		tdm.clearCurrentDrag();
+		if (tdm != null) tdm.clearCurrentDrag();
 	}
 	
 	public virtual void setLockStatus()
@@ -411,10 +411,12 @@ public class HeroListPanel : MonoBehaviour
 			if (iconDoc.heroData.isHired) {
 				if (TutorialUI.instance.isInSkillTutorial()) {
 					if (iconDoc.heroData.lv >= 5) {
+						currentIcon = iconDoc;
 						break;
 					}
 				}
 				else {
+					currentIcon = iconDoc;
 					break;
 				}
 			}

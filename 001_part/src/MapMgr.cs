@@ -517,9 +517,7 @@ public class MapMgr : MonoBehaviour
 			// seconds is one day.
 			long num = DateTime.Now.Ticks / 10000000L;
 			long num2 = num - winTime;
-			// winTime is stored one day ahead of the win that started the window. So the time
-			// difference stays below 86400 for the rest of that day and for the whole next day,
-			// about 48 hours.
+			// winTime is the win that started the window, so the window lasts one day.
 			if (num2 < 86400L)
 			{
 				levelManager.winCountPlus();
@@ -534,7 +532,7 @@ public class MapMgr : MonoBehaviour
 			{
 				levelManager.initWinCount(0);
 				levelManager.winCountPlus();
-				levelManager.setWinTime(num + 86400L);
+				levelManager.setWinTime(num);
 			}
 			result = 1;
 		}

@@ -220,7 +220,7 @@ public class MerchandiseItem : MonoBehaviour
 					
 					if(equipD.tag!=String.Empty)
 					{
-						triangleIcon.renderer.material.SetColor("_Color",new Color(128,128,128,1));
+						triangleIcon.renderer.material.SetColor("_Color",new Color(0.5f,0.5f,0.5f,1));
 					}
 					
 					coinsBuyBtn.controlIsEnabled=false;	
@@ -344,7 +344,6 @@ public class MerchandiseItem : MonoBehaviour
 				timeStr=d+" days,"+h+" hours left!";
 			else			
 				timeStr=h+" hours left!";
-			timeStr=string.Empty;
 			timer.Text=timeStr;
 			
 			// The IsInvoking guard keeps timerHandler from being scheduled twice, because

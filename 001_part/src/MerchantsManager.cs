@@ -715,14 +715,14 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 					o_1 = enumerator_1.Current;
 					heroD = o_1 as HeroData;
 					UnityScript.Lang.UnityRuntimeServices.Update(enumerator_1, o_1);
-					// If no hero matches, heroD is left as the last hero in the list, and that
-					// hero's level is used.
+					// If no hero matches, heroD is left as the last hero in the list, and its
+					// level is not used.
 					if ((type == heroD.type))
 					{
 						break;
 					}
 				}
-				if ((int)heroD.lv > (int)heroLvl)
+				if (type == heroD.type && (int)heroD.lv > (int)heroLvl)
 				{
 					heroLvl = (int)heroD.lv;
 				}
@@ -880,7 +880,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 			}
 			System.Collections.ArrayList dailySaleList;
 			dailySaleList = (System.Collections.ArrayList)((System.Collections.ArrayList)o);
-			for (int i = 0; i < dailySaleList.Count; i++)
+			for (int i = 0; dailySaleList != null && i < dailySaleList.Count; i++)
 			{
 				object o_1;
 				o_1 = dailySaleList[i];

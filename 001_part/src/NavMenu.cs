@@ -73,10 +73,10 @@ using System.Collections;
 		}
 		
 		/// <summary>
-		/// Logs the history with a caller tag. It still loops after logging a null list.
+		/// Logs the history with a caller tag, or that there is none.
 		/// </summary>
 		static public void  test ( string type  ){
-			if (senceList==null)Debug.Log("senceList is null");
+			if (senceList==null){Debug.Log("senceList is null");return;}
 			for (int i=0;i<senceList.Count;i++)
 			{
 				Debug.Log(type+"-----senceList:"+senceList[i]);

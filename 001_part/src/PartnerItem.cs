@@ -85,7 +85,7 @@ public class PartnerItem : MonoBehaviour
             else
             {
                 Debug.Log("processing images");
-                Texture2D texture_ = new Texture2D(www.texture.width, www.texture.height);
+                Texture2D texture_ = new Texture2D(2, 2);
                 www.LoadImageIntoTexture(texture_);
                 int height = texture_.height;
                 int width = texture_.width;
@@ -111,6 +111,7 @@ public class PartnerItem : MonoBehaviour
                 tempTexture.Apply();
 
                 portrait.renderer.material.mainTexture = tempTexture;
+                Destroy(texture_);
             }
         }
         }));

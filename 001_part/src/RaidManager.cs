@@ -88,11 +88,11 @@ public class RaidManager : MonoBehaviour
 			process(false,null);
 			Alert.show("An error occured while connecting to server. Please try again later.");
 			Debug.Log(w.error + "\n" + w.url);
+			w.Dispose();
 		}
 		else
 		{
 			process(true,w.data);
-			// The WWW is disposed only on success.
 			w.Dispose();
 		}	
 	}
@@ -227,9 +227,7 @@ public class RaidManager : MonoBehaviour
 		AchievementManager.updateAchievement("ENTER_RAID", 1);
 		
 		int[] possibleLevel = {1,2,3,4,5,7,9,10,11,12};
-		// Random.value can return 1.0, which would give index 10 and read past the end of
-		// possibleLevel.
-		int randomIndex = (int)(Random.value * possibleLevel.Length);		
+		int randomIndex = Random.Range(0, possibleLevel.Length);		
 		
 		int returnLevel = possibleLevel[randomIndex];
 		

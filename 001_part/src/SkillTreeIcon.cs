@@ -297,9 +297,9 @@ public class SkillTreeIcon : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Scans the hero skill sets for the current hero type and reads the icon at index 6 of the
-	/// icons array. That index is the one used to decide isLearnedSecondSkill and the panel's
-	/// secondSkillData.
+	/// Scans the hero skill sets for the current hero type and reads the icon at index 5 of the
+	/// icons array, the sixth skill. That index is the one used to decide isLearnedSecondSkill and
+	/// the panel's secondSkillData.
 	/// </summary>
 	private void getSkillsState()
 	{

@@ -625,6 +625,7 @@ public class TeamDragManager : MonoBehaviour {
     /// (2000, 2000).
     /// </summary>
     public void moveCharToAnchor() {
+        if (charDisplay == null) return;
         charDisplay.transform.position = classDescriptionAvatarAnchor.transform.position;
         showingChar = true;
     }
@@ -753,6 +754,7 @@ public class TeamDragManager : MonoBehaviour {
         if (charDisplay) {
             Destroy(charDisplay);
             charDisplay = null;
+            showingChar = false;
         }
         // Only slots holding all three objects (avatar, name and level) are cleared here.
         for (int i = 0; i < 4; ++i)

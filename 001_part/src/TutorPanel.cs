@@ -13,8 +13,7 @@ public partial class TutorPanel : MonoBehaviour
     public GameObject accept, decline, ok;
     /// <summary>
     /// Walks the whole mentor list once: every entry marked "1" (accepted) hires a teacher for the
-    /// matching hero and saves it, and the first "2" (pending) entry after index 0 becomes the
-    /// starting offset.
+    /// matching hero and saves it, and the first "2" (pending) entry becomes the starting offset.
     /// </summary>
     public virtual void  initTutorWindow (System.Collections.IList tutors)
     {
@@ -40,9 +39,9 @@ public partial class TutorPanel : MonoBehaviour
 				}			
 			}
 			else if( object.Equals(t["accept"], "2")){
-				// An offset of 0 stands for "not set yet", so a pending request at index 0 never
-				// moves it; if no entry is pending, display starts at index 0 whatever its state.
-				if(currentRequestOffset == 0){
+				// An offset of 0 stands for "not set yet" unless entry 0 is pending itself; if no
+				// entry is pending, display starts at index 0 whatever its state.
+				if(currentRequestOffset == 0 && !object.Equals((tutorList[0] as System.Collections.IDictionary)["accept"], "2")){
 					currentRequestOffset = i;
 				}
 			}
@@ -90,7 +89,7 @@ public partial class TutorPanel : MonoBehaviour
     {
 
 	
-		var url = ServerProxy.url + "sw2/dataDev2.php ";
+		var url = ServerProxy.url + "sw2/dataDev2.php";
 		
 		var form = new WWWForm();
 		form.AddField("action", "acceptResearch");

@@ -442,11 +442,8 @@ public class TutorialBattleBg : BattleBg
     public void reachDestination()
     {
         
-        for(var i = 0; i < Tutorial.heroHash.Count; i++)
-        {
-            if(targetA != null)  isReachDestination(tPriest,targetA.transform.position);
-            if(targetB != null)  isReachDestination(tHealer,targetB.transform.position);
-        }
+        if(targetA != null)  isReachDestination(tPriest,targetA.transform.position);
+        if(targetB != null)  isReachDestination(tHealer,targetB.transform.position);
     }
      public void isReachDestination(Hero hero,Vector3 vec3)
      {

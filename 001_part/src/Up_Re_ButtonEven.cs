@@ -289,12 +289,13 @@ public class Up_Re_ButtonEven : MonoBehaviour {
 		bool b = true;
 		Debug.Log (ed + "<-------synora>");
 		if (!RuntimeServices.EqualityOperator (ed, null)) {
-			// ShowUpOver and the tracking call run even when there is no next level to reach.
-			if (ed.hasNextLv () == b)
+			// ShowUpOver and the tracking call run only when a level was gained.
+			if (ed.hasNextLv () == b) {
 				ed.levelUp ();
-			buttonEven.ShowUpOver ();
-			Debug.Log (ed.id + " <----equipD.ID   " + ed.lv + "<----equipD.lv");
-			TrackDMgr.instance.upgrades (ed.id + string.Empty, ed.lv + string.Empty);
+				buttonEven.ShowUpOver ();
+				Debug.Log (ed.id + " <----equipD.ID   " + ed.lv + "<----equipD.lv");
+				TrackDMgr.instance.upgrades (ed.id + string.Empty, ed.lv + string.Empty);
+			}
 		}
 	}
 	

@@ -204,8 +204,8 @@ public class UserInfo {
         coins = coins - Mathf.Abs(num);
         SaveGameManager.instance().SetInt("coins",coins);
         MsgCenter.instance.dispatch(new Message(MoneyTip.MONEY_CHANGE, this));
-        AchievementManager.incrAchievementAmount("500_GOLD_SPENT", num);
-        AchievementManager.incrAchievementAmount("1000_GOLD_SPENT", num);
+        AchievementManager.incrAchievementAmount("500_GOLD_SPENT", Mathf.Abs(num));
+        AchievementManager.incrAchievementAmount("1000_GOLD_SPENT", Mathf.Abs(num));
         return true;
     }
 

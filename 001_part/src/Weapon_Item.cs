@@ -123,10 +123,11 @@ public class Weapon_Item : MonoBehaviour
 						UnityEngine.Object.Destroy(this.clone);
 					}
 					// One match with the selected hero is enough, so the loop stops at the first
-					// matching special type.
+					// matching special type; the item greys only after its last type, with no match,
+					// and never when it is a trinket.
 					break;
 				}
-				if (!RuntimeServices.EqualityOperator(equipDs.specialType[i], ButtonEven.slHero) && this.clone == null && this.transform.parent != null && this.transform.parent.tag != "Armory")
+				if (!RuntimeServices.EqualityOperator(equipDs.specialType[i], ButtonEven.slHero) && i == equipDs.specialType.length - 1 && equipDs.type != "Trinkets" && this.clone == null && this.transform.parent != null && this.transform.parent.tag != "Armory")
 				{
 					bagSprite = (PackedSprite)bagItem.gameObject.GetComponent("PackedSprite");
 					bagSprite.DoAnim("disabled");
@@ -376,9 +377,11 @@ public class Weapon_Item : MonoBehaviour
 								this.targetBag = null;
 								this.isArmory = false;
 								this.clone = null;
-								// This item takes over the displaced item's objID, so the
-								// drag-identity check now matches it.
+								// The two items swap objIDs, so each keeps one of its own
+								// for the drag-identity check.
+								int oldObjID = this.objID;
 								this.objID = targetEquipData.objID;
+								targetEquipData.objID = oldObjID;
 								this.inArmory = false;
 								this.changeArmory(targetEquipData, this, false);
 								msg = new Message(MsgCenter.ARMORY_UPDATEEQUIP, this);

@@ -44,9 +44,8 @@ public partial class saleGoToMerchant : MonoBehaviour
 	}
 	public virtual void  Update ()
 	{
-		// Fires on every frame a touch rests on this object, not only on the first frame of the
-		// touch.
-		if (Input.touchCount > 0) {
+		// Fires on the first frame of a touch on this object.
+		if (Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began) {
 			Vector2 inPts = Input.GetTouch (0).position;
 			Vector2 touchPt = (Vector2)(Camera.mainCamera.ScreenToWorldPoint (new Vector3 (inPts.x, inPts.y, 0)));
 			Ray ray = Camera.main.ScreenPointToRay (new Vector3 (inPts.x, inPts.y, 0));

@@ -36,12 +36,18 @@ public class tempSL : MonoBehaviour {
    explain.localPosition=explainPos;
   	}
   else if (this.transform.position.x <= 0){
-   // At x of zero or less the object is flipped to -1 on x; the labels are moved to local x 80 but
-   // their own scale is left as set before.
+   // At x of zero or less the object is flipped to -1 on x; the labels are flipped back and moved to
+   // local x 80.
    var scaless=-1;
    var thisScale=this.transform.localScale;
    thisScale.x=scaless;
    this.transform.localScale=thisScale;
+   var namesScale=names.localScale;
+   namesScale.x=scaless;
+   names.localScale=namesScale;
+   var explainScale=explain.localScale;
+   explainScale.x=scaless;
+   explain.localScale=explainScale;
    
    var namesPos=this.names.localPosition;
    namesPos.x=80;

@@ -55,11 +55,11 @@ public class yourTeam : MonoBehaviour
 
 	/// <summary>
 	/// avatars is only created once a selected hero is found, so with no selected hero it is still
-	/// null here.
+	/// null here and there is nothing to destroy.
 	/// </summary>
 	public void OnDisable()
 	{
-		for (int i = 0; i < avatars.Count; ++i)
+		for (int i = 0; avatars != null && i < avatars.Count; ++i)
 		{
 			GameObject go = (GameObject)avatars[i];
 			GameObject.Destroy(go);

@@ -103,8 +103,7 @@ public class GameServer
 
 	private byte[] handle(HttpListenerRequest req)
 	{
-		// TutorPanel's address ends in a space.
-		string path = Uri.UnescapeDataString(req.Url.AbsolutePath).Trim().TrimStart('/');
+		string path = Uri.UnescapeDataString(req.Url.AbsolutePath).TrimStart('/');
 		string name = path.Substring(path.LastIndexOf('/') + 1);
 		NameValueCollection q = new NameValueCollection(req.QueryString);
 		if (req.HttpMethod == "POST") {

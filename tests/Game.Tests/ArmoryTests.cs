@@ -26,17 +26,19 @@ public class ArmoryTests
 		Assert.Contains("attNum: 22\ndefNum: 20", first);
 		Assert.Contains("attNum: 30\ndefNum: 22", first);
 
-		string again = Play.Run(save, Armory + "show;send ButtonEven NextPage;wait 1;drag armor bag3;wait 1;show");
+		// The first hired hero of the list, the wizard, is shown first.
+		string again = Play.Run(save, Armory + "show;tap iconMARINE;wait 1;show;send ButtonEven NextPage;wait 1;drag armor bag3;wait 1;show");
+		Assert.Contains("pageText: 1/2\nattNum: 34\ndefNum: 6", again);
 		Assert.Contains("pageText: 1/2\nattNum: 30\ndefNum: 22", again);
 		Assert.Contains("pageText: 2/2\nattNum: 30\ndefNum: 12", again);
 
-		string last = Play.Run(save, Armory + "show;send ButtonEven NextPage;wait 1;tap bag0;wait 1;show;send ButtonEven PreviousPage;wait 1;show");
+		string last = Play.Run(save, Armory + "tap iconMARINE;wait 1;show;send ButtonEven NextPage;wait 1;tap bag0;wait 1;show;send ButtonEven PreviousPage;wait 1;show");
 		Assert.Contains("defNum: 12", last);
 		Assert.Contains("nameSpriteText: Cadet Vest", last);
 		Assert.Contains("pageText: 1/2", last.Substring(last.LastIndexOf("scene ")));
 
-		// The older screen: an item dragged from the bag onto the weapon slot arms the chosen hero (MARINE).
-		string old = Play.Run(save, OldArmory + "drag cell0 oldWeapon;wait 1;show");
+		// The older screen: an item dragged from the bag onto the weapon slot arms the chosen hero.
+		string old = Play.Run(save, OldArmory + "tap iconMARINE;wait 1;drag cell0 oldWeapon;wait 1;show");
 		Assert.Contains("nameText: Pulse Rifle", old);
 		Assert.Contains("attackText: 45", old);
 		Assert.Contains("Weapons__Weapons", old);
@@ -122,12 +124,12 @@ public class ArmoryTests
 	[Fact]
 	public void TheHeroRefusesAnotherClassItemAndAWeaponStaysOnUntilSwapped()
 	{
-		// Riot Baton (TANK) and Pulse Rifle (MARINE, ATK 15); the marine is shown first.
+		// Riot Baton (TANK) and Pulse Rifle (MARINE, ATK 15), for the marine.
 		string save = Save("1000|1015");
-		string first = Play.Run(save, Armory + "drag bag0 weapon;wait 1;show;drag bag1 weapon;wait 1;show;drag weapon bag3;wait 1;show");
+		string first = Play.Run(save, Armory + "tap iconMARINE;wait 1;drag bag0 weapon;wait 1;show;drag bag1 weapon;wait 1;show;drag weapon bag3;wait 1;show");
 		string[] attack = Regex.Matches(first, "attNum: (\\d+)").Select(m => m.Groups[1].Value).ToArray();
 		Assert.Equal(new[] { "30", "45", "45" }, attack);
-		Assert.Contains("attNum: 45", Play.Run(save, Armory + "show"));
+		Assert.Contains("attNum: 45", Play.Run(save, Armory + "tap iconMARINE;wait 1;show"));
 	}
 
 	[Fact]
