@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -42,6 +43,20 @@ public class ArmoryTests
 		Assert.Contains("nameText: Pulse Rifle", old);
 		Assert.Contains("attackText: 45", old);
 		Assert.Contains("Weapons__Weapons", old);
+	}
+
+	// The older screen: an item dropped on a filled slot of another type goes back to its cell and is put on its own
+	// slot after; more items than the bag's cells are laid out and arranged.
+	[Fact]
+	public void TheOlderScreenSendsAMismatchBackAndTakesMoreItemsThanCells()
+	{
+		string output = Play.Run(Save("1015|2000", 1000, 0, 0), OldArmory + "tap iconMARINE;wait 1;drag cell0 oldWeapon;wait 1;drag cell1 oldWeapon;wait 1;drag cell1 oldArmor;wait 1;show");
+		Assert.DoesNotContain("Exception", output);
+		Assert.Contains("attackText: 45\ndefenseText: 22", output);
+
+		output = Play.Run(Save(string.Join("|", Enumerable.Repeat("1015", 25)), 1000, 0, 0), OldArmory + "send Armory_ButtonEven Auto;wait 1;tap iconMARINE;wait 1;drag cell0 oldWeapon;wait 1;show");
+		Assert.DoesNotContain("Exception", output);
+		Assert.Contains("attackText: 45", output);
 	}
 
 	[Fact]
@@ -130,6 +145,12 @@ public class ArmoryTests
 		string[] attack = Regex.Matches(first, "attNum: (\\d+)").Select(m => m.Groups[1].Value).ToArray();
 		Assert.Equal(new[] { "30", "45", "45" }, attack);
 		Assert.Contains("attNum: 45", Play.Run(save, Armory + "tap iconMARINE;wait 1;show"));
+
+		// A trinket is for every hero, whatever class the data names: Power Cell (ATK 8) marked for the tank.
+		save = Save("3001", 1000, 0, 0);
+		string data = Path.Combine(save, "1_x_gameData.xml");
+		File.WriteAllText(data, File.ReadAllText(data).Replace("<item id=\"3001\" type=\"Trinkets\"", "<item id=\"3001\" type=\"Trinkets\" specialType=\"TANK\""));
+		Assert.Contains("attNum: 38", Play.Run(save, Armory + "tap iconMARINE;wait 1;drag bag0 trinket2;wait 1;show"));
 	}
 
 	[Fact]

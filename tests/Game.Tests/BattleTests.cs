@@ -68,6 +68,12 @@ public class BattleTests
 		Assert.Contains("reliveTxt: 1", shows[0]);
 		Assert.Matches("cdTxt: 1[01]\n", shows[1]);
 		Assert.Matches("cdTxt: [56]\n", shows[2]);
+
+		// A hero of two skills chosen after one of one shows and casts its second.
+		string save = Play.Heroes(5, 0, "HEALER", "MARINE");
+		Play.SetSaved(save, "MARINE", "{\"level\":5,\"exp\":0,\"isHired\":true,\"isSelect\":true,\"skList\":[\"Space Cadet's March\",\"Frag Grenade\"],\"passiveList\":[],\"equips\":\"\",\"hasTeacher\":false}",
+			"HEALER", "{\"level\":5,\"exp\":0,\"isHired\":true,\"isSelect\":true,\"skList\":[\"Shock Therapy\"],\"passiveList\":[],\"equips\":\"\",\"hasTeacher\":false}");
+		Assert.Contains("cdTxt: 20\n", Play.Run(save, ToMap + "tap level1;wait 3;tap HEALER(Clone);wait 1;tap MARINE(Clone);wait 1;tap skIcon2;wait 1;show"));
 	}
 
 	[Fact]

@@ -66,6 +66,9 @@ public class HeroesTests
 		Assert.Contains("heroName_second: Tank", menu);
 		Assert.Contains("heroName_third: Wizard", menu);
 		Assert.DoesNotContain("heroName_fourth:", menu);
+
+		// With no hero in the team the main menu is left as well.
+		Assert.DoesNotContain("Exception", Play.Run(Play.Heroes(1, 0), "wait 3;send MainBtnHandler gotoToMap;wait 1"));
 	}
 
 	[Fact]
@@ -104,6 +107,11 @@ public class HeroesTests
 		Assert.Contains("multiTutorName: Cy want you for his Technomancer research!", output);
 		Assert.Contains("multiTutorName: No more Technomancer research request for now!", output);
 		Assert.Equal(2, Regex.Matches(output, "w.text: success").Count);
+
+		// A pending request first in the list is shown first.
+		requests = "[{\"id\":\"5\",\"name\":\"Dee\",\"heroType\":\"TANK\",\"accept\":\"2\"},{\"id\":\"6\",\"name\":\"Eve\",\"heroType\":\"MARINE\",\"accept\":\"2\"}]";
+		output = Play.Run(Play.Returning(), "wait 1;send TutorPanel initTutorWindow " + requests + ";show");
+		Assert.Contains("multiTutorName: Dee want you for his Technomancer research!", output);
 	}
 
 	// The last hero stays in the team; a list shown again counts its selected heroes again.
@@ -116,13 +124,19 @@ public class HeroesTests
 		Assert.Equal(new[] { "TANK", "WIZARD" }, Selected(save));
 	}
 
-	// Paging through the hired heroes shows each with its own avatar, whatever order the hero list has.
+	// Paging through the hired heroes shows each with its own avatar, whatever order the hero list has; a
+	// description left open with the screen shows the next one asked for on return.
 	[Fact]
 	public void PagingThroughTheTeamShowsEachHeroWithItsAvatar()
 	{
 		string output = Play.Run(Play.Returning(), Team + "tap MARINE;wait 1;tap nextHiredButton;wait 1;show");
 		Assert.Contains("classNameText: Healbot", output);
 		Assert.Equal("HEALER", Regex.Matches(output, "^(\\w+)\\(Clone\\)$", RegexOptions.Multiline).Last().Groups[1].Value);
+
+		output = Play.Run(Play.Returning(), Team + "tap COWBOY;wait 1;send CombinedArmoryManager toArmoryScene;wait 1;send CombinedArmoryManager toEditTeamScene;wait 1;"
+			+ "tap PRIEST;wait 1;show");
+		Assert.Contains("classNameText: Priest", output);
+		Assert.Equal("PRIEST", Regex.Matches(output, "^(\\w+)\\(Clone\\)$", RegexOptions.Multiline).Last().Groups[1].Value);
 	}
 
 	// Too poor, a locked level, a later skill before the sixth: a prompt or an alert, and nothing is spent.

@@ -78,7 +78,8 @@ public class MapTests
 	}
 
 	// A level after one not cleared asks nothing. Exactly the level's fuel is enough; fuel spent while the dialog is
-	// open is checked again on OK, and the level stays closed.
+	// open is checked again on OK, and the level stays closed; a won battle's next button without the next level's
+	// fuel leads back to the map.
 	[Fact]
 	public void JustEnoughFuelAndTheCheckOnOk()
 	{
@@ -88,6 +89,11 @@ public class MapTests
 		Assert.Contains("energyDesc: Land your dropship on this area? (Burns 5 fuel.)\nenergyData: EnergyNum: 5", shows[1]);
 		Assert.Contains("energyDesc: You have not enough fuel!\nenergyData: EnergyNum: 4", shows[2]);
 		Assert.Contains("energyDesc: You don't have enough fuel", shows[3]);
+
+		string save = Play.Returning();
+		Play.SetSaved(save, "fuel", 3);
+		Assert.Single(OnMap(save, "tap buttonA;wait 1;tap level1;wait 8;drag MARINE(Clone) TrooperA(Clone);wait 30;tap nextBtn;wait 1;show"));
+		Assert.Matches("\"fuel\":3\\b", Play.Saved(save));
 	}
 
 	// Job 4: with Nova open the player may choose Normal, where every planet is open, or Nova, where only cleared ones are.

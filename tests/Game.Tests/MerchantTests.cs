@@ -126,8 +126,8 @@ public class MerchantTests
 		Assert.Contains("infoTxt: You can't go here.", shown[4]);
 	}
 
-	// Today's sale (keyed by the day of the month) lowers a coin and a credit price, shown and charged; another
-	// day's entry does not apply.
+	// Today's sale (keyed by the day of the month) lowers a coin and a credit price, shown and charged, with the
+	// time left; another day's entry does not apply, and a list with no entry for today leaves the list prices.
 	[Fact]
 	public void TodaysSalePrice()
 	{
@@ -137,10 +137,14 @@ public class MerchantTests
 		string[] shown = Play.Shows(output);
 		Assert.Contains("title: Lucky Charm\ndes: LUCK +5\nprice: 250\n", shown[0]);
 		Assert.Contains("tagText: HOT\n", shown[0]);
-		Assert.Contains("percentage: 50%\nsale: 500\n", shown[0]);
+		Assert.Matches("timer: .+ hours left!\npercentage: 50%\nsale: 500\n", shown[0]);
 		Assert.Contains("title: Power Cell\ndes: ATK +8\nprice: 900\n", shown[0]);
 		Assert.Contains("title: Shield Chip\ndes: DEF +6\nprice: 8\n", shown[0]);
 		Assert.Contains("coinsText: 750\ncreditsText: 12\n", shown[1]);
 		Assert.Matches("track itemPurchase (?=.*\"price\":250\\b)(?=.*\"listPrice\":500\\b)", output);
+
+		string save = Play.Returning();
+		File.WriteAllText(Directory.GetFiles(save, "*sale.json").Single(), "{}");
+		Assert.Contains("title: Lucky Charm\ndes: LUCK +5\nprice: 500\n", Merchant(save, "tap showTrinkets;show"));
 	}
 }

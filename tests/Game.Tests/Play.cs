@@ -54,9 +54,11 @@ public static class Play
 		return save;
 	}
 
-	public static string Run(string save, string commands, string options = "")
+	// culture: the device's language, as the environment names it (de_DE.UTF-8).
+	public static string Run(string save, string commands, string options = "", string culture = null)
 	{
 		ProcessStartInfo p = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Play.dll") + "\" --data \"" + save + "\" " + options);
+		if (culture != null) p.Environment["LC_ALL"] = culture;
 		p.RedirectStandardInput = p.RedirectStandardOutput = true;
 		p.UseShellExecute = false;
 		p.WorkingDirectory = save;

@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 // Job 1: start and load.
@@ -29,5 +30,14 @@ public class StartTests
 		string output = Play.Run(Play.NewSave(), "wait 5;show", "--offline");
 		Assert.Contains("infoTxt: Download game config file fail. Please restart game!", output);
 		Assert.Contains("scene loadingAssets", output);
+	}
+
+	// The game data's decimals are read with a dot on a device whose language writes a comma.
+	[Fact]
+	public void DataDecimalsReadAlikeInAnyLanguage()
+	{
+		string save = Play.Returning(), data = Path.Combine(save, "1_x_gameData.xml");
+		File.WriteAllText(data, File.ReadAllText(data).Replace("<raidModifier", "<difficultyModifier normal=\"1\" nightmare=\"1.7\" hell=\"3.2\"/>\n<raidModifier"));
+		Assert.Contains("dif modifiers: normal=1, nightmare: 1,7, hell: 3,2.", Play.Run(save, "wait 5", culture: "de_DE.UTF-8"));
 	}
 }

@@ -42,6 +42,8 @@ public class TutorialTests
 		Assert.Contains("cdTxt: 11", shows[2]);
 		Assert.StartsWith("battleScene", shows[3]);
 		Assert.Contains("\"step\":17", output);
+		// Each hero's arrival in its circle counts once.
+		Assert.Single(Regex.Matches(output, "track fueStep .*\"step\":6\\b"));
 		// The first level of the fire planet won: level 2 open.
 		Assert.Contains("[\\\"1|1|0|1|", Play.Saved(save));
 		// The hero videos downloaded during the lessons are kept on the map.
