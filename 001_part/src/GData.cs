@@ -445,7 +445,8 @@ public class GData : MonoBehaviour
 
     /// <summary>
     /// When the element exists, all four attributes are required. When it's absent, the table is
-    /// left as it was. The values are read with a dot as the decimal separator, whatever the device's culture.
+    /// left as it was. The values are read with a dot as the decimal separator, whatever the
+    /// device's culture.
     /// </summary>
     public static void setRaidModifier()
     {
