@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -148,8 +147,7 @@ public class ArmoryTests
 
 		// A trinket is for every hero, whatever class the data names: Power Cell (ATK 8) marked for the tank.
 		save = Save("3001", 1000, 0, 0);
-		string data = Path.Combine(save, "1_x_gameData.xml");
-		File.WriteAllText(data, File.ReadAllText(data).Replace("<item id=\"3001\" type=\"Trinkets\"", "<item id=\"3001\" type=\"Trinkets\" specialType=\"TANK\""));
+		Play.EditGameData(save, d => d.Replace("<item id=\"3001\" type=\"Trinkets\"", "<item id=\"3001\" type=\"Trinkets\" specialType=\"TANK\""));
 		Assert.Contains("attNum: 38", Play.Run(save, Armory + "tap iconMARINE;wait 1;drag bag0 trinket2;wait 1;show"));
 	}
 

@@ -44,6 +44,13 @@ public static class Play
 		File.WriteAllText(Path.Combine(save, "saveGame.dat"), data.ToJsonString(new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
 	}
 
+	// A test's fixture: the game data as the save has cached it, edited before a start.
+	public static void EditGameData(string save, Func<string, string> edit)
+	{
+		string data = Path.Combine(save, "1_x_gameData.xml");
+		File.WriteAllText(data, edit(File.ReadAllText(data)));
+	}
+
 	// A returning player whose first four heroes are hired at this level and experience, the team the given ones.
 	public static string Heroes(int level, int exp, params string[] team)
 	{

@@ -1,4 +1,3 @@
-using System.IO;
 using Xunit;
 
 // Job 1: start and load.
@@ -36,8 +35,8 @@ public class StartTests
 	[Fact]
 	public void DataDecimalsReadAlikeInAnyLanguage()
 	{
-		string save = Play.Returning(), data = Path.Combine(save, "1_x_gameData.xml");
-		File.WriteAllText(data, File.ReadAllText(data).Replace("<raidModifier", "<difficultyModifier normal=\"1\" nightmare=\"1.7\" hell=\"3.2\"/>\n<raidModifier"));
+		string save = Play.Returning();
+		Play.EditGameData(save, d => d.Replace("<raidModifier", "<difficultyModifier normal=\"1\" nightmare=\"1.7\" hell=\"3.2\"/>\n<raidModifier"));
 		Assert.Contains("dif modifiers: normal=1, nightmare: 1,7, hell: 3,2.", Play.Run(save, "wait 5", culture: "de_DE.UTF-8"));
 	}
 }

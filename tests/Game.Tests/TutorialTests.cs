@@ -19,8 +19,8 @@ public class TutorialTests
 	// for the chest.
 	static string ChestAndKey()
 	{
-		string save = Play.Returning(), data = Path.Combine(save, "1_x_gameData.xml");
-		File.WriteAllText(data, Regex.Replace(File.ReadAllText(data), "<item id=\"981[12]\"[^\n]*\n", ""));
+		string save = Play.Returning();
+		Play.EditGameData(save, d => Regex.Replace(d, "<item id=\"981[12]\"[^\n]*\n", ""));
 		Play.SetSaved(save, "coins", 3000);
 		return save;
 	}
