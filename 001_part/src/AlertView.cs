@@ -37,7 +37,7 @@ public class AlertView : MonoBehaviour
 		Vector3 position = base.transform.position;
 		position.z = num;
 		base.transform.position = position;
-		float z = base.transform.position.z - (float)count * 0.2f;
+		float z = base.transform.position.z - count * 0.2f;
 		Vector3 position2 = base.transform.position;
 		position2.z = z;
 		base.transform.position = position2;

@@ -99,10 +99,10 @@ public class BattleBg : MonoBehaviour
 		// only at the end of Awake, so calling this before then, or after OnDestroy, dereferences
 		// null.
 		int num = (int)(bgCollider.bounds.max.x - bgCollider.bounds.min.x);
-		int num2 = (int)UnityEngine.Random.Range(bgCollider.bounds.min.x + (float)(num / 15), bgCollider.bounds.max.x - (float)(num / 15));
+		int num2 = (int)UnityEngine.Random.Range(bgCollider.bounds.min.x + num / 15, bgCollider.bounds.max.x - num / 15);
 		int num3 = (int)(bgCollider.bounds.max.y - bgCollider.bounds.min.y);
-		int num4 = (int)UnityEngine.Random.Range(bgCollider.bounds.min.y + (float)(num3 / 8), bgCollider.bounds.max.y - (float)(num3 / 4));
-		return new Vector3((float)num2, (float)num4, 0f);
+		int num4 = (int)UnityEngine.Random.Range(bgCollider.bounds.min.y + num3 / 8, bgCollider.bounds.max.y - num3 / 4);
+		return new Vector3(num2, num4, 0f);
 	}
 
 	public virtual void Awake()
@@ -129,7 +129,7 @@ public class BattleBg : MonoBehaviour
 		TrackDMgr.levelUsedHeroes.Clear();
 		foreach (HeroData heroDataList in UserInfo.heroDataList)
 		{
-			if (!(heroDataList as HeroData).isSelect)
+			if (!heroDataList.isSelect)
 			{
 				continue;
 			}
@@ -139,14 +139,14 @@ public class BattleBg : MonoBehaviour
 			{
 				{
 					"c",
-					(heroDataList as HeroData).nickName
+					heroDataList.nickName
 				},
 				{
 					"l",
-					(heroDataList as HeroData).lv
+					heroDataList.lv
 				}
 			});
-			string type = (heroDataList as HeroData).type;
+			string type = heroDataList.type;
 			if (!(type == HeroData.HEALER))
 			{
 				if (!(type == HeroData.MARINE))
@@ -167,7 +167,7 @@ public class BattleBg : MonoBehaviour
 											{
 												druid = CacheMgr.getHeroPrb(HeroData.DRUID);
 											}
-											gameObject = (GameObject)UnityEngine.Object.Instantiate(druid, new Vector3(vector.x, vector.y, (float)GData.objLayer), base.transform.rotation);
+											gameObject = (GameObject)UnityEngine.Object.Instantiate(druid, new Vector3(vector.x, vector.y, GData.objLayer), base.transform.rotation);
 											AchievementManager.incrAchievement("USE_DRUID_100_TIMES");
 										}
 									}
@@ -177,7 +177,7 @@ public class BattleBg : MonoBehaviour
 										{
 											tank = CacheMgr.getHeroPrb(HeroData.TANK);
 										}
-										gameObject = (GameObject)UnityEngine.Object.Instantiate(tank, new Vector3(vector.x, vector.y, (float)GData.objLayer), base.transform.rotation);
+										gameObject = (GameObject)UnityEngine.Object.Instantiate(tank, new Vector3(vector.x, vector.y, GData.objLayer), base.transform.rotation);
 										AchievementManager.incrAchievement("USE_TANK_100_TIMES");
 									}
 								}
@@ -187,7 +187,7 @@ public class BattleBg : MonoBehaviour
 									{
 										cowboy = CacheMgr.getHeroPrb(HeroData.COWBOY);
 									}
-									gameObject = (GameObject)UnityEngine.Object.Instantiate(cowboy, new Vector3(vector.x, vector.y, (float)GData.objLayer), base.transform.rotation);
+									gameObject = (GameObject)UnityEngine.Object.Instantiate(cowboy, new Vector3(vector.x, vector.y, GData.objLayer), base.transform.rotation);
 									AchievementManager.incrAchievement("USE_COWBOY_100_TIMES");
 								}
 							}
@@ -197,7 +197,7 @@ public class BattleBg : MonoBehaviour
 								{
 									wizard = CacheMgr.getHeroPrb(HeroData.WIZARD);
 								}
-								gameObject = (GameObject)UnityEngine.Object.Instantiate(wizard, new Vector3(vector.x, vector.y, (float)GData.objLayer), base.transform.rotation);
+								gameObject = (GameObject)UnityEngine.Object.Instantiate(wizard, new Vector3(vector.x, vector.y, GData.objLayer), base.transform.rotation);
 								AchievementManager.incrAchievement("USE_WIZARD_100_TIMES");
 							}
 						}
@@ -207,7 +207,7 @@ public class BattleBg : MonoBehaviour
 							{
 								priest = CacheMgr.getHeroPrb(HeroData.PRIEST);
 							}
-							gameObject = (GameObject)UnityEngine.Object.Instantiate(priest, new Vector3(vector.x, vector.y, (float)GData.objLayer), base.transform.rotation);
+							gameObject = (GameObject)UnityEngine.Object.Instantiate(priest, new Vector3(vector.x, vector.y, GData.objLayer), base.transform.rotation);
 							AchievementManager.incrAchievement("USE_PRIEST_100_TIMES");
 						}
 					}
@@ -217,7 +217,7 @@ public class BattleBg : MonoBehaviour
 						{
 							trainer = CacheMgr.getHeroPrb(HeroData.TRAINER);
 						}
-						gameObject = (GameObject)UnityEngine.Object.Instantiate(trainer, new Vector3(vector.x, vector.y, (float)GData.objLayer), base.transform.rotation);
+						gameObject = (GameObject)UnityEngine.Object.Instantiate(trainer, new Vector3(vector.x, vector.y, GData.objLayer), base.transform.rotation);
 						AchievementManager.incrAchievement("USE_TRAINER_100_TIMES");
 					}
 				}
@@ -227,7 +227,7 @@ public class BattleBg : MonoBehaviour
 					{
 						marine = CacheMgr.getHeroPrb(HeroData.MARINE);
 					}
-					gameObject = (GameObject)UnityEngine.Object.Instantiate(marine, new Vector3(vector.x, vector.y, (float)GData.objLayer), base.transform.rotation);
+					gameObject = (GameObject)UnityEngine.Object.Instantiate(marine, new Vector3(vector.x, vector.y, GData.objLayer), base.transform.rotation);
 					AchievementManager.incrAchievement("USE_MARINE_100_TIMES");
 				}
 			}
@@ -237,12 +237,12 @@ public class BattleBg : MonoBehaviour
 				{
 					healbot = CacheMgr.getHeroPrb(HeroData.HEALER);
 				}
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(healbot, new Vector3(vector.x, vector.y, (float)GData.objLayer), base.transform.rotation);
+				gameObject = (GameObject)UnityEngine.Object.Instantiate(healbot, new Vector3(vector.x, vector.y, GData.objLayer), base.transform.rotation);
 				AchievementManager.incrAchievement("USE_HEALER_100_TIMES");
 			}
 			num++;
 			Hero component = (Hero)gameObject.GetComponent("Hero");
-			component.initData(heroDataList as CharacterData);
+			component.initData(heroDataList);
 			// Each hero spawns 500 units left of its slot's x and walks right into place.
 			Vector3 position = gameObject.transform.position + new Vector3(500f, 0f, 0f);
 			component.move(position);
@@ -258,12 +258,12 @@ public class BattleBg : MonoBehaviour
 		msg.name = MsgCenter.CREATE_HERO_COMPLETE;
 		msg.sender = base.gameObject;
 		MsgCenter.instance.dispatch(msg);
-		MsgCenter.instance.addListener(MsgCenter.FALL_DOWN, (ICallable)new CompilerGenerated.gp(((BattleBg)this).heroFallDown));
-		MsgCenter.instance.addListener(MsgCenter.LEVEL_VICTORY, (ICallable)new CompilerGenerated.gp(((BattleBg)this).onHideDrawLine));
+		MsgCenter.instance.addListener(MsgCenter.FALL_DOWN, new CompilerGenerated.gp(this.heroFallDown));
+		MsgCenter.instance.addListener(MsgCenter.LEVEL_VICTORY, new CompilerGenerated.gp(this.onHideDrawLine));
 		skIcon1.renderer.enabled = false;
 		skIcon2.renderer.enabled = false;
 		drawLineInit();
-		consumeItems.clearCDHandler = new CompilerGenerated.go(((BattleBg)this).clearAllCD);
+		consumeItems.clearCDHandler = new CompilerGenerated.go(this.clearAllCD);
 		// Yields once so unused assets are released after the heroes and line are set up.
 		yield return Resources.UnloadUnusedAssets();
 	}
@@ -299,7 +299,7 @@ public class BattleBg : MonoBehaviour
 			}
 			SkillData skillData = (SkillData)obj;
 			SkillManager.isPop = false;
-			skillManager.callSkill(skillData.skillName, (UnityScript.Lang.Array)(System.Array)new GameObject[3]
+			skillManager.callSkill(skillData.skillName, (UnityScript.Lang.Array)new GameObject[3]
 			{
 				base.gameObject,
 				skHero.gameObject,
@@ -325,7 +325,7 @@ public class BattleBg : MonoBehaviour
 			}
 			SkillData skillData = (SkillData)obj;
 			SkillManager.isPop = false;
-			skillManager.callSkill(skillData.skillName, (UnityScript.Lang.Array)(System.Array)new GameObject[3]
+			skillManager.callSkill(skillData.skillName, (UnityScript.Lang.Array)new GameObject[3]
 			{
 				base.gameObject,
 				skHero.gameObject,
@@ -353,17 +353,17 @@ public class BattleBg : MonoBehaviour
 			{
 				// Only the first touch is read. Began, Ended and Moved are checked separately,
 				// each in its own phase.
-				if ((float)Input.touchCount > 0f && Input.GetTouch(0).phase == TouchPhase.Began)
+				if (Input.touchCount > 0f && Input.GetTouch(0).phase == TouchPhase.Began)
 				{
 					Vector2 position = Input.GetTouch(0).position;
 					fingerDownHandler(position);
 				}
-				if ((float)Input.touchCount > 0f && Input.GetTouch(0).phase == TouchPhase.Ended)
+				if (Input.touchCount > 0f && Input.GetTouch(0).phase == TouchPhase.Ended)
 				{
 					Vector2 position2 = Input.GetTouch(0).position;
 					fingerUpHandler(position2);
 				}
-				if ((float)Input.touchCount > 0f && Input.GetTouch(0).phase == TouchPhase.Moved)
+				if (Input.touchCount > 0f && Input.GetTouch(0).phase == TouchPhase.Moved)
 				{
 					Vector2 position3 = Input.GetTouch(0).position;
 					fingerMoveHandler(position3);
@@ -444,7 +444,7 @@ public class BattleBg : MonoBehaviour
 					int y = 40;
 					Vector3 center = boxCollider.center;
 					Vector3 center2 = center;
-					float num = center2.y = (float)y;
+					float num = center2.y = y;
 					Vector3 vector2 = boxCollider.center = center2;
 				}
 				else if (healMenu.isAddHp(hero.gameObject))
@@ -532,7 +532,7 @@ public class BattleBg : MonoBehaviour
 				int y = 60;
 				Vector3 center = boxCollider.center;
 				Vector3 center2 = center;
-				float num = center2.y = (float)y;
+				float num = center2.y = y;
 				Vector3 vector = boxCollider.center = center2;
 			}
 			else if (RuntimeServices.ToBool(healerObj[hero.data.type]))
@@ -610,7 +610,7 @@ public class BattleBg : MonoBehaviour
 		// 256 is the mask bit for layer 8; only colliders on that layer can be picked as the
 		// dragged hero, so the background or enemies never start a drag.
 		int layerMask = 256;
-		if (Physics.Raycast(ray, out outHit, float.PositiveInfinity, layerMask) && (string)outHit.transform.tag == "Player")
+		if (Physics.Raycast(ray, out outHit, float.PositiveInfinity, layerMask) && outHit.transform.tag == "Player")
 		{
 			BoxCollider boxCollider = (BoxCollider)outHit.transform.gameObject.collider;
 			// The collider's original height and centre y are saved before they are shrunk below;
@@ -690,7 +690,7 @@ public class BattleBg : MonoBehaviour
 			Ray ray = Camera.main.ScreenPointToRay(pos);
 			if (Physics.Raycast(ray, out outHit))
 			{
-				string tag = (string)outHit.transform.tag;
+				string tag = outHit.transform.tag;
 				string text = selectedHero.getTargetTagType();
 				if (tag == text)
 				{
@@ -791,12 +791,12 @@ public class BattleBg : MonoBehaviour
 			float num = selectHeroCY;
 			Vector3 size = boxCollider.size;
 			Vector3 size2 = size;
-			float num2 = size2.y = (float)num;
+			float num2 = size2.y = num;
 			Vector3 vector2 = boxCollider.size = size2;
 			float num3 = selectHeroCX;
 			Vector3 center = boxCollider.center;
 			Vector3 center2 = center;
-			float num4 = center2.y = (float)num3;
+			float num4 = center2.y = num3;
 			Vector3 vector3 = boxCollider.center = center2;
 			drawLineEnd();
 			selectedHero.cancelHighLight();
@@ -804,7 +804,7 @@ public class BattleBg : MonoBehaviour
 			{
 				// Here outHit still holds the hit from the last fingerMoveHandler raycast, not a
 				// fresh one made at release.
-				if (TutorialBattleBg.getIsTutorial() && !TutorialBattleBg.isShowHealMenu && (string)outHit.transform.tag == "Background")
+				if (TutorialBattleBg.getIsTutorial() && !TutorialBattleBg.isShowHealMenu && outHit.transform.tag == "Background")
 				{
 					selectedHero.move(sCircel.transform.position);
 				}
@@ -836,7 +836,7 @@ public class BattleBg : MonoBehaviour
 					component.cancelHighLight();
 					selectObj = null;
 				}
-				if ((string)outHit.transform.tag == "Player")
+				if (outHit.transform.tag == "Player")
 				{
 					if (selectedHero.gameObject == outHit.transform.gameObject)
 					{
@@ -873,7 +873,7 @@ public class BattleBg : MonoBehaviour
 							{
 								obj = RuntimeServices.Coerce(obj, typeof(string));
 							}
-							skillManager.callSkill((string)obj, (UnityScript.Lang.Array)(System.Array)new GameObject[3]
+							skillManager.callSkill((string)obj, (UnityScript.Lang.Array)new GameObject[3]
 							{
 								base.gameObject,
 								skHero.gameObject,
@@ -890,7 +890,7 @@ public class BattleBg : MonoBehaviour
 						}
 					}
 				}
-				else if ((string)outHit.transform.tag == "Enemy")
+				else if (outHit.transform.tag == "Enemy")
 				{
 					if (selectedHero.getTargetTagType() != "Enemy")
 					{
@@ -918,7 +918,7 @@ public class BattleBg : MonoBehaviour
 						{
 							obj2 = RuntimeServices.Coerce(obj2, typeof(string));
 						}
-						skillManager2.callSkill((string)obj2, (UnityScript.Lang.Array)(System.Array)new GameObject[3]
+						skillManager2.callSkill((string)obj2, (UnityScript.Lang.Array)new GameObject[3]
 						{
 							base.gameObject,
 							skHero.gameObject,
@@ -930,7 +930,7 @@ public class BattleBg : MonoBehaviour
 						selectedHero.moveToTarget(gameObject);
 					}
 				}
-				else if ((string)outHit.transform.tag == "Background")
+				else if (outHit.transform.tag == "Background")
 				{
 					if (selectedHero.getIsDead())
 					{
@@ -1197,8 +1197,8 @@ public class BattleBg : MonoBehaviour
 		bgCollider = null;
 		// A new delegate is built for removal, so removal depends on MsgCenter matching listeners
 		// by target and method rather than by instance.
-		MsgCenter.instance.removeListener(MsgCenter.FALL_DOWN, (ICallable)new CompilerGenerated.gp(((BattleBg)this).heroFallDown));
-		MsgCenter.instance.removeListener(MsgCenter.LEVEL_VICTORY, (ICallable)new CompilerGenerated.gp(((BattleBg)this).onHideDrawLine));
+		MsgCenter.instance.removeListener(MsgCenter.FALL_DOWN, new CompilerGenerated.gp(this.heroFallDown));
+		MsgCenter.instance.removeListener(MsgCenter.LEVEL_VICTORY, new CompilerGenerated.gp(this.onHideDrawLine));
 	}
 
 	public virtual void heroFallDown(Message msg)

@@ -419,7 +419,7 @@ public class BattleShipBtnScript : MonoBehaviour
         }
         // item is null when no planet icon matches GData.currentPlanet, so this line would throw;
         // only call after currentPlanet is set to a planet present in buttonArray.
-        btnScript.scaleToButton(button, UnityBuiltins.parseFloat((string) RuntimeServices.op_Addition(item[0], string.Empty)), UnityBuiltins.parseInt((string) RuntimeServices.op_Addition(item[1], string.Empty)));
+        btnScript.scaleToButton(button, UnityBuiltins.parseFloat(RuntimeServices.op_Addition(item[0], string.Empty)), UnityBuiltins.parseInt(RuntimeServices.op_Addition(item[1], string.Empty)));
         // mainTitle being active means no planet was zoomed, so this hides the title; otherwise it
         // is switching planets or zooming out, so the previous panel is cleared.
         if (this.mainTitle.active)

@@ -123,7 +123,7 @@ public class ButtonEven : MonoBehaviour
     public virtual void OnEnable()
     {
         if (GotoProxy.getSceneName() != GotoProxy.EDIT_TEAM)
-            ((MsgDispatcher)MsgCenter.instance).addListener(HeroIconArmy.EVENT_SELECTHERO, new MessageCallable(heroP));
+            MsgCenter.instance.addListener(HeroIconArmy.EVENT_SELECTHERO, new MessageCallable(heroP));
     }
 
     public virtual void Start()
@@ -144,12 +144,12 @@ public class ButtonEven : MonoBehaviour
     {
         if (itemList.updatePage)
         {
-            Debug.Log((object)(page + "itemList.updatePage: " + itemList.updatePage));
+            Debug.Log(page + "itemList.updatePage: " + itemList.updatePage);
             page--;
             length--;
             itemList.updatePage = false;
             pageText.Text = page + 1 + "/" + length;
-            Debug.Log((object)(page + "itemList.updatePage: " + itemList.updatePage));
+            Debug.Log(page + "itemList.updatePage: " + itemList.updatePage);
         }
         if (hero != null)
         {
@@ -557,7 +557,7 @@ public class ButtonEven : MonoBehaviour
             HeroV3 = new Vector3(-155, -220, -55);
             if (allHero[0] == null)
             {
-                hp = ((GameObject)CacheMgr.getHeroPrb("WIZARD"));
+                hp = CacheMgr.getHeroPrb("WIZARD");
                 ebp = ((GameObject)UnityEngine.Object.Instantiate(hp, HeroV3, this.transform.rotation));
                 rr = 1.5f;
                 tbv = ebp.transform.localScale;
@@ -569,7 +569,7 @@ public class ButtonEven : MonoBehaviour
                 ebp.transform.localScale = tbv;
                 allHero[0] = (Hero)ebp.GetComponent("Hero");
                 allHero[0].hpBar.gameObject.SetActiveRecursively(false);
-                allHero[0].initData((CharacterData)uuHeroData);
+                allHero[0].initData(uuHeroData);
                 heroBody[0] = ebp;
             }
             setArmoryFrame(allHero[0], heroIcon[0]);
@@ -586,7 +586,7 @@ public class ButtonEven : MonoBehaviour
                 heroData = ((HeroIconArmy)heroIcon[1].GetComponent(typeof(HeroIconArmy))).heroData;
                 if (allHero[1] == null)
                 {
-                    ebp = (((GameObject)CacheMgr.getHeroPrb("MARINE")));
+                    ebp = CacheMgr.getHeroPrb("MARINE");
                     hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
                     qwr = 1.2f;
                     rtr = hp.transform.localScale;
@@ -598,7 +598,7 @@ public class ButtonEven : MonoBehaviour
                     hp.transform.localScale = rtr;
                     allHero[1] = (Hero)hp.GetComponent("Hero");
                     allHero[1].hpBar.gameObject.SetActiveRecursively(false);
-                    allHero[1].initData((CharacterData)uuHeroData);
+                    allHero[1].initData(uuHeroData);
                     heroBody[1] = hp;
                 }
                 setArmoryFrame(allHero[1], heroIcon[1]);
@@ -615,7 +615,7 @@ public class ButtonEven : MonoBehaviour
                     HeroV3 = new Vector3(-134.4399f, -223.7412f, -55);
                     if (allHero[2] == null)
                     {
-                        ebp = (((GameObject)CacheMgr.getHeroPrb("TRAINER")));
+                        ebp = CacheMgr.getHeroPrb("TRAINER");
                         hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
                         re2 = 1.5f;
                         te2 = hp.transform.localScale;
@@ -627,7 +627,7 @@ public class ButtonEven : MonoBehaviour
                         hp.transform.localScale = te2;
                         allHero[2] = (Hero)hp.GetComponent("Hero");
                         allHero[2].hpBar.gameObject.SetActiveRecursively(false);
-                        allHero[2].initData((CharacterData)uuHeroData);
+                        allHero[2].initData(uuHeroData);
                         heroBody[2] = hp;
                     }
                     setArmoryFrame(allHero[2], heroIcon[2]);
@@ -644,7 +644,7 @@ public class ButtonEven : MonoBehaviour
                         HeroV3 = new Vector3(-155, -223.7412f, -55);
                         if (allHero[3] == null)
                         {
-                            ebp = (((GameObject)CacheMgr.getHeroPrb("PRIEST")));
+                            ebp = CacheMgr.getHeroPrb("PRIEST");
                             hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
                             ew3 = 1.8f;
                             be3 = hp.transform.localScale;
@@ -656,7 +656,7 @@ public class ButtonEven : MonoBehaviour
                             hp.transform.localScale = be3;
                             allHero[3] = (Hero)hp.GetComponent("Hero");
                             allHero[3].hpBar.gameObject.SetActiveRecursively(false);
-                            allHero[3].initData((CharacterData)uuHeroData);
+                            allHero[3].initData(uuHeroData);
                             heroBody[3] = hp;
                         }
                         setArmoryFrame(allHero[3], heroIcon[3]);
@@ -673,7 +673,7 @@ public class ButtonEven : MonoBehaviour
                             HeroV3 = new Vector3(-160, -223.7412f, -55);
                             if (allHero[4] == null)
                             {
-                                ebp = (((GameObject)CacheMgr.getHeroPrb("HEALER")));
+                                ebp = CacheMgr.getHeroPrb("HEALER");
                                 hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
                                 re43 = 1.2f;
                                 re32 = hp.transform.localScale;
@@ -685,7 +685,7 @@ public class ButtonEven : MonoBehaviour
                                 hp.transform.localScale = re32;
                                 allHero[4] = (Hero)hp.GetComponent("Hero");
                                 allHero[4].hpBar.gameObject.SetActiveRecursively(false);
-                                allHero[4].initData((CharacterData)uuHeroData);
+                                allHero[4].initData(uuHeroData);
                                 heroBody[4] = hp;
                             }
                             setArmoryFrame(allHero[4], heroIcon[4]);
@@ -702,7 +702,7 @@ public class ButtonEven : MonoBehaviour
                                 HeroV3 = new Vector3(-163.5402f, -223.7412f, -55);
                                 if (allHero[5] == null)
                                 {
-                                    ebp = (((GameObject)CacheMgr.getHeroPrb("COWBOY")));
+                                    ebp = CacheMgr.getHeroPrb("COWBOY");
                                     hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
                                     ey62 = 1.5f;
                                     re25 = hp.transform.localScale;
@@ -714,7 +714,7 @@ public class ButtonEven : MonoBehaviour
                                     hp.transform.localScale = re25;
                                     allHero[5] = (Hero)hp.GetComponent("Hero");
                                     allHero[5].hpBar.gameObject.SetActiveRecursively(false);
-                                    allHero[5].initData((CharacterData)uuHeroData);
+                                    allHero[5].initData(uuHeroData);
                                     heroBody[5] = hp;
                                 }
                                 setArmoryFrame(allHero[5], heroIcon[5]);
@@ -731,7 +731,7 @@ public class ButtonEven : MonoBehaviour
                                     HeroV3 = new Vector3(-155, -223.7412f, -55);
                                     if (allHero[6] == null)
                                     {
-                                        ebp = (((GameObject)CacheMgr.getHeroPrb("TANK")));
+                                        ebp = CacheMgr.getHeroPrb("TANK");
                                         hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
                                         re54 = 1.5f;
                                         re62 = hp.transform.localScale;
@@ -743,7 +743,7 @@ public class ButtonEven : MonoBehaviour
                                         hp.transform.localScale = re62;
                                         allHero[6] = (Hero)hp.GetComponent("Hero");
                                         allHero[6].hpBar.gameObject.SetActiveRecursively(false);
-                                        allHero[6].initData((CharacterData)uuHeroData);
+                                        allHero[6].initData(uuHeroData);
                                         heroBody[6] = hp;
                                     }
                                     setArmoryFrame(allHero[6], heroIcon[6]);
@@ -760,7 +760,7 @@ public class ButtonEven : MonoBehaviour
                                         HeroV3 = new Vector3(-164.58f, -223.7412f, -55);
                                         if (allHero[7] == null)
                                         {
-                                            ebp = (((GameObject)CacheMgr.getHeroPrb("DRUID")));
+                                            ebp = CacheMgr.getHeroPrb("DRUID");
                                             hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
                                             re7 = 1.5f;
                                             re9 = hp.transform.localScale;
@@ -772,7 +772,7 @@ public class ButtonEven : MonoBehaviour
                                             hp.transform.localScale = re9;
                                             allHero[7] = (Hero)hp.GetComponent("Hero");
                                             allHero[7].hpBar.gameObject.SetActiveRecursively(false);
-                                            allHero[7].initData((CharacterData)uuHeroData);
+                                            allHero[7].initData(uuHeroData);
                                             heroBody[7] = hp;
                                         }
                                         setArmoryFrame(allHero[7], heroIcon[7]);
@@ -860,7 +860,7 @@ public class ButtonEven : MonoBehaviour
         }
         if (page > length - 2)
         {
-            Debug.Log((object)("page:" + page + "  length:" + length));
+            Debug.Log("page:" + page + "  length:" + length);
         }
         else
         {
@@ -908,7 +908,7 @@ public class ButtonEven : MonoBehaviour
             }
             else
             {
-                ((System.Collections.CollectionBase)ItemList.allBagObj).RemoveAt(i);
+                ItemList.allBagObj.RemoveAt(i);
                 i--;
             }
             k++;
@@ -1055,7 +1055,7 @@ public class ButtonEven : MonoBehaviour
     public virtual void Sell()
     {
         Weapon_Item objWeaponItem = ItemList.upWeapon;
-        Debug.Log((object)("objWeaponItem.objList_ID:---->" + objWeaponItem.objList_ID));
+        Debug.Log("objWeaponItem.objList_ID:---->" + objWeaponItem.objList_ID);
         EquipFactory.list.RemoveAt(objWeaponItem.objList_ID);
         UserInfo.instance.savePackage();
         UserInfo.instance.addCoins(objWeaponItem.equipDs.price / 2);
@@ -1087,7 +1087,7 @@ public class ButtonEven : MonoBehaviour
     public virtual void OnDisable()
     {
         HeroMgr.clear();
-        ((MsgDispatcher)MsgCenter.instance).removeListener(HeroIconArmy.EVENT_SELECTHERO, new MessageCallable(heroP));
+        MsgCenter.instance.removeListener(HeroIconArmy.EVENT_SELECTHERO, new MessageCallable(heroP));
         destroyAllHeroObjs();
     }
 

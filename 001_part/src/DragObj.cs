@@ -372,7 +372,7 @@ public class DragObj : MonoBehaviour {
 							}
 						}
 					
-					upICO.renderer.material.mainTexture=(Texture)dragObj_WeaponItem.icon;
+					upICO.renderer.material.mainTexture= dragObj_WeaponItem.icon;
 					
 					}
 				}
@@ -436,7 +436,7 @@ public class DragObj : MonoBehaviour {
 							if(upItem!=null && outhit.transform.tag!="Bag")
 							{
 								upItem_WeaponItem = upItem.GetComponent("Weapon_Item") as Weapon_Item;
-								upICO.renderer.material.mainTexture=(Texture)upItem_WeaponItem.icon;
+								upICO.renderer.material.mainTexture= upItem_WeaponItem.icon;
 								// Maps the effect name to a label. PLANT_F_ATK shows as "Attack"
 								// like ATK. Any name not listed keeps the previous lableInfo.
 								string eft=upItem_WeaponItem.equipDs.eft.eName;

@@ -6,7 +6,7 @@ public class EnemyAI : ScriptableObject {
     
     public virtual void run(){
         // Each call retargets the character to a newly picked random hero.
-        Hero randomHero = (Hero)HeroMgr.getRandomHero();
+        Hero randomHero = HeroMgr.getRandomHero();
         character.setTarget(randomHero.gameObject);
     }
 }

@@ -32,51 +32,51 @@ public class EnemyDataLib : Hashtable
       string dropExpText = xmlNode.Attributes["dropExp"].Value;
       // Keyed by the type attribute, so a later node with the same type replaces the earlier
       // entry.
-      this[(object) type] = (object) new Hash()
+      this[type] = new Hash()
       {
         {
-          (object) "type",
-          (object) type
+          "type",
+          type
         },
         {
-          (object) "hp",
-          (object) UnityBuiltins.parseInt(hpText)
+          "hp",
+          UnityBuiltins.parseInt(hpText)
         },
         {
-          (object) "mspd",
-          (object) UnityBuiltins.parseInt(mspdText)
+          "mspd",
+          UnityBuiltins.parseInt(mspdText)
         },
         {
-          (object) "aspd",
-          (object) UnityBuiltins.parseFloat(aspdText)
+          "aspd",
+          UnityBuiltins.parseFloat(aspdText)
         },
         {
-          (object) "atk",
-          (object) UnityBuiltins.parseInt(atkText)
+          "atk",
+          UnityBuiltins.parseInt(atkText)
         },
         {
-          (object) "def",
-          (object) UnityBuiltins.parseInt(defText)
+          "def",
+          UnityBuiltins.parseInt(defText)
         },
         {
-          (object) "cstk",
-          (object) UnityBuiltins.parseInt(cstkText)
+          "cstk",
+          UnityBuiltins.parseInt(cstkText)
         },
         {
-          (object) "evd",
-          (object) UnityBuiltins.parseInt(evdText)
+          "evd",
+          UnityBuiltins.parseInt(evdText)
         },
         {
-          (object) "stk",
-          (object) UnityBuiltins.parseInt(stkText)
+          "stk",
+          UnityBuiltins.parseInt(stkText)
         },
         {
-          (object) "dropCoins",
-          (object) UnityBuiltins.parseInt(dropCoinsText)
+          "dropCoins",
+          UnityBuiltins.parseInt(dropCoinsText)
         },
         {
-          (object) "dropExp",
-          (object) UnityBuiltins.parseInt(dropExpText)
+          "dropExp",
+          UnityBuiltins.parseInt(dropExpText)
         }
       };
       ++index;

@@ -632,7 +632,7 @@ public class GData : MonoBehaviour
     /// </summary>
     public static bool computeChance(int chanceValue, int per)
     {
-        return UnityEngine.Random.value * (float)per < (float)chanceValue;
+        return UnityEngine.Random.value * per < chanceValue;
     }
 
     /// <summary>

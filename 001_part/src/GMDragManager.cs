@@ -37,7 +37,7 @@ public class GMDragManager : MonoBehaviour{
         }
 		int i = 20+addHeight;
         Vector3 pos = fg_armoryPanel.transform.localPosition;
-        pos.y = (float)i;
+        pos.y = i;
         fg_armoryPanel.transform.localPosition = pos;
         currentGragHigh = 0 + addHeight;
     }
@@ -47,7 +47,7 @@ public class GMDragManager : MonoBehaviour{
         currentGragHigh = 0;
 		int i = 20;
         Vector3 pos = fg_armoryPanel.transform.localPosition;
-        pos.y = (float)i;
+        pos.y = i;
         fg_armoryPanel.transform.localPosition = pos;
     }
 
@@ -64,7 +64,7 @@ public class GMDragManager : MonoBehaviour{
 		if(0 != num){
     		if(currentGragHigh + num <= 0){
                 if(currentGragHigh != 0){
-                    float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y - (float)currentGragHigh;
+                    float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y - currentGragHigh;
                     Vector3 pos = this.fg_armoryPanel.transform.localPosition;
                     pos.y = nowOffsetY;
                     this.fg_armoryPanel.transform.localPosition = pos;
@@ -73,7 +73,7 @@ public class GMDragManager : MonoBehaviour{
 				}
             }else if(currentGragHigh + num >= dragHigh){
                 if (currentGragHigh != dragHigh){
-                    float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + (float)(dragHigh - currentGragHigh);
+                    float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + (dragHigh - currentGragHigh);
 					Vector3 pos = this.fg_armoryPanel.transform.localPosition;
 					pos.y = nowOffsetY;
 					this.fg_armoryPanel.transform.localPosition = pos;
@@ -82,7 +82,7 @@ public class GMDragManager : MonoBehaviour{
                 }
 			}else{
 				currentGragHigh += num;
-				float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + (float)num;
+				float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + num;
 				Vector3 pos = this.fg_armoryPanel.transform.localPosition;
 				pos.y = nowOffsetY;
 				this.fg_armoryPanel.transform.localPosition = pos;
@@ -98,13 +98,13 @@ public class GMDragManager : MonoBehaviour{
 	
 		// The panel glides on only once no finger is on the screen.
 		if (isDrag && UnityEngine.Input.touchCount == 0){
-			spd = (int)((float)spd * 0.9f);
+			spd = (int)(spd * 0.9f);
 			if(spd == 0){
 				isDrag = false;
 			}else{
 				if(currentGragHigh + spd <= 0){
 					if(currentGragHigh != 0){
-						float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y - (float)currentGragHigh;
+						float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y - currentGragHigh;
 						Vector3 pos = this.fg_armoryPanel.transform.localPosition;
 						pos.y = nowOffsetY;
 						this.fg_armoryPanel.transform.localPosition = pos;
@@ -113,7 +113,7 @@ public class GMDragManager : MonoBehaviour{
 					}
 				}else if(currentGragHigh + spd >= dragHigh){
 					if (currentGragHigh != dragHigh){
-						float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + (float)(dragHigh - currentGragHigh);
+						float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + (dragHigh - currentGragHigh);
 						Vector3 pos = this.fg_armoryPanel.transform.localPosition;
 						pos.y = nowOffsetY;
 						this.fg_armoryPanel.transform.localPosition = pos;
@@ -122,7 +122,7 @@ public class GMDragManager : MonoBehaviour{
 					}
 				}else{
 					currentGragHigh += spd;
-					float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + (float)spd;
+					float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + spd;
 					Vector3 pos = this.fg_armoryPanel.transform.localPosition;
 					pos.y = nowOffsetY;
 					this.fg_armoryPanel.transform.localPosition = pos;	
@@ -167,12 +167,12 @@ public class GMDragManager : MonoBehaviour{
 		int index=0;
 		if(currentGragHigh<dragHigh-950){
 			if(currentGragHigh >= boundaryHigh){
-				index = (int)((currentGragHigh - prevHigh)/200);
+				index = (currentGragHigh - prevHigh) / 200;
 			}else if(prevHigh != 500){
-				index = (int)((500 - prevHigh)/200);
+				index = (500 - prevHigh) / 200;
             }				
 		}else if(prevHigh != dragHigh-1000){
-			index = (int)((dragHigh-1000 - prevHigh)/200);
+			index = (dragHigh - 1000 - prevHigh) / 200;
         }
 		if(index!=0){
 			prevHigh += index*200;

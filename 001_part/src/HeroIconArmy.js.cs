@@ -63,7 +63,7 @@ public class HeroIconArmy : MonoBehaviour
 	public virtual void _Start()
 	{
 		var self = this;
-		selfPrefab = (GameObject)CacheMgr.getHeroPrb(heroType);
+		selfPrefab = CacheMgr.getHeroPrb(heroType);
 		Debug.Log("self prefab null: " + (selfPrefab == null));
 		if (GData.isPhone) {
 			hireHeroes_Prefab = (GameObject)Resources.Load("hireHeroes/hireHeroes");

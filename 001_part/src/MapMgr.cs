@@ -237,11 +237,11 @@ public class MapMgr : MonoBehaviour
 		// digits. Example: ICE level 5 gives "205", and level 11 gives "211".
 		if ((GData.currentLevel + string.Empty).Length > 1)
 		{
-			s = (RuntimeServices.op_Addition(RuntimeServices.op_Addition(num2, string.Empty), GData.currentLevel) as string);
+			s = RuntimeServices.op_Addition(RuntimeServices.op_Addition(num2, string.Empty), GData.currentLevel);
 		}
 		else
 		{
-			s = (RuntimeServices.op_Addition(RuntimeServices.op_Addition(num2, "0"), GData.currentLevel) as string);
+			s = RuntimeServices.op_Addition(RuntimeServices.op_Addition(num2, "0"), GData.currentLevel);
 		}
 		int item = UnityBuiltins.parseInt(s);
 		// Overall progress assumes 12 levels per planet across 4 planets, 48 levels in all.

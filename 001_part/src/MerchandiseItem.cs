@@ -91,7 +91,7 @@ public class MerchandiseItem : MonoBehaviour
 				}
 				
 				usableObjs[i].gameObject.renderer.enabled=true;
-				(usableObjs[i] as AutoSpriteBase).DoAnim(t);
+				usableObjs[i].DoAnim(t);
 				//light show
 				if(equipD.type==EquipData.WEAPON)
 				{
@@ -106,9 +106,9 @@ public class MerchandiseItem : MonoBehaviour
 						// "low" means the item is weaker than what the hero has, "high" means
 						// stronger, and an equal value shows no arrow.
 						if(h.getWeaponValue()>equipD.eft.num)
-							(arrowObjs[i] as AutoSpriteBase).DoAnim("low");
+							arrowObjs[i].DoAnim("low");
 						else
-							(arrowObjs[i] as AutoSpriteBase).DoAnim("high");			
+							arrowObjs[i].DoAnim("high");			
 					}
 				}
 				else if(equipD.type==EquipData.ARMOR)
@@ -121,9 +121,9 @@ public class MerchandiseItem : MonoBehaviour
 					{
 						arrowObjs[i].gameObject.renderer.enabled=true;
 						if(h.getArmorValue()>equipD.eft.num)
-							(arrowObjs[i] as AutoSpriteBase).DoAnim("low");
+							arrowObjs[i].DoAnim("low");
 						else
-							(arrowObjs[i] as AutoSpriteBase).DoAnim("high");			
+							arrowObjs[i].DoAnim("high");			
 					}
 				}
 				
@@ -174,9 +174,9 @@ public class MerchandiseItem : MonoBehaviour
 				{
 					atkIcon.gameObject.renderer.enabled=true;
 					if(equipD.eft.eName==EquipEft.DEF)
-						(atkIcon as AutoSpriteBase).DoAnim("DEF");
+						atkIcon.DoAnim("DEF");
 					else
-						(atkIcon as AutoSpriteBase).DoAnim("ATK");
+						atkIcon.DoAnim("ATK");
 					
 					if(equipD.type==EquipData.TRINKET)
 					{

@@ -130,7 +130,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 
 	public MerchantsManager() : base()
 	{
-		this.FRIST_GOODS_ICON_POSITION = new UnityEngine.Vector3((float)0, (float)80, (float)((int)-10));
+		this.FRIST_GOODS_ICON_POSITION = new UnityEngine.Vector3(0, 80, -10);
 		this.factor_y = -200;
 		this.poolAmount = 10;
 		this.goodsIcons = new UnityScript.Lang.Array();
@@ -173,16 +173,16 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 		IABAndroid.init(this.key);
 		// The highly-difficult lock icon is hidden once a difficulty above 1 has been reached, the
 		// same test showHighlyDifficult uses.
-		if ((int)difficultyManager.maxDifficulty > (int)1)
+		if (difficultyManager.maxDifficulty > 1)
 		{
-			((UnityEngine.Renderer)this.lockIcon.renderer).enabled = false;
+			this.lockIcon.renderer.enabled = false;
 		}
 		this.initItemPool();
 		this.initEquipList();
 		this.initTitleHash();
 		// Must run before Start, since showMenu and showPanelByType call ControlerInfo.
 		this.ControlerInfo = (GMDragManager)this.merchantControler.GetComponent("GMDragManager");
-		((MsgDispatcher)MsgCenter.instance).addListener(MerchantsManager.UPDATE_MERCHANDISE_ITEM, (Boo.Lang.ICallable) new MessageHandlerCallable(this.updateMerchandiseItem));
+		MsgCenter.instance.addListener(MerchantsManager.UPDATE_MERCHANDISE_ITEM, new MessageHandlerCallable(this.updateMerchandiseItem));
 	}
 
 	public virtual void Start()
@@ -209,7 +209,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 		{
 			UnityEngine.GameObject gameObject;
 			gameObject = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.merchandisePrb);
-			((UnityEngine.GameObject)gameObject).SetActiveRecursively(false);
+			gameObject.SetActiveRecursively(false);
 			this.itemPool.Push(gameObject);
 		}
 	}
@@ -231,10 +231,10 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 			o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(UnityEngine.GameObject));
 		}
 		UnityEngine.GameObject gameObject;
-		gameObject = (UnityEngine.GameObject)((UnityEngine.GameObject)o);
-		((UnityEngine.GameObject)gameObject).SetActiveRecursively(true);
+		gameObject = (UnityEngine.GameObject)o;
+		gameObject.SetActiveRecursively(true);
 		this.poolIndex++;
-		return (UnityEngine.GameObject)gameObject;
+		return gameObject;
 	}
 
 	/// <summary>
@@ -282,11 +282,11 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 				{
 					o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(EquipData));
 				}
-				eD = (EquipData)((EquipData)o);
-				pos.y = (((float)pos.y) + (((float)this.factor_y) * (((int)this.listStartIndex) + ((int)this.poolAmount))));
+				eD = (EquipData)o;
+				pos.y = pos.y + (float)this.factor_y * (this.listStartIndex + this.poolAmount);
 				merchandise = this.goodsIcons[this.itemStartIndex] as UnityEngine.GameObject;
 				this.listStartIndex++;
-				this.itemStartIndex = (int)(((int)this.itemStartIndex + 1) % ((int)this.poolAmount));
+				this.itemStartIndex = (this.itemStartIndex + 1) % this.poolAmount;
 			}
 			else
 			{
@@ -296,9 +296,9 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 				{
 					o_1 = Boo.Lang.Runtime.RuntimeServices.Coerce(o_1, typeof(EquipData));
 				}
-				eD = (EquipData)((EquipData)o_1);
-				pos.y = (((float)pos.y) + (((float)this.factor_y) * (((int)this.listStartIndex) - 1)));
-				this.itemStartIndex = (int)(((int)this.itemStartIndex + this.poolAmount - 1) % ((int)this.poolAmount));
+				eD = (EquipData)o_1;
+				pos.y = pos.y + (float)this.factor_y * (this.listStartIndex - 1);
+				this.itemStartIndex = (this.itemStartIndex + this.poolAmount - 1) % this.poolAmount;
 				merchandise = this.goodsIcons[this.itemStartIndex] as UnityEngine.GameObject;
 				this.listStartIndex--;
 			}
@@ -315,10 +315,10 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 	{
 		MerchandiseItem merchandiseItem;
 		merchandiseItem = null;
-		merchandise.transform.rotation = ((UnityEngine.Component)this).transform.rotation;
+		merchandise.transform.rotation = this.transform.rotation;
 		merchandise.transform.parent = this.scrollContainer.transform;
 		merchandise.transform.localPosition = pos;
-		merchandiseItem = (MerchandiseItem)((MerchandiseItem)merchandise.GetComponent("MerchandiseItem"));
+		merchandiseItem = (MerchandiseItem)merchandise.GetComponent("MerchandiseItem");
 		merchandiseItem.equipD = eData;
 		merchandiseItem.type = eData.type;
 		merchandiseItem.title.Text = eData.QName;
@@ -330,28 +330,28 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 			// Credit packs show a price ending in .99 from the credit value. For example, credits
 			// 500 shows "$4.99".
 			credit = eData.credits / 100 - 0.0001f;
-			merchandiseItem.price.Text = (Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("$", ((int)eData.credits) / ((int)100) - ((int)1)), ".99"));
-			((UnityEngine.Component)merchandiseItem.coinsBuyBtn).gameObject.SetActiveRecursively(false);
-			((UnityEngine.Component)merchandiseItem.creditBuyBtn).gameObject.SetActiveRecursively(true);
+			merchandiseItem.price.Text = (Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("$", eData.credits / 100 - 1), ".99"));
+			merchandiseItem.coinsBuyBtn.gameObject.SetActiveRecursively(false);
+			merchandiseItem.creditBuyBtn.gameObject.SetActiveRecursively(true);
 		}
-		else if ((int)eData.price != 0)
+		else if (eData.price != 0)
 		{
 			merchandiseItem.price.Text = (this.formatString(Boo.Lang.Runtime.RuntimeServices.op_Addition(eData.price, string.Empty)));
-			((UnityEngine.Component)merchandiseItem.coinsBuyBtn).gameObject.SetActiveRecursively(true);
-			((UnityEngine.Component)merchandiseItem.creditBuyBtn).gameObject.SetActiveRecursively(false);
+			merchandiseItem.coinsBuyBtn.gameObject.SetActiveRecursively(true);
+			merchandiseItem.creditBuyBtn.gameObject.SetActiveRecursively(false);
 		}
 		else
 		{
 			merchandiseItem.price.Text = (this.formatString(Boo.Lang.Runtime.RuntimeServices.op_Addition(eData.credits, string.Empty)));
-			((UnityEngine.Component)merchandiseItem.coinsBuyBtn).gameObject.SetActiveRecursively(false);
-			((UnityEngine.Component)merchandiseItem.creditBuyBtn).gameObject.SetActiveRecursively(true);
+			merchandiseItem.coinsBuyBtn.gameObject.SetActiveRecursively(false);
+			merchandiseItem.creditBuyBtn.gameObject.SetActiveRecursively(true);
 		}
 		bool mer;
 		mer = eData.getIsMerchandise();
 		if (!mer)
 		{
 			merchandiseItem.atkNum.Text = Boo.Lang.Runtime.RuntimeServices.op_Addition(eData.eft.num, string.Empty);
-			if ((int)eData.specialType.length == 0)
+			if (eData.specialType.length == 0)
 			{
 				merchandiseItem.useable.Text = "Useable by all";
 			}
@@ -369,21 +369,21 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 		merchandiseItem.initUsable();
 		merchandiseItem.initTag();
 		merchandiseItem.initSale();
-		((UnityEngine.Renderer)merchandiseItem.itemIcon.renderer).material.mainTexture = (UnityEngine.Texture)((UnityEngine.Texture)UnityEngine.Resources.Load(Boo.Lang.Runtime.RuntimeServices.op_Addition("itemIcons/", eData.iconID)));
+		merchandiseItem.itemIcon.renderer.material.mainTexture = (UnityEngine.Texture)UnityEngine.Resources.Load(Boo.Lang.Runtime.RuntimeServices.op_Addition("itemIcons/", eData.iconID));
 		float tempZ;
 		// Pulls the view 2 units nearer on z on every bind.
-		tempZ = ((float)merchandise.transform.position.z - ((int)2));
+		tempZ = merchandise.transform.position.z - 2;
 		UnityEngine.Vector3 newPos;
 		newPos = merchandise.transform.position;
 		newPos.z =  tempZ;
 		merchandise.transform.position = newPos;
 		// An item on sale with a sale end still in the future is always buyable, ahead of the
 		// difficulty and hero-level checks.
-		if ((int)eData.salePrice != 0 && GData.getSystemCurrentTiker() < (long)eData.saleEndTime)
+		if (eData.salePrice != 0 && GData.getSystemCurrentTiker() < eData.saleEndTime)
 		{
 			merchandiseItem.setAvailabel(true);
 		}
-		else if ((int)eData.dif > (int)difficultyManager.maxDifficulty)
+		else if (eData.dif > difficultyManager.maxDifficulty)
 		{
 			merchandiseItem.setAvailabel(false);
 		}
@@ -423,7 +423,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 	{
 		this.isShowMenu = isShow;
 		this.merchantMenu.SetActiveRecursively(isShow);
-		if ((UnityEngine.Object)this.mainStar != (UnityEngine.Object)null)
+		if (this.mainStar != null)
 		{
 			this.mainStar.SetActiveRecursively(isShow);
 		}
@@ -444,10 +444,10 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 			o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(UnityScript.Lang.Array));
 		}
 		UnityScript.Lang.Array data;
-		data = (UnityScript.Lang.Array)((UnityScript.Lang.Array)o);
+		data = (UnityScript.Lang.Array)o;
 		// showMenu must run first, since it recycles the pool that createGoodsIconList then draws
 		// from.
-		this.showMenu(false, type, (string)((string)data[0]), (string)((string)data[1]));
+		this.showMenu(false, type, (string)data[0], (string)data[1]);
 		MerchantsManager.madePurchase = false;
 		int addHeight;
 		addHeight = default(int);
@@ -466,7 +466,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 		this.itemStartIndex = 0;
 		int i;
 		i = this.createGoodsIconList(this.currentList);
-		this.ControlerInfo.setDragHeight((int)i, (int)addHeight);
+		this.ControlerInfo.setDragHeight(i, addHeight);
 	}
 
 	/// <summary>
@@ -482,7 +482,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 			o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(EquipData));
 		}
 		EquipData eData;
-		eData = (EquipData)((EquipData)o);
+		eData = (EquipData)o;
 		string str;
 		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(eData, null))
 		{
@@ -502,11 +502,11 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 			{
 				str = MerchantsManager.SHOW_CURRENCY;
 			}
-			else if ((int)eData.dif > (int)1)
+			else if (eData.dif > 1)
 			{
 				str = MerchantsManager.SHOW_HIGHLYDIFFICULT;
 			}
-			else if ((int)eData.specialType.length != 0)
+			else if (eData.specialType.length != 0)
 			{
 				str = EquipData.ARMOR == eData.type ? MerchantsManager.SHOW_ARMORY : MerchantsManager.SHOW_WEAPON;
 			}
@@ -515,7 +515,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 				str = MerchantsManager.SHOW_TRINKETS;
 			}
 		}
-		return (string)str;
+		return str;
 	}
 
 	public virtual void showWeapon()
@@ -546,7 +546,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 
 	public virtual void showHighlyDifficult()
 	{
-		if ((int)difficultyManager.maxDifficulty > (int)1)
+		if (difficultyManager.maxDifficulty > 1)
 		{
 			this.showPanelByType(MerchantsManager.SHOW_HIGHLYDIFFICULT);
 		}
@@ -610,7 +610,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 		int addHeight;
 		addHeight = 0;
 		int index;
-		for (index = (int)0; index < list.length; index++)
+		for (index = 0; index < list.length; index++)
 		{
 			object o;
 			o = list[index];
@@ -619,17 +619,17 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 				o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(EquipData));
 			}
 			EquipData eD;
-			eD = (EquipData)((EquipData)o);
-			if ((int)GData.entryMarchantsType == (int)eD.id)
+			eD = (EquipData)o;
+			if (GData.entryMarchantsType == eD.id)
 			{
 				break;
 			}
 		}
 		if (index < list.length)
 		{
-			addHeight = (int)(((int)index) * ((int)200));
+			addHeight = index * 200;
 		}
-		return (int)addHeight;
+		return addHeight;
 	}
 
 	/// <summary>
@@ -656,7 +656,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 					{
 						o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(EquipData));
 					}
-					temp = (EquipData)((EquipData)o);
+					temp = (EquipData)o;
 					arr[i] = arr[j];
 					arr[j] = temp;
 				}
@@ -674,7 +674,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 					{
 						o_1 = Boo.Lang.Runtime.RuntimeServices.Coerce(o_1, typeof(EquipData));
 					}
-					temp = (EquipData)((EquipData)o_1);
+					temp = (EquipData)o_1;
 					arr[i] = arr[j];
 					arr[j] = temp;
 				}
@@ -693,7 +693,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 		heroLvl = 1;
 		HeroData heroD;
 		heroD = null;
-		if ((int)eData.specialType.length != 0 && UserInfo.heroDataList.length != 0)
+		if (eData.specialType.length != 0 && UserInfo.heroDataList.length != 0)
 		{
 			System.Collections.IEnumerator enumerator;
 			enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(eData.specialType);
@@ -706,7 +706,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 					o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(string));
 				}
 				string type;
-				type = (string)((string)o);
+				type = (string)o;
 				System.Collections.IEnumerator enumerator_1;
 				enumerator_1 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(UserInfo.heroDataList);
 				while (enumerator_1.MoveNext())
@@ -722,18 +722,18 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 						break;
 					}
 				}
-				if (type == heroD.type && (int)heroD.lv > (int)heroLvl)
+				if (type == heroD.type && heroD.lv > heroLvl)
 				{
-					heroLvl = (int)heroD.lv;
+					heroLvl = heroD.lv;
 				}
 			}
-			if ((int)eData.makeAvailableAt <= (int)heroLvl)
+			if (eData.makeAvailableAt <= heroLvl)
 			{
-				return (int)MERCHANDISE_AVAILABEL;
+				return MERCHANDISE_AVAILABEL;
 			}
-			else if ((int)eData.showAt <= (int)heroLvl)
+			else if (eData.showAt <= heroLvl)
 			{
-				return (int)MERCHANDISE_SHOW;
+				return MERCHANDISE_SHOW;
 			}
 		}
 		else if (UserInfo.heroDataList.length != 0)
@@ -746,21 +746,21 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 				o_2 = enumerator_2.Current;
 				heroD = o_2 as HeroData;
 				UnityScript.Lang.UnityRuntimeServices.Update(enumerator_2, o_2);
-				if ((int)heroD.lv > (int)heroLvl)
+				if (heroD.lv > heroLvl)
 				{
-					heroLvl = (int)heroD.lv;
+					heroLvl = heroD.lv;
 				}
 			}
-			if ((int)eData.makeAvailableAt <= (int)heroLvl)
+			if (eData.makeAvailableAt <= heroLvl)
 			{
-				return (int)MERCHANDISE_AVAILABEL;
+				return MERCHANDISE_AVAILABEL;
 			}
-			else if ((int)eData.showAt <= (int)heroLvl)
+			else if (eData.showAt <= heroLvl)
 			{
-				return (int)MERCHANDISE_SHOW;
+				return MERCHANDISE_SHOW;
 			}
 		}
-		return (int)MERCHANDISE_NOT_SHOW;
+		return MERCHANDISE_NOT_SHOW;
 	}
 
 	/// <summary>
@@ -795,13 +795,13 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 				o_1 = Boo.Lang.Runtime.RuntimeServices.Coerce(o_1, typeof(EquipData));
 			}
 			EquipData eData;
-			eData = (EquipData)((EquipData)o_1);
+			eData = (EquipData)o_1;
 			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, (System.Collections.DictionaryEntry)o);
-			if ((int)eData.display == 0)
+			if (eData.display == 0)
 			{
 				continue;
 			}
-			if ((int)eData.id == 1000 || (int)eData.id == 1015 || (int)eData.id == 1030 || (int)eData.id == 1045 || (int)eData.id == 1060 || (int)eData.id == 1075 || (int)eData.id == 1090)
+			if (eData.id == 1000 || eData.id == 1015 || eData.id == 1030 || eData.id == 1045 || eData.id == 1060 || eData.id == 1075 || eData.id == 1090)
 			{
 				continue;
 			}
@@ -824,15 +824,15 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 				// are dropped here.
 				continue;
 			}
-			if ((int)this.displayStatus(eData) == (int)MERCHANDISE_NOT_SHOW)
+			if (this.displayStatus(eData) == MERCHANDISE_NOT_SHOW)
 			{
 				continue;
 			}
-			if ((int)eData.dif > (int)1)
+			if (eData.dif > 1)
 			{
 				highly.Push(eData);
 			}
-			else if ((int)eData.specialType.length == 0)
+			else if (eData.specialType.length == 0)
 			{
 				trinkets.Push(eData);
 			}
@@ -879,7 +879,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 				o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(System.Collections.ArrayList));
 			}
 			System.Collections.ArrayList dailySaleList;
-			dailySaleList = (System.Collections.ArrayList)((System.Collections.ArrayList)o);
+			dailySaleList = (System.Collections.ArrayList)o;
 			for (int i = 0; dailySaleList != null && i < dailySaleList.Count; i++)
 			{
 				object o_1;
@@ -889,10 +889,10 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 					o_1 = Boo.Lang.Runtime.RuntimeServices.Coerce(o_1, typeof(System.Collections.Hashtable));
 				}
 				System.Collections.Hashtable dSale;
-				dSale = (System.Collections.Hashtable)((System.Collections.Hashtable)o_1);
+				dSale = (System.Collections.Hashtable)o_1;
 				int id;
 				id = UnityScript.Lang.UnityBuiltins.parseInt(dSale["merchandiseID"] as string);
-				if ((int)eData.id == (int)id)
+				if (eData.id == id)
 				{
 					EquipData equipData;
 					equipData = eData;
@@ -902,7 +902,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 					{
 						o_2 = Boo.Lang.Runtime.RuntimeServices.Coerce(o_2, typeof(string));
 					}
-					equipData.rgb = EquipFactory.rgbToArray((string)((string)o_2));
+					equipData.rgb = EquipFactory.rgbToArray((string)o_2);
 					EquipData equipData_1;
 					equipData_1 = eData;
 					object o_3;
@@ -911,23 +911,23 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 					{
 						o_3 = Boo.Lang.Runtime.RuntimeServices.Coerce(o_3, typeof(string));
 					}
-					equipData_1.tag = (string)((string)o_3);
+					equipData_1.tag = (string)o_3;
 					float salePercent;
 					salePercent = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(dSale["salePercent"]);
 					int tempVar;
 					tempVar = default(int);
-					if ((int)eData.price != 0)
+					if (eData.price != 0)
 					{
-						tempVar = (int)(((float)salePercent) * ((int)eData.price));
-						eData.salePrice = (int)(((int)eData.price) - ((int)tempVar));
+						tempVar = (int)(((float)salePercent) * eData.price);
+						eData.salePrice = eData.price - tempVar;
 					}
 					else
 					{
-						tempVar = (int)(((float)salePercent) * ((int)eData.credits));
-						eData.salePrice = (int)(((int)eData.credits) - ((int)tempVar));
+						tempVar = (int)(((float)salePercent) * eData.credits);
+						eData.salePrice = eData.credits - tempVar;
 					}
 					System.DateTime newDate;
-					newDate = dateTime.AddDays((double)1);
+					newDate = dateTime.AddDays(1);
 					eData.saleEndTime = newDate.Ticks / 10000L / 1000L;
 					break;
 				}
@@ -945,14 +945,14 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 		UnityEngine.Vector3 pos;
 		pos = this.FRIST_GOODS_ICON_POSITION;
 		int length;
-		length = list.length <= this.poolAmount ? (int)list.length : (int)this.poolAmount;
+		length = list.length <= this.poolAmount ? list.length : this.poolAmount;
 		for (int i = 0; i < length; i++)
 		{
 			this.goodsIcons.Push(this.createMerchandise((EquipData)Boo.Lang.Runtime.RuntimeServices.Coerce(list[i], typeof(EquipData)), pos, this.getMerchandiseInPool()));
-			pos.y = (((float)pos.y) + ((int)this.factor_y));
-			pos.x =  ((float)this.FRIST_GOODS_ICON_POSITION.x);
+			pos.y = pos.y + this.factor_y;
+			pos.x = this.FRIST_GOODS_ICON_POSITION.x;
 		}
-		return (int)UnityEngine.Mathf.Abs(((int)this.factor_y) * ((int)list.length));
+		return UnityEngine.Mathf.Abs(this.factor_y * list.length);
 	}
 
 	private  void destroyGoodsIcons()
@@ -983,6 +983,6 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void OnDestroy()
 	{
-		((MsgDispatcher)MsgCenter.instance).removeListener(MerchantsManager.UPDATE_MERCHANDISE_ITEM, (Boo.Lang.ICallable) new MessageHandlerCallable(this.updateMerchandiseItem));
+		MsgCenter.instance.removeListener(MerchantsManager.UPDATE_MERCHANDISE_ITEM, new MessageHandlerCallable(this.updateMerchandiseItem));
 	}
 }

@@ -14,7 +14,7 @@ public class MusicBtnHandler : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		packedSpt = (PackedSprite)(PackedSprite)GetComponent(typeof(PackedSprite));
+		packedSpt = (PackedSprite)GetComponent(typeof(PackedSprite));
 		this.changeState();
 	}
 
@@ -24,20 +24,20 @@ public class MusicBtnHandler : UnityEngine.MonoBehaviour
 		{
 			if (MusicManager.isBgMute)
 			{
-				((AutoSpriteBase)this.packedSpt).PlayAnim("mute");
+				this.packedSpt.PlayAnim("mute");
 			}
 			else
 			{
-				((AutoSpriteBase)this.packedSpt).PlayAnim("play");
+				this.packedSpt.PlayAnim("play");
 			}
 		}
 		else if (MusicManager.isEffectMute)
 		{
-			((AutoSpriteBase)this.packedSpt).PlayAnim("mute");
+			this.packedSpt.PlayAnim("mute");
 		}
 		else
 		{
-			((AutoSpriteBase)this.packedSpt).PlayAnim("play");
+			this.packedSpt.PlayAnim("play");
 		}
 	}
 

@@ -32,10 +32,10 @@ public class StagingSwitch:MonoBehaviour {
 	/// is fetched again from the newly selected server.
 	/// </summary>
 	public virtual void  deleteAllXML (){
-		var dir=new System.IO.DirectoryInfo(Application.persistentDataPath) as System.IO.DirectoryInfo;
+		var dir=new System.IO.DirectoryInfo(Application.persistentDataPath);
 		System.IO.FileInfo[] info=dir.GetFiles();
 		for(int i=0;i<info.Length;i++){
-			var filename=(info[i] as System.IO.FileInfo).Name;
+			var filename=info[i].Name;
 			if(filename.Contains("xml")||filename.Contains("txt")||filename.Contains("json"))
 				System.IO.File.Delete(Application.persistentDataPath+"/"+filename);
 		}

@@ -311,14 +311,14 @@ public class TeamDragManager : MonoBehaviour {
 
     public void Awake() {
         // init prefab
-        prefabArray = new GameObject[] {(GameObject)CacheMgr.getHeroPrb("WIZARD"),
-                       (GameObject)CacheMgr.getHeroPrb("COWBOY"),
-                       (GameObject)CacheMgr.getHeroPrb("HEALER"),
-                       (GameObject)CacheMgr.getHeroPrb("MARINE"),
-                       (GameObject)CacheMgr.getHeroPrb("TANK"),
-                       (GameObject)CacheMgr.getHeroPrb("TRAINER"),
-                       (GameObject)CacheMgr.getHeroPrb("PRIEST"),
-                       (GameObject)CacheMgr.getHeroPrb("DRUID")};
+        prefabArray = new GameObject[] {CacheMgr.getHeroPrb("WIZARD"),
+                       CacheMgr.getHeroPrb("COWBOY"),
+                       CacheMgr.getHeroPrb("HEALER"),
+                       CacheMgr.getHeroPrb("MARINE"),
+                       CacheMgr.getHeroPrb("TANK"),
+                       CacheMgr.getHeroPrb("TRAINER"),
+                       CacheMgr.getHeroPrb("PRIEST"),
+                       CacheMgr.getHeroPrb("DRUID")};
 		disableBG();
     }
 

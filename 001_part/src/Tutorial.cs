@@ -83,7 +83,7 @@ public class Tutorial : MonoBehaviour
                 {
                     if (healbotPrb == null)
                     {
-                        healbotPrb = ((GameObject) CacheMgr.getHeroPrb(HeroData.HEALER));
+                        healbotPrb = CacheMgr.getHeroPrb(HeroData.HEALER);
                     }
                     // start is never assigned, so the healer spawns at the zero vector;
                     // moveToNewPlane relocates it afterwards.
@@ -98,7 +98,7 @@ public class Tutorial : MonoBehaviour
                 {
                     if (marinePrb == null)
                     {
-                        marinePrb = ((GameObject) CacheMgr.getHeroPrb(HeroData.MARINE));
+                        marinePrb = CacheMgr.getHeroPrb(HeroData.MARINE);
                     }
                     priestObj = ((GameObject) UnityEngine.Object.Instantiate(marinePrb, new UnityEngine.Vector3(-550f, -100f, GData.objLayer), base.transform.rotation));
                     priest = ((Hero) priestObj.GetComponent("Hero"));

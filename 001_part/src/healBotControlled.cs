@@ -6,15 +6,15 @@ public  class healBotControlled : UnityEngine.MonoBehaviour {
         UnityEngine.GameObject tempTarget = this.gameObject;
         // Bounces the scale up to 1.25 on x and y over one second, leaving z at 1.
         System.Collections.Hashtable argsHash = new Boo.Lang.Hash();
-        argsHash.Add((object)("scale"), (object)(new UnityEngine.Vector3(1.25f, 1.25f, (float)(1))));
-        argsHash.Add((object)("time"), (object)(1));
-        argsHash.Add((object)("easetype"), (object)("easeOutBounce"));
+        argsHash.Add("scale", new UnityEngine.Vector3(1.25f, 1.25f, 1));
+        argsHash.Add("time", 1);
+        argsHash.Add("easetype", "easeOutBounce");
         // iTween calls this method by name, so renaming destroySelf needs this string changed too.
-        argsHash.Add((object)("oncomplete"), (object)("destroySelf"));
+        argsHash.Add("oncomplete", "destroySelf");
         iTween.ScaleTo(tempTarget, argsHash);
     }
     public virtual System.Collections.IEnumerator destroySelf() {
-        yield return new UnityEngine.WaitForSeconds((float)(1));
-        UnityEngine.Object.Destroy((UnityEngine.Object)(this.gameObject));
+        yield return new UnityEngine.WaitForSeconds(1);
+        UnityEngine.Object.Destroy(this.gameObject);
     }
 }

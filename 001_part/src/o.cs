@@ -24,7 +24,7 @@ public  class o : UnityEngine.MonoBehaviour {
     /// Defaults are the Old mode, landscape shapes and removal on Start.
     /// </summary>
     public o() {
-        this.sideColor = new UnityEngine.Color(0.6f, 0.8f, 0.9f, (float)(1));
+        this.sideColor = new UnityEngine.Color(0.6f, 0.8f, 0.9f, 1);
         this.cameraMode = CameraMode.Old;
         this.direction = Direction.HORIZONTAL;
         this.startDestroy = true;
@@ -35,9 +35,9 @@ public  class o : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void Start() {
         {
-            bool _0 = (bool)(true);
-            if (this.startDestroy == (bool)(_0)) {
-                UnityEngine.Object.Destroy((UnityEngine.Object)(this));
+            bool _0 = true;
+            if (this.startDestroy == _0) {
+                UnityEngine.Object.Destroy(this);
             }
         }
     }
@@ -50,67 +50,67 @@ public  class o : UnityEngine.MonoBehaviour {
         this.iPhonebounds.height = UnityEngine.Camera.main.orthographicSize * 2f;
         this.iPhone5bounds.height = UnityEngine.Camera.main.orthographicSize * 2f;
         {
-            Direction _1 = (Direction)(this.direction);
-            if (_1 == (Direction)(Direction.HORIZONTAL)) {
+            Direction _1 = this.direction;
+            if (_1 == Direction.HORIZONTAL) {
                 // Landscape widths at height 10: 13.33 (4:3), 15 (3:2), 17.78 (16:9).
                 this.iPadbounds.width = this.iPadbounds.height / 3f * 4f;
                 this.iPhonebounds.width = this.iPhonebounds.height / 2f * 3f;
                 this.iPhone5bounds.width = this.iPhone5bounds.height / 9f * 16f;
             }
-            else if (_1 == (Direction)(Direction.VERTICAL)) {
+            else if (_1 == Direction.VERTICAL) {
                 // Portrait inverts the ratios: height 10 gives 7.5, 6.67 and 5.63.
                 this.iPadbounds.width = this.iPadbounds.height / 4f * 3f;
                 this.iPhonebounds.width = this.iPhonebounds.height / 3f * 2f;
                 this.iPhone5bounds.width = this.iPhone5bounds.height / 16f * 9f;
             }
         }
-        if ((bool)(!(bool)(this.hideIphone))) {
+        if (!this.hideIphone) {
             {
-                CameraMode _2 = (CameraMode)(this.cameraMode);
-                if (_2 == (CameraMode)(CameraMode.Old)) {
-                    UnityEngine.Gizmos.DrawWireCube(UnityEngine.Vector3.zero , new UnityEngine.Vector3(this.iPhone5bounds.width, this.iPhone5bounds.height, (float)(0)));
+                CameraMode _2 = this.cameraMode;
+                if (_2 == CameraMode.Old) {
+                    UnityEngine.Gizmos.DrawWireCube(UnityEngine.Vector3.zero , new UnityEngine.Vector3(this.iPhone5bounds.width, this.iPhone5bounds.height, 0));
                 }
-                else if (_2 == (CameraMode)(CameraMode.New)) {
+                else if (_2 == CameraMode.New) {
                     // Depth spans the camera's far distance, centred at half of it, so the box
                     // runs from z 0 to far.
-                    UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3((float)(0), (float)(0), UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPhone5bounds.width, this.iPhone5bounds.height, UnityEngine.Camera.main.far));
+                    UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3(0, 0, UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPhone5bounds.width, this.iPhone5bounds.height, UnityEngine.Camera.main.far));
                 }
             }
         }
-        if ((bool)(!(bool)(this.hideIphone5))) {
+        if (!this.hideIphone5) {
             {
-                CameraMode _3 = (CameraMode)(this.cameraMode);
-                if (_3 == (CameraMode)(CameraMode.Old)) {
-                    UnityEngine.Gizmos.DrawWireCube(UnityEngine.Vector3.zero , new UnityEngine.Vector3(this.iPhonebounds.width, this.iPhonebounds.height, (float)(0)));
+                CameraMode _3 = this.cameraMode;
+                if (_3 == CameraMode.Old) {
+                    UnityEngine.Gizmos.DrawWireCube(UnityEngine.Vector3.zero , new UnityEngine.Vector3(this.iPhonebounds.width, this.iPhonebounds.height, 0));
                 }
-                else if (_3 == (CameraMode)(CameraMode.New)) {
-                    UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3((float)(0), (float)(0), UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPhonebounds.width, this.iPhonebounds.height, UnityEngine.Camera.main.far));
+                else if (_3 == CameraMode.New) {
+                    UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3(0, 0, UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPhonebounds.width, this.iPhonebounds.height, UnityEngine.Camera.main.far));
                 }
             }
         }
-        if ((bool)(!(bool)(this.hideIpad))) {
+        if (!this.hideIpad) {
             {
-                CameraMode _4 = (CameraMode)(this.cameraMode);
-                if (_4 == (CameraMode)(CameraMode.Old)) {
-                    UnityEngine.Gizmos.DrawWireCube(UnityEngine.Vector3.zero , new UnityEngine.Vector3(this.iPadbounds.width, this.iPadbounds.height, (float)(0)));
+                CameraMode _4 = this.cameraMode;
+                if (_4 == CameraMode.Old) {
+                    UnityEngine.Gizmos.DrawWireCube(UnityEngine.Vector3.zero , new UnityEngine.Vector3(this.iPadbounds.width, this.iPadbounds.height, 0));
                 }
-                else if (_4 == (CameraMode)(CameraMode.New)) {
-                    UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3((float)(0), (float)(0), UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPadbounds.width, this.iPadbounds.height, UnityEngine.Camera.main.far));
+                else if (_4 == CameraMode.New) {
+                    UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3(0, 0, UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPadbounds.width, this.iPadbounds.height, UnityEngine.Camera.main.far));
                 }
             }
         }
         // Inner frames use the New-mode depth whatever cameraMode is, and the hide flags do not
         // affect them.
-        if ((bool)(this.showIphone618)) {
+        if (this.showIphone618) {
             // Color times a float scales alpha too, so these frames are dimmer and more
             // transparent.
             UnityEngine.Gizmos.color = this.sideColor * 0.6f;
             // Each side is 0.618 of the frame: height 10 gives 6.18.
-            UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3((float)(0), (float)(0), UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPhonebounds.width * 0.618f, this.iPhonebounds.height * 0.618f, UnityEngine.Camera.main.far));
+            UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3(0, 0, UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPhonebounds.width * 0.618f, this.iPhonebounds.height * 0.618f, UnityEngine.Camera.main.far));
         }
-        if ((bool)(this.showIpad618)) {
+        if (this.showIpad618) {
             UnityEngine.Gizmos.color = this.sideColor * 0.6f;
-            UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3((float)(0), (float)(0), UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPadbounds.width * 0.618f, this.iPadbounds.height * 0.618f, UnityEngine.Camera.main.far));
+            UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3(0, 0, UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPadbounds.width * 0.618f, this.iPadbounds.height * 0.618f, UnityEngine.Camera.main.far));
         }
     }
 }

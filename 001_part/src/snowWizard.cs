@@ -9,12 +9,12 @@ public class snowWizard : EnemyRemote
     if (animName == "Attack")
     {
       this.isPlayAtkAnim = false;
-      ((Character) this).playAnim("Move");
+      this.playAnim("Move");
       this.pieceAnima.pauseAnima();
     }
     else if (animName == "Damage")
     {
-      ((Character) this).playAnim("Move");
+      this.playAnim("Move");
       this.pieceAnima.pauseAnima();
     }
     else if (animName == "Death")
