@@ -34,11 +34,8 @@ public  class o : UnityEngine.MonoBehaviour {
     /// and are gone once play starts.
     /// </summary>
     public virtual void Start() {
-        {
-            bool _0 = true;
-            if (this.startDestroy == _0) {
-                UnityEngine.Object.Destroy(this);
-            }
+        if (this.startDestroy) {
+            UnityEngine.Object.Destroy(this);
         }
     }
     public virtual void OnDrawGizmos() {
@@ -49,54 +46,42 @@ public  class o : UnityEngine.MonoBehaviour {
         this.iPadbounds.height = UnityEngine.Camera.main.orthographicSize * 2f;
         this.iPhonebounds.height = UnityEngine.Camera.main.orthographicSize * 2f;
         this.iPhone5bounds.height = UnityEngine.Camera.main.orthographicSize * 2f;
-        {
-            Direction _1 = this.direction;
-            if (_1 == Direction.HORIZONTAL) {
-                // Landscape widths at height 10: 13.33 (4:3), 15 (3:2), 17.78 (16:9).
-                this.iPadbounds.width = this.iPadbounds.height / 3f * 4f;
-                this.iPhonebounds.width = this.iPhonebounds.height / 2f * 3f;
-                this.iPhone5bounds.width = this.iPhone5bounds.height / 9f * 16f;
-            }
-            else if (_1 == Direction.VERTICAL) {
-                // Portrait inverts the ratios: height 10 gives 7.5, 6.67 and 5.63.
-                this.iPadbounds.width = this.iPadbounds.height / 4f * 3f;
-                this.iPhonebounds.width = this.iPhonebounds.height / 3f * 2f;
-                this.iPhone5bounds.width = this.iPhone5bounds.height / 16f * 9f;
-            }
+        if (this.direction == Direction.HORIZONTAL) {
+            // Landscape widths at height 10: 13.33 (4:3), 15 (3:2), 17.78 (16:9).
+            this.iPadbounds.width = this.iPadbounds.height / 3f * 4f;
+            this.iPhonebounds.width = this.iPhonebounds.height / 2f * 3f;
+            this.iPhone5bounds.width = this.iPhone5bounds.height / 9f * 16f;
+        }
+        else if (this.direction == Direction.VERTICAL) {
+            // Portrait inverts the ratios: height 10 gives 7.5, 6.67 and 5.63.
+            this.iPadbounds.width = this.iPadbounds.height / 4f * 3f;
+            this.iPhonebounds.width = this.iPhonebounds.height / 3f * 2f;
+            this.iPhone5bounds.width = this.iPhone5bounds.height / 16f * 9f;
         }
         if (!this.hideIphone) {
-            {
-                CameraMode _2 = this.cameraMode;
-                if (_2 == CameraMode.Old) {
-                    UnityEngine.Gizmos.DrawWireCube(UnityEngine.Vector3.zero , new UnityEngine.Vector3(this.iPhone5bounds.width, this.iPhone5bounds.height, 0));
-                }
-                else if (_2 == CameraMode.New) {
-                    // Depth spans the camera's far distance, centred at half of it, so the box
-                    // runs from z 0 to far.
-                    UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3(0, 0, UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPhone5bounds.width, this.iPhone5bounds.height, UnityEngine.Camera.main.far));
-                }
+            if (this.cameraMode == CameraMode.Old) {
+                UnityEngine.Gizmos.DrawWireCube(UnityEngine.Vector3.zero , new UnityEngine.Vector3(this.iPhone5bounds.width, this.iPhone5bounds.height, 0));
+            }
+            else if (this.cameraMode == CameraMode.New) {
+                // Depth spans the camera's far distance, centred at half of it, so the box
+                // runs from z 0 to far.
+                UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3(0, 0, UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPhone5bounds.width, this.iPhone5bounds.height, UnityEngine.Camera.main.far));
             }
         }
         if (!this.hideIphone5) {
-            {
-                CameraMode _3 = this.cameraMode;
-                if (_3 == CameraMode.Old) {
-                    UnityEngine.Gizmos.DrawWireCube(UnityEngine.Vector3.zero , new UnityEngine.Vector3(this.iPhonebounds.width, this.iPhonebounds.height, 0));
-                }
-                else if (_3 == CameraMode.New) {
-                    UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3(0, 0, UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPhonebounds.width, this.iPhonebounds.height, UnityEngine.Camera.main.far));
-                }
+            if (this.cameraMode == CameraMode.Old) {
+                UnityEngine.Gizmos.DrawWireCube(UnityEngine.Vector3.zero , new UnityEngine.Vector3(this.iPhonebounds.width, this.iPhonebounds.height, 0));
+            }
+            else if (this.cameraMode == CameraMode.New) {
+                UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3(0, 0, UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPhonebounds.width, this.iPhonebounds.height, UnityEngine.Camera.main.far));
             }
         }
         if (!this.hideIpad) {
-            {
-                CameraMode _4 = this.cameraMode;
-                if (_4 == CameraMode.Old) {
-                    UnityEngine.Gizmos.DrawWireCube(UnityEngine.Vector3.zero , new UnityEngine.Vector3(this.iPadbounds.width, this.iPadbounds.height, 0));
-                }
-                else if (_4 == CameraMode.New) {
-                    UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3(0, 0, UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPadbounds.width, this.iPadbounds.height, UnityEngine.Camera.main.far));
-                }
+            if (this.cameraMode == CameraMode.Old) {
+                UnityEngine.Gizmos.DrawWireCube(UnityEngine.Vector3.zero , new UnityEngine.Vector3(this.iPadbounds.width, this.iPadbounds.height, 0));
+            }
+            else if (this.cameraMode == CameraMode.New) {
+                UnityEngine.Gizmos.DrawWireCube(new UnityEngine.Vector3(0, 0, UnityEngine.Camera.main.far * 1f / 2f), new UnityEngine.Vector3(this.iPadbounds.width, this.iPadbounds.height, UnityEngine.Camera.main.far));
             }
         }
         // Inner frames use the New-mode depth whatever cameraMode is, and the hide flags do not
