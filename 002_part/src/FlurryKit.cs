@@ -4,35 +4,35 @@ public static class FlurryKit
 {
 
 	private static AndroidJavaObject currentActivity;
-	private static AndroidJavaClass flurrySession;
+	private static AndroidJavaClass flurryAgent;
 	
 		
 
 
 	public static void startSession()
 	{
-		using (AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
 			// The activity is kept so closeSession ends the same session.
-			currentActivity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-			flurrySession = new AndroidJavaClass("com.flurry.android.FlurryAgent");
+			currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+			flurryAgent = new AndroidJavaClass("com.flurry.android.FlurryAgent");
 
-			flurrySession.CallStatic("onStartSession", currentActivity,"YOUR_FLURRY_API_KEY");
+			flurryAgent.CallStatic("onStartSession", currentActivity,"YOUR_FLURRY_API_KEY");
 
 		}
 
 	}
 
 	/// <summary>
-	/// Call startSession first; until then flurrySession is null and this throws.
+	/// Call startSession first; until then flurryAgent is null and this throws.
 	/// </summary>
 	public static void logEvent(string evtName)
 	{
-		flurrySession.CallStatic("logEvent",evtName);
+		flurryAgent.CallStatic("logEvent",evtName);
 	}
 	public static void closeSession()
 	{
-		flurrySession.CallStatic("onEndSession", currentActivity);
+		flurryAgent.CallStatic("onEndSession", currentActivity);
 	}
 
 

@@ -49,9 +49,9 @@ public class facebookConnect : MonoBehaviour
 
 	public static void PopAppReqWindow(string text)
 	{
-		Dictionary<string, string> dictionary = new Dictionary<string, string>();
-		dictionary.Add("message", text);
-		_instance.StartCoroutine(facebook.Dialog("apprequests", dictionary));
+		Dictionary<string, string> parameters = new Dictionary<string, string>();
+		parameters.Add("message", text);
+		_instance.StartCoroutine(facebook.Dialog("apprequests", parameters));
 	}
 
 	public static void GetUserInfo()
@@ -70,17 +70,17 @@ public class facebookConnect : MonoBehaviour
 
 	public static void PostFixedFeed(string text)
 	{
-		Dictionary<string, string> dictionary = new Dictionary<string, string>();
-		dictionary.Add("message", text);
-		_instance.StartCoroutine(facebook.Request("me/feed", dictionary, "POST"));
+		Dictionary<string, string> parameters = new Dictionary<string, string>();
+		parameters.Add("message", text);
+		_instance.StartCoroutine(facebook.Request("me/feed", parameters, "POST"));
 	}
 
 	public static void Login()
 	{
-		string[] array = new string[1] { "publish_actions" };
-		if (array != null)
+		string[] permissions = new string[1] { "publish_actions" };
+		if (permissions != null)
 		{
-			_instance.StartCoroutine(facebook.Authorize(array));
+			_instance.StartCoroutine(facebook.Authorize(permissions));
 		}
 		else
 		{
