@@ -9,7 +9,7 @@ public class GMDragManager : MonoBehaviour{
     private int dragHigh = 1532;
 
     [HideInInspector]
-    private int currentGragHigh;
+    private int currentDragHigh;
 
     private bool isTouch;
 
@@ -39,12 +39,12 @@ public class GMDragManager : MonoBehaviour{
         Vector3 pos = fg_armoryPanel.transform.localPosition;
         pos.y = i;
         fg_armoryPanel.transform.localPosition = pos;
-        currentGragHigh = 0 + addHeight;
+        currentDragHigh = 0 + addHeight;
     }
 
     public void resetData()
     {
-        currentGragHigh = 0;
+        currentDragHigh = 0;
 		int i = 20;
         Vector3 pos = fg_armoryPanel.transform.localPosition;
         pos.y = i;
@@ -62,26 +62,26 @@ public class GMDragManager : MonoBehaviour{
     {
         int num = (int)(point.y - mousePt.y);
 		if(0 != num){
-    		if(currentGragHigh + num <= 0){
-                if(currentGragHigh != 0){
-                    float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y - currentGragHigh;
+    		if(currentDragHigh + num <= 0){
+                if(currentDragHigh != 0){
+                    float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y - currentDragHigh;
                     Vector3 pos = this.fg_armoryPanel.transform.localPosition;
                     pos.y = nowOffsetY;
                     this.fg_armoryPanel.transform.localPosition = pos;
-                    currentGragHigh = 0;
+                    currentDragHigh = 0;
 					isDrag = false;					
 				}
-            }else if(currentGragHigh + num >= dragHigh){
-                if (currentGragHigh != dragHigh){
-                    float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + (dragHigh - currentGragHigh);
+            }else if(currentDragHigh + num >= dragHigh){
+                if (currentDragHigh != dragHigh){
+                    float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + (dragHigh - currentDragHigh);
 					Vector3 pos = this.fg_armoryPanel.transform.localPosition;
 					pos.y = nowOffsetY;
 					this.fg_armoryPanel.transform.localPosition = pos;
-					currentGragHigh = dragHigh;
+					currentDragHigh = dragHigh;
 					isDrag = false;
                 }
 			}else{
-				currentGragHigh += num;
+				currentDragHigh += num;
 				float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + num;
 				Vector3 pos = this.fg_armoryPanel.transform.localPosition;
 				pos.y = nowOffsetY;
@@ -102,26 +102,26 @@ public class GMDragManager : MonoBehaviour{
 			if(spd == 0){
 				isDrag = false;
 			}else{
-				if(currentGragHigh + spd <= 0){
-					if(currentGragHigh != 0){
-						float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y - currentGragHigh;
+				if(currentDragHigh + spd <= 0){
+					if(currentDragHigh != 0){
+						float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y - currentDragHigh;
 						Vector3 pos = this.fg_armoryPanel.transform.localPosition;
 						pos.y = nowOffsetY;
 						this.fg_armoryPanel.transform.localPosition = pos;
-						currentGragHigh = 0;
+						currentDragHigh = 0;
 						isDrag = false;					
 					}
-				}else if(currentGragHigh + spd >= dragHigh){
-					if (currentGragHigh != dragHigh){
-						float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + (dragHigh - currentGragHigh);
+				}else if(currentDragHigh + spd >= dragHigh){
+					if (currentDragHigh != dragHigh){
+						float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + (dragHigh - currentDragHigh);
 						Vector3 pos = this.fg_armoryPanel.transform.localPosition;
 						pos.y = nowOffsetY;
 						this.fg_armoryPanel.transform.localPosition = pos;
-						currentGragHigh = dragHigh;
+						currentDragHigh = dragHigh;
 						isDrag = false;
 					}
 				}else{
-					currentGragHigh += spd;
+					currentDragHigh += spd;
 					float nowOffsetY = this.fg_armoryPanel.transform.localPosition.y + spd;
 					Vector3 pos = this.fg_armoryPanel.transform.localPosition;
 					pos.y = nowOffsetY;
@@ -165,9 +165,9 @@ public class GMDragManager : MonoBehaviour{
 
 	public void updatemerchandiseItem(){
 		int index=0;
-		if(currentGragHigh<dragHigh-950){
-			if(currentGragHigh >= boundaryHigh){
-				index = (currentGragHigh - prevHigh) / 200;
+		if(currentDragHigh<dragHigh-950){
+			if(currentDragHigh >= boundaryHigh){
+				index = (currentDragHigh - prevHigh) / 200;
 			}else if(prevHigh != 500){
 				index = (500 - prevHigh) / 200;
             }				
@@ -178,7 +178,7 @@ public class GMDragManager : MonoBehaviour{
 			prevHigh += index*200;
 			Message msg = new Message(MerchantsManager.UPDATE_MERCHANDISE_ITEM, this);
 			msg.data = index;
-			Debug.Log("__>shen me ;;;"+currentGragHigh + " "+" ");
+			Debug.Log("__>shen me ;;;"+currentDragHigh + " "+" ");
 			MsgCenter.instance.dispatch(msg);
 		}
 	
