@@ -427,10 +427,9 @@ public class BattleBg : MonoBehaviour
 		// The loop walks a clone, so changes to HeroMgr.heroHash during the loop cannot break the
 		// enumeration.
 		Hashtable hashtable = (Hashtable)HeroMgr.heroHash.Clone();
-		Hashtable hashtable2 = hashtable;
-		foreach (string item in hashtable2.Keys)
+		foreach (string item in hashtable.Keys)
 		{
-			Hero hero = (Hero)hashtable2[item];
+			Hero hero = (Hero)hashtable[item];
 			BoxCollider boxCollider = (BoxCollider)hero.gameObject.collider;
 			// isEnlarged keeps a hero from being scaled twice. fingerMoveHandler calls this every
 			// frame while a healer is dragged, so without the flag the boxes would keep growing.
@@ -490,10 +489,9 @@ public class BattleBg : MonoBehaviour
 		{
 			return;
 		}
-		Hashtable hashtable2 = hashtable;
-		foreach (string item in hashtable2.Keys)
+		foreach (string item in hashtable.Keys)
 		{
-			Enemy enemy = (Enemy)hashtable2[item];
+			Enemy enemy = (Enemy)hashtable[item];
 			BoxCollider boxCollider = (BoxCollider)enemy.gameObject.collider;
 			if (!enemy.isEnlarged)
 			{
@@ -516,10 +514,9 @@ public class BattleBg : MonoBehaviour
 	{
 		bool flag = true;
 		Hashtable hashtable = (Hashtable)HeroMgr.heroHash.Clone();
-		Hashtable hashtable2 = hashtable;
-		foreach (string item in hashtable2.Keys)
+		foreach (string item in hashtable.Keys)
 		{
-			Hero hero = (Hero)hashtable2[item];
+			Hero hero = (Hero)hashtable[item];
 			BoxCollider boxCollider = (BoxCollider)hero.gameObject.collider;
 			// flag is always true here, so only heroes still marked enlarged are restored. That
 			// keeps each shrink paired with exactly one enlarge.
@@ -576,10 +573,9 @@ public class BattleBg : MonoBehaviour
 		{
 			return;
 		}
-		Hashtable hashtable2 = hashtable;
-		foreach (string item in hashtable2.Keys)
+		foreach (string item in hashtable.Keys)
 		{
-			Enemy enemy = (Enemy)hashtable2[item];
+			Enemy enemy = (Enemy)hashtable[item];
 			BoxCollider boxCollider = (BoxCollider)enemy.gameObject.collider;
 			if (enemy.isEnlarged == flag)
 			{
@@ -867,7 +863,6 @@ public class BattleBg : MonoBehaviour
 							SkillManager.isPop = true;
 							// skHero is used as the caster, not selectedHero. On this path skHero
 							// can still be the previously selected hero.
-							SkillManager skillManager = this.skillManager;
 							object obj = selectedHero.skContainer.Pop();
 							if (!(obj is string))
 							{
@@ -912,13 +907,12 @@ public class BattleBg : MonoBehaviour
 					if (selectedHero.skContainer.length > 0)
 					{
 						SkillManager.isPop = true;
-						SkillManager skillManager2 = this.skillManager;
 						object obj2 = selectedHero.skContainer.Pop();
 						if (!(obj2 is string))
 						{
 							obj2 = RuntimeServices.Coerce(obj2, typeof(string));
 						}
-						skillManager2.callSkill((string)obj2, (UnityScript.Lang.Array)new GameObject[3]
+						skillManager.callSkill((string)obj2, (UnityScript.Lang.Array)new GameObject[3]
 						{
 							base.gameObject,
 							skHero.gameObject,
@@ -997,13 +991,12 @@ public class BattleBg : MonoBehaviour
 			ArrayList skillList = skHero.getSkillList();
 			skillIcon2.clk = true;
 			skillIcon.clk = true;
-			SkillIcon skillIcon3 = skillIcon;
 			object obj = skillList[0];
 			if (!(obj is SkillData))
 			{
 				obj = RuntimeServices.Coerce(obj, typeof(SkillData));
 			}
-			skillIcon3.buildSkill((SkillData)obj);
+			skillIcon.buildSkill((SkillData)obj);
 			skillIcon.clickHandler(this, "skillSlotHandler1");
 			// A one-skill hero hides the second icon object entirely; the next two-skill hero turns
 			// it back on.
@@ -1016,13 +1009,12 @@ public class BattleBg : MonoBehaviour
 			else
 			{
 				skillIcon2.gameObject.SetActiveRecursively(true);
-				SkillIcon skillIcon4 = skillIcon2;
 				object obj2 = skillList[1];
 				if (!(obj2 is SkillData))
 				{
 					obj2 = RuntimeServices.Coerce(obj2, typeof(SkillData));
 				}
-				skillIcon4.buildSkill((SkillData)obj2);
+				skillIcon2.buildSkill((SkillData)obj2);
 				skillIcon2.clickHandler(this, "skillSlotHandler2");
 				MsgCenter.instance.dispatch(msg);
 			}
