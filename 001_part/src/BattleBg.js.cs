@@ -72,7 +72,7 @@ public class BattleBg : MonoBehaviour
 
 	private GameObject skills;
 
-	private float ENLAGE_SCALE_SELECTION = 2f;
+	private float ENLARGE_SCALE_SELECTION = 2f;
 
 	private bool isDrag;
 
@@ -127,9 +127,9 @@ public class BattleBg : MonoBehaviour
 			return;
 		}
 		TrackDMgr.levelUsedHeroes.Clear();
-		foreach (HeroData heroDataList in UserInfo.heroDataList)
+		foreach (HeroData heroData in UserInfo.heroDataList)
 		{
-			if (!heroDataList.isSelect)
+			if (!heroData.isSelect)
 			{
 				continue;
 			}
@@ -139,14 +139,14 @@ public class BattleBg : MonoBehaviour
 			{
 				{
 					"c",
-					heroDataList.nickName
+					heroData.nickName
 				},
 				{
 					"l",
-					heroDataList.lv
+					heroData.lv
 				}
 			});
-			string type = heroDataList.type;
+			string type = heroData.type;
 			if (!(type == HeroData.HEALER))
 			{
 				if (!(type == HeroData.MARINE))
@@ -242,7 +242,7 @@ public class BattleBg : MonoBehaviour
 			}
 			num++;
 			Hero component = (Hero)gameObject.GetComponent("Hero");
-			component.initData(heroDataList);
+			component.initData(heroData);
 			// Each hero spawns 500 units left of its slot's x and walks right into place.
 			Vector3 position = gameObject.transform.position + new Vector3(500f, 0f, 0f);
 			component.move(position);
@@ -451,7 +451,7 @@ public class BattleBg : MonoBehaviour
 					// A hero the heal menu can add HP to gets its box scaled to 0.001 of its size,
 					// so raycasts during the drag reach the heal menu icons instead. healerObj
 					// records it by type so shrinkHeroColliders knows to divide by 0.001 rather
-					// than by ENLAGE_SCALE_SELECTION.
+					// than by ENLARGE_SCALE_SELECTION.
 					float num2 = boxCollider.size.x * 0.001f;
 					Vector3 size = boxCollider.size;
 					Vector3 size2 = size;
@@ -466,12 +466,12 @@ public class BattleBg : MonoBehaviour
 				}
 				else
 				{
-					float num6 = boxCollider.size.x * ENLAGE_SCALE_SELECTION;
+					float num6 = boxCollider.size.x * ENLARGE_SCALE_SELECTION;
 					Vector3 size5 = boxCollider.size;
 					Vector3 size6 = size5;
 					float num7 = size6.x = num6;
 					Vector3 vector8 = boxCollider.size = size6;
-					float num8 = boxCollider.size.y * ENLAGE_SCALE_SELECTION;
+					float num8 = boxCollider.size.y * ENLARGE_SCALE_SELECTION;
 					Vector3 size7 = boxCollider.size;
 					Vector3 size8 = size7;
 					float num9 = size8.y = num8;
@@ -495,12 +495,12 @@ public class BattleBg : MonoBehaviour
 			BoxCollider boxCollider = (BoxCollider)enemy.gameObject.collider;
 			if (!enemy.isEnlarged)
 			{
-				float num = boxCollider.size.x * ENLAGE_SCALE_SELECTION;
+				float num = boxCollider.size.x * ENLARGE_SCALE_SELECTION;
 				Vector3 size = boxCollider.size;
 				Vector3 size2 = size;
 				float num2 = size2.x = num;
 				Vector3 vector = boxCollider.size = size2;
-				float num3 = boxCollider.size.y * ENLAGE_SCALE_SELECTION;
+				float num3 = boxCollider.size.y * ENLARGE_SCALE_SELECTION;
 				Vector3 size3 = boxCollider.size;
 				Vector3 size4 = size3;
 				float num4 = size4.y = num3;
@@ -547,12 +547,12 @@ public class BattleBg : MonoBehaviour
 			}
 			else
 			{
-				float num6 = boxCollider.size.x / ENLAGE_SCALE_SELECTION;
+				float num6 = boxCollider.size.x / ENLARGE_SCALE_SELECTION;
 				Vector3 size5 = boxCollider.size;
 				Vector3 size6 = size5;
 				float num7 = size6.x = num6;
 				Vector3 vector6 = boxCollider.size = size6;
-				float num8 = boxCollider.size.y / ENLAGE_SCALE_SELECTION;
+				float num8 = boxCollider.size.y / ENLARGE_SCALE_SELECTION;
 				Vector3 size7 = boxCollider.size;
 				Vector3 size8 = size7;
 				float num9 = size8.y = num8;
@@ -579,12 +579,12 @@ public class BattleBg : MonoBehaviour
 			BoxCollider boxCollider = (BoxCollider)enemy.gameObject.collider;
 			if (enemy.isEnlarged == flag)
 			{
-				float num = boxCollider.size.x / ENLAGE_SCALE_SELECTION;
+				float num = boxCollider.size.x / ENLARGE_SCALE_SELECTION;
 				Vector3 size = boxCollider.size;
 				Vector3 size2 = size;
 				float num2 = size2.x = num;
 				Vector3 vector = boxCollider.size = size2;
-				float num3 = boxCollider.size.y / ENLAGE_SCALE_SELECTION;
+				float num3 = boxCollider.size.y / ENLARGE_SCALE_SELECTION;
 				Vector3 size3 = boxCollider.size;
 				Vector3 size4 = size3;
 				float num4 = size4.y = num3;
@@ -1134,18 +1134,18 @@ public class BattleBg : MonoBehaviour
 
 	public virtual Hero isTapHero(Vector3 vc3)
 	{
-		foreach (DictionaryEntry hero in HeroMgr.heroHash)
+		foreach (DictionaryEntry entry in HeroMgr.heroHash)
 		{
-			object value = hero.Value;
+			object value = entry.Value;
 			if (!(value is Hero))
 			{
 				value = RuntimeServices.Coerce(value, typeof(Hero));
 			}
-			Hero hero2 = (Hero)value;
-			Rect rect = GData.get2DRect(hero2.gameObject);
+			Hero hero = (Hero)value;
+			Rect rect = GData.get2DRect(hero.gameObject);
 			if (rect.Contains(vc3))
 			{
-				return hero2;
+				return hero;
 			}
 		}
 		return null;
