@@ -91,8 +91,6 @@ public class Merchant_Select : MonoBehaviour {
 	}
 	
 	public void Update () {
-		bool s = true;
-		
 		coins = UserInfo.instance.getCoins();
 		coinsText.Text = coins+string.Empty;
 		credits = UserInfo.instance.getCredits();
@@ -186,7 +184,7 @@ public class Merchant_Select : MonoBehaviour {
 			}
 		}
 		
-		if(Input.touchCount == 0 && istouch == s){		
+		if(Input.touchCount == 0 && istouch == true){		
 			if(bag.equip != null) bag.equip.collider.enabled = true;
 			if(touchObj != null){
 				touchObj.transform.position = slObj.transform.position;
