@@ -46,11 +46,11 @@ public class SkillLib
 			// learned (0).
 			if(skillId == ("HEALER1") || skillId == ("MARINE1")|| skillId == ("TANK1")|| skillId == ("TRAINER1")|| skillId == ("PRIEST1")|| skillId == ("WIZARD1")|| skillId ==("COWBOY1")|| skillId == ("DRUID1")){
 				skillTreeData.isSelected = true;
-				skillTreeData.learnState = 2;
+				skillTreeData.learnState = SkillTreeData.LEARNED_STATE;
 			}
 			else {
 				skillTreeData.isSelected = false;
-				skillTreeData.learnState = 0;
+				skillTreeData.learnState = SkillTreeData.NO_LEARN_STATE;
 			}
 		}
 	}
