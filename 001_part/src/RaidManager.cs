@@ -177,19 +177,19 @@ public class RaidManager : MonoBehaviour
 		// Exactly three partners are required, and the server request is built only in that case.
 		if (partnerCount == 3) {
 			string url = ServerProxy.instance.getURLBase();
-			string friendx = string.Empty;
+			string friends_list = string.Empty;
 			string friends_tracker = string.Empty;
 			for(int i = 0; i < partnerCount;i ++) {
-				friendx = friendx + partnerNames[i] + "$" + partnerIDs[i] + "$" + partnerFBIDs[i]; 
+				friends_list = friends_list + partnerNames[i] + "$" + partnerIDs[i] + "$" + partnerFBIDs[i]; 
 				friends_tracker = friends_tracker + partnerFBIDs[i];
 				if (i < partnerCount - 1) {
-					friendx = friendx + "|";
+					friends_list = friends_list + "|";
 					friends_tracker = friends_tracker + ",";
 				}
 			}
 			
 			url = url + "socialRaidDev.php?sender="+WWW.EscapeURL(UserInfo.instance.getUserName())+
-			"$" + UserInfo.instance.getID() + "$" + PlayerPrefs.GetString("currentFBID") + "&frdList="+WWW.EscapeURL(friendx)+"&pathType="+timeLimit;	
+			"$" + UserInfo.instance.getID() + "$" + PlayerPrefs.GetString("currentFBID") + "&frdList="+WWW.EscapeURL(friends_list)+"&pathType="+timeLimit;	
 			Debug.Log(url);
 			
 			self.StartCoroutine(self.visitUrl(url,delegate(bool success,string data) {
@@ -211,7 +211,7 @@ public class RaidManager : MonoBehaviour
 						print("currentRaidPath" + currentRaidPath);
 						
 						// friends_tracker holds only the Facebook ids, joined by commas, while
-						// friendx sends name$id$fbID entries joined by "|".
+						// friends_list sends name$id$fbID entries joined by "|".
 						TrackDMgr.instance.socialRaidInvite(currentRaidID, friends_tracker, timeLimit, currentRaidPath);					
 					}
 				}
@@ -396,33 +396,33 @@ public class RaidManager : MonoBehaviour
 	// current participater are try to battle with raid partner path
 	public static bool tryingCurrentRaidPath()
 	{
-		Hashtable currentRaidPath = null;
+		Hashtable pathInfo = null;
 		// currentRaidInfo must be set through showRaidDetail first. Returns true when this player
 		// holds a path that is still "progress".
 		if (!isMinusOne(currentRaidInfo["pathA"])) {
-			currentRaidPath = currentRaidInfo["pathA"] as Hashtable;
-			if (currentRaidPath["name"] as string == UserInfo.instance.getUserName() && currentRaidPath["completeTime"] as string == "progress" ) {
+			pathInfo = currentRaidInfo["pathA"] as Hashtable;
+			if (pathInfo["name"] as string == UserInfo.instance.getUserName() && pathInfo["completeTime"] as string == "progress" ) {
 				return true;
 			} 
 		}
 		
 		if (!isMinusOne(currentRaidInfo["pathB"])) {
-			currentRaidPath = currentRaidInfo["pathB"] as Hashtable;
-			if ( currentRaidPath["name"] as string == UserInfo.instance.getUserName() && currentRaidPath["completeTime"] as string == "progress" ) {
+			pathInfo = currentRaidInfo["pathB"] as Hashtable;
+			if ( pathInfo["name"] as string == UserInfo.instance.getUserName() && pathInfo["completeTime"] as string == "progress" ) {
 				return true;
 			} 
 		}
 		
 		if (!isMinusOne(currentRaidInfo["pathC"])) {
-			currentRaidPath = currentRaidInfo["pathC"] as Hashtable;
-			if (currentRaidPath["name"] as string == UserInfo.instance.getUserName() && currentRaidPath["completeTime"] as string == "progress" ) {
+			pathInfo = currentRaidInfo["pathC"] as Hashtable;
+			if (pathInfo["name"] as string == UserInfo.instance.getUserName() && pathInfo["completeTime"] as string == "progress" ) {
 				return true;
 			} 
 		}
 		
 		if (!isMinusOne(currentRaidInfo["pathD"])) {
-			currentRaidPath = currentRaidInfo["pathD"] as Hashtable;
-			if ( currentRaidPath["name"] as string == UserInfo.instance.getUserName() && currentRaidPath["completeTime"] as string == "progress" ) {
+			pathInfo = currentRaidInfo["pathD"] as Hashtable;
+			if ( pathInfo["name"] as string == UserInfo.instance.getUserName() && pathInfo["completeTime"] as string == "progress" ) {
 				return true;
 			} 
 		}
@@ -433,33 +433,33 @@ public class RaidManager : MonoBehaviour
 	// to check whether current player participate in this raid
 	public static bool participatedCurrentRaid()
 	{
-		Hashtable currentRaidPath = null;
+		Hashtable pathInfo = null;
 		if (!isMinusOne(currentRaidInfo["pathA"])) {
-			currentRaidPath = currentRaidInfo["pathA"] as Hashtable;
+			pathInfo = currentRaidInfo["pathA"] as Hashtable;
 			// This is the opposite test to tryingCurrentRaidPath: the player's own path with a
 			// completeTime other than "progress".
-			if (currentRaidPath["name"] as string == UserInfo.instance.getUserName() && currentRaidPath["completeTime"] as string != "progress" ) {
+			if (pathInfo["name"] as string == UserInfo.instance.getUserName() && pathInfo["completeTime"] as string != "progress" ) {
 				return true;
 			} 
 		}
 		
 		if (!isMinusOne(currentRaidInfo["pathB"])) {
-			currentRaidPath = currentRaidInfo["pathB"] as Hashtable;
-			if ( currentRaidPath["name"] as string == UserInfo.instance.getUserName() && currentRaidPath["completeTime"] as string != "progress" ) {
+			pathInfo = currentRaidInfo["pathB"] as Hashtable;
+			if ( pathInfo["name"] as string == UserInfo.instance.getUserName() && pathInfo["completeTime"] as string != "progress" ) {
 				return true;
 			} 
 		}
 		
 		if (!isMinusOne(currentRaidInfo["pathC"])) {
-			currentRaidPath = currentRaidInfo["pathC"] as Hashtable;
-			if (currentRaidPath["name"] as string == UserInfo.instance.getUserName() && currentRaidPath["completeTime"] as string != "progress" ) {
+			pathInfo = currentRaidInfo["pathC"] as Hashtable;
+			if (pathInfo["name"] as string == UserInfo.instance.getUserName() && pathInfo["completeTime"] as string != "progress" ) {
 				return true;
 			} 
 		}
 		
 		if (!isMinusOne(currentRaidInfo["pathD"])) {
-			currentRaidPath = currentRaidInfo["pathD"] as Hashtable;
-			if ( currentRaidPath["name"] as string == UserInfo.instance.getUserName() && currentRaidPath["completeTime"] as string != "progress" ) {
+			pathInfo = currentRaidInfo["pathD"] as Hashtable;
+			if ( pathInfo["name"] as string == UserInfo.instance.getUserName() && pathInfo["completeTime"] as string != "progress" ) {
 				return true;
 			} 
 		}
@@ -471,31 +471,31 @@ public class RaidManager : MonoBehaviour
 	// to check whether current player participate in this raid
 	public static bool participatedCurrentRaid(Hashtable raidInfo)
 	{
-		Hashtable currentRaidPath = null;
+		Hashtable pathInfo = null;
 		if (!isMinusOne(raidInfo["pathA"])) {
-			currentRaidPath = raidInfo["pathA"] as Hashtable;
-			if (currentRaidPath["name"] as string == UserInfo.instance.getUserName() && currentRaidPath["completeTime"] as string != "progress" ) {
+			pathInfo = raidInfo["pathA"] as Hashtable;
+			if (pathInfo["name"] as string == UserInfo.instance.getUserName() && pathInfo["completeTime"] as string != "progress" ) {
 				return true;
 			} 
 		}
 		
 		if (!isMinusOne(raidInfo["pathB"])) {
-			currentRaidPath = raidInfo["pathB"] as Hashtable;
-			if ( currentRaidPath["name"] as string == UserInfo.instance.getUserName() && currentRaidPath["completeTime"] as string != "progress" ) {
+			pathInfo = raidInfo["pathB"] as Hashtable;
+			if ( pathInfo["name"] as string == UserInfo.instance.getUserName() && pathInfo["completeTime"] as string != "progress" ) {
 				return true;
 			} 
 		}
 		
 		if (!isMinusOne(raidInfo["pathC"])) {
-			currentRaidPath = raidInfo["pathC"] as Hashtable;
-			if (currentRaidPath["name"] as string == UserInfo.instance.getUserName() && currentRaidPath["completeTime"] as string != "progress" ) {
+			pathInfo = raidInfo["pathC"] as Hashtable;
+			if (pathInfo["name"] as string == UserInfo.instance.getUserName() && pathInfo["completeTime"] as string != "progress" ) {
 				return true;
 			} 
 		}
 		
 		if (!isMinusOne(raidInfo["pathD"])) {
-			currentRaidPath = raidInfo["pathD"] as Hashtable;
-			if ( currentRaidPath["name"] as string == UserInfo.instance.getUserName() && currentRaidPath["completeTime"] as string != "progress" ) {
+			pathInfo = raidInfo["pathD"] as Hashtable;
+			if ( pathInfo["name"] as string == UserInfo.instance.getUserName() && pathInfo["completeTime"] as string != "progress" ) {
 				return true;
 			} 
 		}
