@@ -113,20 +113,20 @@ public partial class TutorPanel : MonoBehaviour
 			}) );
     }
     /// <summary>
-    /// Calls foo once: (false, null) when the request has an error, otherwise (true, response
+    /// Calls callback once: (false, null) when the request has an error, otherwise (true, response
     /// text).
     /// </summary>
-    public  virtual IEnumerator postToServer(string url, WWWForm form, System.Action<bool, string> foo)
+    public  virtual IEnumerator postToServer(string url, WWWForm form, System.Action<bool, string> callback)
     {
 		
 		var w = new WWW(url, form);
 		yield return w;
 		if (w.error != null) {
 			Debug.Log(w.error);	
-			foo(false, null);
+			callback(false, null);
 		} else {
 			Debug.Log("w.text: "+ w.text);
-			foo(true, w.text);
+			callback(true, w.text);
 		}
 
     }
