@@ -379,7 +379,7 @@ public class SkillTreePanel : MonoBehaviour
     {
         bool checkAll = true;
         bool check = true;
-        bool checkALlSkillsForAll = true;
+        bool checkAllSkillsForAll = true;
 
         foreach(HeroData hero in UserInfo.heroDataList) 
         {
@@ -393,7 +393,7 @@ public class SkillTreePanel : MonoBehaviour
                     var skD = SkillLib.instance.skDList[hero.type + idx] as SkillTreeData;
                     if (skD.learnState == SkillTreeData.LEARNED_STATE) continue;
                     check = false;
-                    checkALlSkillsForAll = false;
+                    checkAllSkillsForAll = false;
                     break;
                 }
                 // check is reset to true for each hero, and this compares it with checkAll, which
@@ -403,11 +403,11 @@ public class SkillTreePanel : MonoBehaviour
             }
             else
             {
-                checkALlSkillsForAll = false;
+                checkAllSkillsForAll = false;
             }
         }
 
-        if (checkALlSkillsForAll == checkAll) AchievementManager.updateAchievement("ALL_SKILLS_FOR_ALL", 1);
+        if (checkAllSkillsForAll == checkAll) AchievementManager.updateAchievement("ALL_SKILLS_FOR_ALL", 1);
 
     }
 
@@ -766,39 +766,39 @@ public class SkillTreePanel : MonoBehaviour
     /// </summary>
     public void clearInstantiatedObjects()
     {
-        GameObject locks;
+        GameObject pooledObject;
         for (int i = 0, len = this.locks.Count; i < len; i++)
         {
-            locks = (GameObject)this.locks[i];
-            Destroy(locks);
+            pooledObject = (GameObject)this.locks[i];
+            Destroy(pooledObject);
         }
         this.locks.Clear();
 
         for (int i = 0, len = this.progressLables.Count; i < len; i++)
         {
-            locks = (GameObject)this.progressLables[i];
-            Destroy(locks);
+            pooledObject = (GameObject)this.progressLables[i];
+            Destroy(pooledObject);
         }
         this.progressLables.Clear();
 
         for (int i = 0, len = this.highLArray.Count; i < len; i++)
         {
-            locks = (GameObject)this.highLArray[i];
-            Destroy(locks);
+            pooledObject = (GameObject)this.highLArray[i];
+            Destroy(pooledObject);
         }
         this.highLArray.Clear();
 
         for (int i = 0, len = this.learnTimeArray.Count; i < len; i++)
         {
-            locks = (GameObject)this.learnTimeArray[i];
-            Destroy(locks);
+            pooledObject = (GameObject)this.learnTimeArray[i];
+            Destroy(pooledObject);
         }
         this.learnTimeArray.Clear();
 
         for (int i = 0, len = this.learnProgressBgArray.Count; i < len; i++)
         {
-            locks = (GameObject)this.learnProgressBgArray[i];
-            Destroy(locks);
+            pooledObject = (GameObject)this.learnProgressBgArray[i];
+            Destroy(pooledObject);
         }
         this.learnProgressBgArray.Clear();
 
