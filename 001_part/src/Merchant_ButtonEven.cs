@@ -60,25 +60,25 @@ public class Merchant_ButtonEven : MonoBehaviour {
 		for(int i=0;i<EquipFactory.list.Count;i++){
 			// Each item is made far off screen, then Start and Auto move it onto a visible slot.
 			GameObject EQ = (GameObject)Instantiate(weaponObj,new Vector3(1000,1000,1000),Quaternion.identity);
-			Item_Properties eqit = EQ.GetComponent(typeof(Item_Properties)) as Item_Properties;
+			Item_Properties itemProperties = EQ.GetComponent(typeof(Item_Properties)) as Item_Properties;
 			EquipData eq = EquipFactory.list[i] as EquipData;
-			eqit.equipDs = eq;
-			eqit.weaponID = eq.id +"";
-			eqit.price = eq.price;
-			eqit.credits = eq.credits;
-			eqit.type = eq.type;
-			eqit.explain = eq.description();
-			eqit.QName = eq.QName;
-			eqit.iconID = eq.iconID;
-			eqit.type = eq.type;
+			itemProperties.equipDs = eq;
+			itemProperties.weaponID = eq.id +"";
+			itemProperties.price = eq.price;
+			itemProperties.credits = eq.credits;
+			itemProperties.type = eq.type;
+			itemProperties.explain = eq.description();
+			itemProperties.QName = eq.QName;
+			itemProperties.iconID = eq.iconID;
+			itemProperties.type = eq.type;
 			// The tag comes from the type string and must match one of the six category tags, or
 			// Start's tag lookups and the slots' trigger check skip it.
 			EQ.tag = eq.type;
-			eqit.specialType = eq.specialType;
+			itemProperties.specialType = eq.specialType;
 			if(eq.state == EquipData.STATE_ENUM.STORE){
-				eqit.isArmory = false;
+				itemProperties.isArmory = false;
 			}else if(eq.state == EquipData.STATE_ENUM.INVENTORY){
-				eqit.isArmory = true;
+				itemProperties.isArmory = true;
 			}
 			
 			all_List.Add(i,EQ);
@@ -136,26 +136,26 @@ public class Merchant_ButtonEven : MonoBehaviour {
 			if(page == 2){
 				// The page being left is moved to its own off-screen x, one thousand further out
 				// per page: page 0 to -1000, page 2 to -3000.
-				var h3 = bagPage[page].transform.position;			//前2页
-				h3.x = -3000;
-				bagPage[page].transform.position = h3;
+				var pagePos = bagPage[page].transform.position;			//前2页
+				pagePos.x = -3000;
+				bagPage[page].transform.position = pagePos;
 			}else if(page == 1){
-				var h2 = bagPage[page].transform.position;			//前3页
-				h2.x = -2000;
-				bagPage[page].transform.position = h2;
+				var pagePos = bagPage[page].transform.position;			//前3页
+				pagePos.x = -2000;
+				bagPage[page].transform.position = pagePos;
 			}else if(page == 0){
-				var h1 = bagPage[page].transform.position;			//前4页
-				h1.x = -1000;
-				bagPage[page].transform.position = h1;
+				var pagePos = bagPage[page].transform.position;			//前4页
+				pagePos.x = -1000;
+				bagPage[page].transform.position = pagePos;
 			}
 			
 			page++;
 			
 			// Every shown page sits at this x, so moving a page brings its slots into view.
-			var h5 = -240.2096f;											//下一页x坐标
-			var hh = bagPage[page].transform.position;
-			hh.x = h5;
-			bagPage[page].transform.position = hh;
+			var shownX = -240.2096f;											//下一页x坐标
+			var shownPos = bagPage[page].transform.position;
+			shownPos.x = shownX;
+			bagPage[page].transform.position = shownPos;
 			
 			pageText.Text = (page+1)+"/4";
 			slObj.transform.position = new Vector3(1000,1000,1000);			//取消物品选择,把选择框隐藏
@@ -181,27 +181,27 @@ public class Merchant_ButtonEven : MonoBehaviour {
 			// Page 3 is parked at -4000 on leaving it, which is further out than NextPage ever
 			// moves it.
 			if(page == 3){
-				var h7 = bagPage[page].transform.position;			//前1页
-				h7.x = -4000;
-				bagPage[page].transform.position = h7;
+				var pagePos = bagPage[page].transform.position;			//前1页
+				pagePos.x = -4000;
+				bagPage[page].transform.position = pagePos;
 			}
 			
 			if(page == 2){
-				var h6 = bagPage[page].transform.position;			//前2页
-				h6.x = -3000;
-				bagPage[page].transform.position = h6;
+				var pagePos = bagPage[page].transform.position;			//前2页
+				pagePos.x = -3000;
+				bagPage[page].transform.position = pagePos;
 			}else if(page == 1){
-				var h5 = bagPage[page].transform.position;			//前3页
-				h5.x = -2000;
-				bagPage[page].transform.position = h5;
+				var pagePos = bagPage[page].transform.position;			//前3页
+				pagePos.x = -2000;
+				bagPage[page].transform.position = pagePos;
 			}
 			
 			page--;
 			
-			var h8 = -240.2096f;											//前一页x坐标
-			var hg = bagPage[page].transform.position;
-			hg.x = h8;
-			bagPage[page].transform.position = hg;
+			var shownX = -240.2096f;											//前一页x坐标
+			var shownPos = bagPage[page].transform.position;
+			shownPos.x = shownX;
+			bagPage[page].transform.position = shownPos;
 			
 			pageText.Text = (page+1)+"/4";
 			slObj.transform.position = new Vector3(1000,1000,1000);			//取消物品选择,把选择框隐藏
@@ -238,8 +238,8 @@ public class Merchant_ButtonEven : MonoBehaviour {
 				weapons_List[j].active = false;						//全隐藏
 				// Every slot lets go of its held item so the repack can start from empty slots.
 				for(var k=0 ; k<bag.Length ; k++){
-					var b1 = bag[k].transform.GetComponent(typeof(Merchant_Bag)) as Merchant_Bag;
-					b1.equip = null;
+					var bagSlot = bag[k].transform.GetComponent(typeof(Merchant_Bag)) as Merchant_Bag;
+					bagSlot.equip = null;
 				}
 				print(weapons_List[j].name);
 				if(j == weapons_List.Length-1) Auto();
@@ -262,8 +262,8 @@ public class Merchant_ButtonEven : MonoBehaviour {
 			for(var j=0 ; j<armors_List.Length ; j++){
 				armors_List[j].active = false;						//全隐藏
 				for(var k=0 ; k<bag.Length ; k++){
-					var b2 = bag[k].transform.GetComponent(typeof(Merchant_Bag)) as Merchant_Bag;
-					b2.equip = null;
+					var bagSlot = bag[k].transform.GetComponent(typeof(Merchant_Bag)) as Merchant_Bag;
+					bagSlot.equip = null;
 				}
 				if(j == armors_List.Length-1){
 					autoArrange = 1;
@@ -286,8 +286,8 @@ public class Merchant_ButtonEven : MonoBehaviour {
 			for(var j=0 ; j<trinkets_List.Length ; j++){
 				trinkets_List[j].active = false;						//全隐藏
 				for(var k=0 ; k<bag.Length ; k++){
-					var b3 = bag[k].transform.GetComponent(typeof(Merchant_Bag)) as Merchant_Bag;
-					b3.equip = null;
+					var bagSlot = bag[k].transform.GetComponent(typeof(Merchant_Bag)) as Merchant_Bag;
+					bagSlot.equip = null;
 				}
 				if(j == trinkets_List.Length-1){
 					autoArrange = 1;
@@ -310,8 +310,8 @@ public class Merchant_ButtonEven : MonoBehaviour {
 			for(var j=0 ; j<potions_List.Length ; j++){
 				potions_List[j].active = false;						//全隐藏
 				for(var k=0 ; k<bag.Length ; k++){
-					var b4 = bag[k].transform.GetComponent(typeof(Merchant_Bag)) as Merchant_Bag;
-					b4.equip = null;
+					var bagSlot = bag[k].transform.GetComponent(typeof(Merchant_Bag)) as Merchant_Bag;
+					bagSlot.equip = null;
 				}
 				if(j == potions_List.Length-1){
 					autoArrange = 1;
@@ -334,8 +334,8 @@ public class Merchant_ButtonEven : MonoBehaviour {
 			for(var j=0 ; j<pets_List.Length ; j++){
 				pets_List[j].active = false;						//全隐藏
 				for(var k=0 ; k<bag.Length ; k++){
-					var b5 = bag[k].transform.GetComponent(typeof(Merchant_Bag)) as Merchant_Bag;
-					b5.equip = null;
+					var bagSlot = bag[k].transform.GetComponent(typeof(Merchant_Bag)) as Merchant_Bag;
+					bagSlot.equip = null;
 				}
 				if(j == pets_List.Length-1){
 					autoArrange = 1;
@@ -358,8 +358,8 @@ public class Merchant_ButtonEven : MonoBehaviour {
 			for(var j=0 ; j<dropshipFuels_List.Length ; j++){
 				dropshipFuels_List[j].active = false;						//全隐藏
 				for(var k=0 ; k<bag.Length ; k++){
-					var b6 = bag[k].transform.GetComponent(typeof(Merchant_Bag)) as Merchant_Bag;
-					b6.equip = null;
+					var bagSlot = bag[k].transform.GetComponent(typeof(Merchant_Bag)) as Merchant_Bag;
+					bagSlot.equip = null;
 				}
 				if(j == dropshipFuels_List.Length-1){
 					autoArrange = 1;
@@ -405,17 +405,17 @@ public class Merchant_ButtonEven : MonoBehaviour {
 	
 	public virtual void InCreditsPlanel(){
 		// The credits panel is shown and hidden by moving it on the y axis only.
-		var h = -30;			//Y轴坐标
-		var hh = creditsPlanel.transform.position;
-		hh.y = h;
-		creditsPlanel.transform.position = hh;
+		var panelY = -30;			//Y轴坐标
+		var panelPos = creditsPlanel.transform.position;
+		panelPos.y = panelY;
+		creditsPlanel.transform.position = panelPos;
 	}
 	
 	public virtual void OutCreditsPlanel(){
-		var h = -1000;			//Y轴坐标
-		var hh = creditsPlanel.transform.position;
-		hh.y = h;
-		creditsPlanel.transform.position = hh;
+		var panelY = -1000;			//Y轴坐标
+		var panelPos = creditsPlanel.transform.position;
+		panelPos.y = panelY;
+		creditsPlanel.transform.position = panelPos;
 	}
 	
 	
