@@ -72,7 +72,7 @@ public class BattleBg : MonoBehaviour
 
 	private GameObject skills;
 
-	private float ENLAGE_SCALE_SELECTION = 2f;
+	private float ENLARGE_SCALE_SELECTION = 2f;
 
 	private bool isDrag;
 
@@ -127,9 +127,9 @@ public class BattleBg : MonoBehaviour
 			return;
 		}
 		TrackDMgr.levelUsedHeroes.Clear();
-		foreach (HeroData heroDataList in UserInfo.heroDataList)
+		foreach (HeroData heroData in UserInfo.heroDataList)
 		{
-			if (!heroDataList.isSelect)
+			if (!heroData.isSelect)
 			{
 				continue;
 			}
@@ -139,14 +139,14 @@ public class BattleBg : MonoBehaviour
 			{
 				{
 					"c",
-					heroDataList.nickName
+					heroData.nickName
 				},
 				{
 					"l",
-					heroDataList.lv
+					heroData.lv
 				}
 			});
-			string type = heroDataList.type;
+			string type = heroData.type;
 			if (!(type == HeroData.HEALER))
 			{
 				if (!(type == HeroData.MARINE))
@@ -242,7 +242,7 @@ public class BattleBg : MonoBehaviour
 			}
 			num++;
 			Hero component = (Hero)gameObject.GetComponent("Hero");
-			component.initData(heroDataList);
+			component.initData(heroData);
 			// Each hero spawns 500 units left of its slot's x and walks right into place.
 			Vector3 position = gameObject.transform.position + new Vector3(500f, 0f, 0f);
 			component.move(position);
@@ -427,10 +427,9 @@ public class BattleBg : MonoBehaviour
 		// The loop walks a clone, so changes to HeroMgr.heroHash during the loop cannot break the
 		// enumeration.
 		Hashtable hashtable = (Hashtable)HeroMgr.heroHash.Clone();
-		Hashtable hashtable2 = hashtable;
-		foreach (string item in hashtable2.Keys)
+		foreach (string item in hashtable.Keys)
 		{
-			Hero hero = (Hero)hashtable2[item];
+			Hero hero = (Hero)hashtable[item];
 			BoxCollider boxCollider = (BoxCollider)hero.gameObject.collider;
 			// isEnlarged keeps a hero from being scaled twice. fingerMoveHandler calls this every
 			// frame while a healer is dragged, so without the flag the boxes would keep growing.
@@ -452,7 +451,7 @@ public class BattleBg : MonoBehaviour
 					// A hero the heal menu can add HP to gets its box scaled to 0.001 of its size,
 					// so raycasts during the drag reach the heal menu icons instead. healerObj
 					// records it by type so shrinkHeroColliders knows to divide by 0.001 rather
-					// than by ENLAGE_SCALE_SELECTION.
+					// than by ENLARGE_SCALE_SELECTION.
 					float num2 = boxCollider.size.x * 0.001f;
 					Vector3 size = boxCollider.size;
 					Vector3 size2 = size;
@@ -467,12 +466,12 @@ public class BattleBg : MonoBehaviour
 				}
 				else
 				{
-					float num6 = boxCollider.size.x * ENLAGE_SCALE_SELECTION;
+					float num6 = boxCollider.size.x * ENLARGE_SCALE_SELECTION;
 					Vector3 size5 = boxCollider.size;
 					Vector3 size6 = size5;
 					float num7 = size6.x = num6;
 					Vector3 vector8 = boxCollider.size = size6;
-					float num8 = boxCollider.size.y * ENLAGE_SCALE_SELECTION;
+					float num8 = boxCollider.size.y * ENLARGE_SCALE_SELECTION;
 					Vector3 size7 = boxCollider.size;
 					Vector3 size8 = size7;
 					float num9 = size8.y = num8;
@@ -490,19 +489,18 @@ public class BattleBg : MonoBehaviour
 		{
 			return;
 		}
-		Hashtable hashtable2 = hashtable;
-		foreach (string item in hashtable2.Keys)
+		foreach (string item in hashtable.Keys)
 		{
-			Enemy enemy = (Enemy)hashtable2[item];
+			Enemy enemy = (Enemy)hashtable[item];
 			BoxCollider boxCollider = (BoxCollider)enemy.gameObject.collider;
 			if (!enemy.isEnlarged)
 			{
-				float num = boxCollider.size.x * ENLAGE_SCALE_SELECTION;
+				float num = boxCollider.size.x * ENLARGE_SCALE_SELECTION;
 				Vector3 size = boxCollider.size;
 				Vector3 size2 = size;
 				float num2 = size2.x = num;
 				Vector3 vector = boxCollider.size = size2;
-				float num3 = boxCollider.size.y * ENLAGE_SCALE_SELECTION;
+				float num3 = boxCollider.size.y * ENLARGE_SCALE_SELECTION;
 				Vector3 size3 = boxCollider.size;
 				Vector3 size4 = size3;
 				float num4 = size4.y = num3;
@@ -516,10 +514,9 @@ public class BattleBg : MonoBehaviour
 	{
 		bool flag = true;
 		Hashtable hashtable = (Hashtable)HeroMgr.heroHash.Clone();
-		Hashtable hashtable2 = hashtable;
-		foreach (string item in hashtable2.Keys)
+		foreach (string item in hashtable.Keys)
 		{
-			Hero hero = (Hero)hashtable2[item];
+			Hero hero = (Hero)hashtable[item];
 			BoxCollider boxCollider = (BoxCollider)hero.gameObject.collider;
 			// flag is always true here, so only heroes still marked enlarged are restored. That
 			// keeps each shrink paired with exactly one enlarge.
@@ -550,12 +547,12 @@ public class BattleBg : MonoBehaviour
 			}
 			else
 			{
-				float num6 = boxCollider.size.x / ENLAGE_SCALE_SELECTION;
+				float num6 = boxCollider.size.x / ENLARGE_SCALE_SELECTION;
 				Vector3 size5 = boxCollider.size;
 				Vector3 size6 = size5;
 				float num7 = size6.x = num6;
 				Vector3 vector6 = boxCollider.size = size6;
-				float num8 = boxCollider.size.y / ENLAGE_SCALE_SELECTION;
+				float num8 = boxCollider.size.y / ENLARGE_SCALE_SELECTION;
 				Vector3 size7 = boxCollider.size;
 				Vector3 size8 = size7;
 				float num9 = size8.y = num8;
@@ -576,19 +573,18 @@ public class BattleBg : MonoBehaviour
 		{
 			return;
 		}
-		Hashtable hashtable2 = hashtable;
-		foreach (string item in hashtable2.Keys)
+		foreach (string item in hashtable.Keys)
 		{
-			Enemy enemy = (Enemy)hashtable2[item];
+			Enemy enemy = (Enemy)hashtable[item];
 			BoxCollider boxCollider = (BoxCollider)enemy.gameObject.collider;
 			if (enemy.isEnlarged == flag)
 			{
-				float num = boxCollider.size.x / ENLAGE_SCALE_SELECTION;
+				float num = boxCollider.size.x / ENLARGE_SCALE_SELECTION;
 				Vector3 size = boxCollider.size;
 				Vector3 size2 = size;
 				float num2 = size2.x = num;
 				Vector3 vector = boxCollider.size = size2;
-				float num3 = boxCollider.size.y / ENLAGE_SCALE_SELECTION;
+				float num3 = boxCollider.size.y / ENLARGE_SCALE_SELECTION;
 				Vector3 size3 = boxCollider.size;
 				Vector3 size4 = size3;
 				float num4 = size4.y = num3;
@@ -867,7 +863,6 @@ public class BattleBg : MonoBehaviour
 							SkillManager.isPop = true;
 							// skHero is used as the caster, not selectedHero. On this path skHero
 							// can still be the previously selected hero.
-							SkillManager skillManager = this.skillManager;
 							object obj = selectedHero.skContainer.Pop();
 							if (!(obj is string))
 							{
@@ -912,13 +907,12 @@ public class BattleBg : MonoBehaviour
 					if (selectedHero.skContainer.length > 0)
 					{
 						SkillManager.isPop = true;
-						SkillManager skillManager2 = this.skillManager;
 						object obj2 = selectedHero.skContainer.Pop();
 						if (!(obj2 is string))
 						{
 							obj2 = RuntimeServices.Coerce(obj2, typeof(string));
 						}
-						skillManager2.callSkill((string)obj2, (UnityScript.Lang.Array)new GameObject[3]
+						skillManager.callSkill((string)obj2, (UnityScript.Lang.Array)new GameObject[3]
 						{
 							base.gameObject,
 							skHero.gameObject,
@@ -997,13 +991,12 @@ public class BattleBg : MonoBehaviour
 			ArrayList skillList = skHero.getSkillList();
 			skillIcon2.clk = true;
 			skillIcon.clk = true;
-			SkillIcon skillIcon3 = skillIcon;
 			object obj = skillList[0];
 			if (!(obj is SkillData))
 			{
 				obj = RuntimeServices.Coerce(obj, typeof(SkillData));
 			}
-			skillIcon3.buildSkill((SkillData)obj);
+			skillIcon.buildSkill((SkillData)obj);
 			skillIcon.clickHandler(this, "skillSlotHandler1");
 			// A one-skill hero hides the second icon object entirely; the next two-skill hero turns
 			// it back on.
@@ -1016,13 +1009,12 @@ public class BattleBg : MonoBehaviour
 			else
 			{
 				skillIcon2.gameObject.SetActiveRecursively(true);
-				SkillIcon skillIcon4 = skillIcon2;
 				object obj2 = skillList[1];
 				if (!(obj2 is SkillData))
 				{
 					obj2 = RuntimeServices.Coerce(obj2, typeof(SkillData));
 				}
-				skillIcon4.buildSkill((SkillData)obj2);
+				skillIcon2.buildSkill((SkillData)obj2);
 				skillIcon2.clickHandler(this, "skillSlotHandler2");
 				MsgCenter.instance.dispatch(msg);
 			}
@@ -1142,18 +1134,18 @@ public class BattleBg : MonoBehaviour
 
 	public virtual Hero isTapHero(Vector3 vc3)
 	{
-		foreach (DictionaryEntry hero in HeroMgr.heroHash)
+		foreach (DictionaryEntry entry in HeroMgr.heroHash)
 		{
-			object value = hero.Value;
+			object value = entry.Value;
 			if (!(value is Hero))
 			{
 				value = RuntimeServices.Coerce(value, typeof(Hero));
 			}
-			Hero hero2 = (Hero)value;
-			Rect rect = GData.get2DRect(hero2.gameObject);
+			Hero hero = (Hero)value;
+			Rect rect = GData.get2DRect(hero.gameObject);
 			if (rect.Contains(vc3))
 			{
-				return hero2;
+				return hero;
 			}
 		}
 		return null;
