@@ -515,15 +515,14 @@ public class ButtonEven : MonoBehaviour
 
     public virtual void heroP(Message msg)
     {
-        bool isDrag = true;
-        if (heroListPanel.isSelectMode == isDrag)
+        if (heroListPanel.isSelectMode == true)
             return;
         slHero = (string)RuntimeServices.Coerce(msg.data, typeof(string));
-        HeroData uuHeroData = null;
+        HeroData selectedHeroData = null;
         for (int i = 0; i < heroBody.Length; i++)
         {
-            uuHeroData = ((HeroData)UserInfo.heroDataList[i]);
-            if (RuntimeServices.EqualityOperator(uuHeroData.type, msg.data))
+            selectedHeroData = ((HeroData)UserInfo.heroDataList[i]);
+            if (RuntimeServices.EqualityOperator(selectedHeroData.type, msg.data))
             {
                 break;
             }
@@ -533,44 +532,44 @@ public class ButtonEven : MonoBehaviour
             if (heroBody[j] != null)
                 heroBody[j].transform.position = new Vector3(1000, 1000, 1000f);
         }
-        GameObject hp = null;
-        GameObject ebp = null;
-        float rr = 0f;
-        Vector3 tbv = default(Vector3);
-        float qwr = 0f;
-        Vector3 rtr = default(Vector3);
-        float re2 = 0f;
-        Vector3 te2 = default(Vector3);
-        float ew3 = 0f;
-        Vector3 be3 = default(Vector3);
-        float re43 = 0f;
-        Vector3 re32 = default(Vector3);
-        float ey62 = 0f;
-        Vector3 re25 = default(Vector3);
-        float re54 = 0f;
-        Vector3 re62 = default(Vector3);
-        float re7 = 0f;
-        Vector3 re9 = default(Vector3);
+        GameObject heroObject = null;
+        GameObject heroPrefab = null;
+        float wizardScale = 0f;
+        Vector3 wizardLocalScale = default(Vector3);
+        float marineScale = 0f;
+        Vector3 marineLocalScale = default(Vector3);
+        float trainerScale = 0f;
+        Vector3 trainerLocalScale = default(Vector3);
+        float priestScale = 0f;
+        Vector3 priestLocalScale = default(Vector3);
+        float healerScale = 0f;
+        Vector3 healerLocalScale = default(Vector3);
+        float cowboyScale = 0f;
+        Vector3 cowboyLocalScale = default(Vector3);
+        float tankScale = 0f;
+        Vector3 tankLocalScale = default(Vector3);
+        float druidScale = 0f;
+        Vector3 druidLocalScale = default(Vector3);
         if (RuntimeServices.EqualityOperator(msg.data, "WIZARD"))
         {
             heroData = ((HeroIconArmy)heroIcon[0].GetComponent(typeof(HeroIconArmy))).heroData;
             HeroV3 = new Vector3(-155, -220, -55);
             if (allHero[0] == null)
             {
-                hp = CacheMgr.getHeroPrb("WIZARD");
-                ebp = ((GameObject)UnityEngine.Object.Instantiate(hp, HeroV3, this.transform.rotation));
-                rr = 1.5f;
-                tbv = ebp.transform.localScale;
-                tbv.x = rr;
-                ebp.transform.localScale = tbv;
-                rr = 1.5f;
-                tbv = ebp.transform.localScale;
-                tbv.y = rr;
-                ebp.transform.localScale = tbv;
-                allHero[0] = (Hero)ebp.GetComponent("Hero");
+                heroPrefab = CacheMgr.getHeroPrb("WIZARD");
+                heroObject = ((GameObject)UnityEngine.Object.Instantiate(heroPrefab, HeroV3, this.transform.rotation));
+                wizardScale = 1.5f;
+                wizardLocalScale = heroObject.transform.localScale;
+                wizardLocalScale.x = wizardScale;
+                heroObject.transform.localScale = wizardLocalScale;
+                wizardScale = 1.5f;
+                wizardLocalScale = heroObject.transform.localScale;
+                wizardLocalScale.y = wizardScale;
+                heroObject.transform.localScale = wizardLocalScale;
+                allHero[0] = (Hero)heroObject.GetComponent("Hero");
                 allHero[0].hpBar.gameObject.SetActiveRecursively(false);
-                allHero[0].initData(uuHeroData);
-                heroBody[0] = ebp;
+                allHero[0].initData(selectedHeroData);
+                heroBody[0] = heroObject;
             }
             setArmoryFrame(allHero[0], heroIcon[0]);
             heroBody[0].transform.position = HeroV3;
@@ -586,20 +585,20 @@ public class ButtonEven : MonoBehaviour
                 heroData = ((HeroIconArmy)heroIcon[1].GetComponent(typeof(HeroIconArmy))).heroData;
                 if (allHero[1] == null)
                 {
-                    ebp = CacheMgr.getHeroPrb("MARINE");
-                    hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
-                    qwr = 1.2f;
-                    rtr = hp.transform.localScale;
-                    rtr.x = qwr;
-                    hp.transform.localScale = rtr;
-                    qwr = 1.2f;
-                    rtr = hp.transform.localScale;
-                    rtr.y = qwr;
-                    hp.transform.localScale = rtr;
-                    allHero[1] = (Hero)hp.GetComponent("Hero");
+                    heroPrefab = CacheMgr.getHeroPrb("MARINE");
+                    heroObject = (((GameObject)UnityEngine.Object.Instantiate(heroPrefab, HeroV3, this.transform.rotation)));
+                    marineScale = 1.2f;
+                    marineLocalScale = heroObject.transform.localScale;
+                    marineLocalScale.x = marineScale;
+                    heroObject.transform.localScale = marineLocalScale;
+                    marineScale = 1.2f;
+                    marineLocalScale = heroObject.transform.localScale;
+                    marineLocalScale.y = marineScale;
+                    heroObject.transform.localScale = marineLocalScale;
+                    allHero[1] = (Hero)heroObject.GetComponent("Hero");
                     allHero[1].hpBar.gameObject.SetActiveRecursively(false);
-                    allHero[1].initData(uuHeroData);
-                    heroBody[1] = hp;
+                    allHero[1].initData(selectedHeroData);
+                    heroBody[1] = heroObject;
                 }
                 setArmoryFrame(allHero[1], heroIcon[1]);
                 heroBody[1].transform.position = HeroV3;
@@ -615,20 +614,20 @@ public class ButtonEven : MonoBehaviour
                     HeroV3 = new Vector3(-134.4399f, -223.7412f, -55);
                     if (allHero[2] == null)
                     {
-                        ebp = CacheMgr.getHeroPrb("TRAINER");
-                        hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
-                        re2 = 1.5f;
-                        te2 = hp.transform.localScale;
-                        te2.x = re2;
-                        hp.transform.localScale = te2;
-                        re2 = 1.5f;
-                        te2 = hp.transform.localScale;
-                        te2.y = re2;
-                        hp.transform.localScale = te2;
-                        allHero[2] = (Hero)hp.GetComponent("Hero");
+                        heroPrefab = CacheMgr.getHeroPrb("TRAINER");
+                        heroObject = (((GameObject)UnityEngine.Object.Instantiate(heroPrefab, HeroV3, this.transform.rotation)));
+                        trainerScale = 1.5f;
+                        trainerLocalScale = heroObject.transform.localScale;
+                        trainerLocalScale.x = trainerScale;
+                        heroObject.transform.localScale = trainerLocalScale;
+                        trainerScale = 1.5f;
+                        trainerLocalScale = heroObject.transform.localScale;
+                        trainerLocalScale.y = trainerScale;
+                        heroObject.transform.localScale = trainerLocalScale;
+                        allHero[2] = (Hero)heroObject.GetComponent("Hero");
                         allHero[2].hpBar.gameObject.SetActiveRecursively(false);
-                        allHero[2].initData(uuHeroData);
-                        heroBody[2] = hp;
+                        allHero[2].initData(selectedHeroData);
+                        heroBody[2] = heroObject;
                     }
                     setArmoryFrame(allHero[2], heroIcon[2]);
                     heroBody[2].transform.position = HeroV3;
@@ -644,20 +643,20 @@ public class ButtonEven : MonoBehaviour
                         HeroV3 = new Vector3(-155, -223.7412f, -55);
                         if (allHero[3] == null)
                         {
-                            ebp = CacheMgr.getHeroPrb("PRIEST");
-                            hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
-                            ew3 = 1.8f;
-                            be3 = hp.transform.localScale;
-                            be3.x = ew3;
-                            hp.transform.localScale = be3;
-                            ew3 = 1.8f;
-                            be3 = hp.transform.localScale;
-                            be3.y = ew3;
-                            hp.transform.localScale = be3;
-                            allHero[3] = (Hero)hp.GetComponent("Hero");
+                            heroPrefab = CacheMgr.getHeroPrb("PRIEST");
+                            heroObject = (((GameObject)UnityEngine.Object.Instantiate(heroPrefab, HeroV3, this.transform.rotation)));
+                            priestScale = 1.8f;
+                            priestLocalScale = heroObject.transform.localScale;
+                            priestLocalScale.x = priestScale;
+                            heroObject.transform.localScale = priestLocalScale;
+                            priestScale = 1.8f;
+                            priestLocalScale = heroObject.transform.localScale;
+                            priestLocalScale.y = priestScale;
+                            heroObject.transform.localScale = priestLocalScale;
+                            allHero[3] = (Hero)heroObject.GetComponent("Hero");
                             allHero[3].hpBar.gameObject.SetActiveRecursively(false);
-                            allHero[3].initData(uuHeroData);
-                            heroBody[3] = hp;
+                            allHero[3].initData(selectedHeroData);
+                            heroBody[3] = heroObject;
                         }
                         setArmoryFrame(allHero[3], heroIcon[3]);
                         heroBody[3].transform.position = HeroV3;
@@ -673,20 +672,20 @@ public class ButtonEven : MonoBehaviour
                             HeroV3 = new Vector3(-160, -223.7412f, -55);
                             if (allHero[4] == null)
                             {
-                                ebp = CacheMgr.getHeroPrb("HEALER");
-                                hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
-                                re43 = 1.2f;
-                                re32 = hp.transform.localScale;
-                                re32.x = re43;
-                                hp.transform.localScale = re32;
-                                re43 = 1.2f;
-                                re32 = hp.transform.localScale;
-                                re32.y = re43;
-                                hp.transform.localScale = re32;
-                                allHero[4] = (Hero)hp.GetComponent("Hero");
+                                heroPrefab = CacheMgr.getHeroPrb("HEALER");
+                                heroObject = (((GameObject)UnityEngine.Object.Instantiate(heroPrefab, HeroV3, this.transform.rotation)));
+                                healerScale = 1.2f;
+                                healerLocalScale = heroObject.transform.localScale;
+                                healerLocalScale.x = healerScale;
+                                heroObject.transform.localScale = healerLocalScale;
+                                healerScale = 1.2f;
+                                healerLocalScale = heroObject.transform.localScale;
+                                healerLocalScale.y = healerScale;
+                                heroObject.transform.localScale = healerLocalScale;
+                                allHero[4] = (Hero)heroObject.GetComponent("Hero");
                                 allHero[4].hpBar.gameObject.SetActiveRecursively(false);
-                                allHero[4].initData(uuHeroData);
-                                heroBody[4] = hp;
+                                allHero[4].initData(selectedHeroData);
+                                heroBody[4] = heroObject;
                             }
                             setArmoryFrame(allHero[4], heroIcon[4]);
                             heroBody[4].transform.position = HeroV3;
@@ -702,20 +701,20 @@ public class ButtonEven : MonoBehaviour
                                 HeroV3 = new Vector3(-163.5402f, -223.7412f, -55);
                                 if (allHero[5] == null)
                                 {
-                                    ebp = CacheMgr.getHeroPrb("COWBOY");
-                                    hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
-                                    ey62 = 1.5f;
-                                    re25 = hp.transform.localScale;
-                                    re25.x = ey62;
-                                    hp.transform.localScale = re25;
-                                    ey62 = 1.5f;
-                                    re25 = hp.transform.localScale;
-                                    re25.y = ey62;
-                                    hp.transform.localScale = re25;
-                                    allHero[5] = (Hero)hp.GetComponent("Hero");
+                                    heroPrefab = CacheMgr.getHeroPrb("COWBOY");
+                                    heroObject = (((GameObject)UnityEngine.Object.Instantiate(heroPrefab, HeroV3, this.transform.rotation)));
+                                    cowboyScale = 1.5f;
+                                    cowboyLocalScale = heroObject.transform.localScale;
+                                    cowboyLocalScale.x = cowboyScale;
+                                    heroObject.transform.localScale = cowboyLocalScale;
+                                    cowboyScale = 1.5f;
+                                    cowboyLocalScale = heroObject.transform.localScale;
+                                    cowboyLocalScale.y = cowboyScale;
+                                    heroObject.transform.localScale = cowboyLocalScale;
+                                    allHero[5] = (Hero)heroObject.GetComponent("Hero");
                                     allHero[5].hpBar.gameObject.SetActiveRecursively(false);
-                                    allHero[5].initData(uuHeroData);
-                                    heroBody[5] = hp;
+                                    allHero[5].initData(selectedHeroData);
+                                    heroBody[5] = heroObject;
                                 }
                                 setArmoryFrame(allHero[5], heroIcon[5]);
                                 heroBody[5].transform.position = HeroV3;
@@ -731,20 +730,20 @@ public class ButtonEven : MonoBehaviour
                                     HeroV3 = new Vector3(-155, -223.7412f, -55);
                                     if (allHero[6] == null)
                                     {
-                                        ebp = CacheMgr.getHeroPrb("TANK");
-                                        hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
-                                        re54 = 1.5f;
-                                        re62 = hp.transform.localScale;
-                                        re62.x = re54;
-                                        hp.transform.localScale = re62;
-                                        re54 = 1.5f;
-                                        re62 = hp.transform.localScale;
-                                        re62.y = re54;
-                                        hp.transform.localScale = re62;
-                                        allHero[6] = (Hero)hp.GetComponent("Hero");
+                                        heroPrefab = CacheMgr.getHeroPrb("TANK");
+                                        heroObject = (((GameObject)UnityEngine.Object.Instantiate(heroPrefab, HeroV3, this.transform.rotation)));
+                                        tankScale = 1.5f;
+                                        tankLocalScale = heroObject.transform.localScale;
+                                        tankLocalScale.x = tankScale;
+                                        heroObject.transform.localScale = tankLocalScale;
+                                        tankScale = 1.5f;
+                                        tankLocalScale = heroObject.transform.localScale;
+                                        tankLocalScale.y = tankScale;
+                                        heroObject.transform.localScale = tankLocalScale;
+                                        allHero[6] = (Hero)heroObject.GetComponent("Hero");
                                         allHero[6].hpBar.gameObject.SetActiveRecursively(false);
-                                        allHero[6].initData(uuHeroData);
-                                        heroBody[6] = hp;
+                                        allHero[6].initData(selectedHeroData);
+                                        heroBody[6] = heroObject;
                                     }
                                     setArmoryFrame(allHero[6], heroIcon[6]);
                                     heroBody[6].transform.position = HeroV3;
@@ -760,20 +759,20 @@ public class ButtonEven : MonoBehaviour
                                         HeroV3 = new Vector3(-164.58f, -223.7412f, -55);
                                         if (allHero[7] == null)
                                         {
-                                            ebp = CacheMgr.getHeroPrb("DRUID");
-                                            hp = (((GameObject)UnityEngine.Object.Instantiate(ebp, HeroV3, this.transform.rotation)));
-                                            re7 = 1.5f;
-                                            re9 = hp.transform.localScale;
-                                            re9.x = re7;
-                                            hp.transform.localScale = re9;
-                                            re7 = 1.5f;
-                                            re9 = hp.transform.localScale;
-                                            re9.y = re7;
-                                            hp.transform.localScale = re9;
-                                            allHero[7] = (Hero)hp.GetComponent("Hero");
+                                            heroPrefab = CacheMgr.getHeroPrb("DRUID");
+                                            heroObject = (((GameObject)UnityEngine.Object.Instantiate(heroPrefab, HeroV3, this.transform.rotation)));
+                                            druidScale = 1.5f;
+                                            druidLocalScale = heroObject.transform.localScale;
+                                            druidLocalScale.x = druidScale;
+                                            heroObject.transform.localScale = druidLocalScale;
+                                            druidScale = 1.5f;
+                                            druidLocalScale = heroObject.transform.localScale;
+                                            druidLocalScale.y = druidScale;
+                                            heroObject.transform.localScale = druidLocalScale;
+                                            allHero[7] = (Hero)heroObject.GetComponent("Hero");
                                             allHero[7].hpBar.gameObject.SetActiveRecursively(false);
-                                            allHero[7].initData(uuHeroData);
-                                            heroBody[7] = hp;
+                                            allHero[7].initData(selectedHeroData);
+                                            heroBody[7] = heroObject;
                                         }
                                         setArmoryFrame(allHero[7], heroIcon[7]);
                                         heroBody[7].transform.position = HeroV3;
@@ -979,11 +978,11 @@ public class ButtonEven : MonoBehaviour
     public virtual void ShowUp()
     {
         UserInfo.instance.savePackage();
-        EquipData ers = DragObj.dragObj_WeaponItem.equipDs;
+        EquipData equipData = DragObj.dragObj_WeaponItem.equipDs;
         int cost = default(int);
-        if (ers != null)
+        if (equipData != null)
         {
-            cost = ers.getLvUpMoney();
+            cost = equipData.getLvUpMoney();
         }
         if (cost <= UserInfo.instance.getCoins())
         {
