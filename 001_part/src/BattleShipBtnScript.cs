@@ -51,8 +51,6 @@ public class BattleShipBtnScript : MonoBehaviour
 
     public virtual void Start()
     {
-        bool flag = true;
-        BattleShipBtnScript script = this;
         this.myTeamObj.SetActiveRecursively(false);
         this.friendObj.SetActiveRecursively(false);
         this.defaultPos = new Vector3(0f, 0f, 920f);
@@ -70,7 +68,7 @@ public class BattleShipBtnScript : MonoBehaviour
             // Cleared so the next normal entry to this scene starts zoomed out.
             isBack = false;
         }
-        script.createPlaneView();
+        this.createPlaneView();
         CacheMgr.instance.saveVideoToLocal();
         if (TutorialUI.instance.isInHireTutorial())
         {
@@ -79,14 +77,14 @@ public class BattleShipBtnScript : MonoBehaviour
         }
         // Only clearing level 13 of the asteroid planet at the highest unlocked difficulty unlocks
         // the next difficulty; isEnding is reset so this runs once.
-        if (((GData.currentLevel == 13) && (GData.currentPlanet == GData.ASTEROID)) && (GData.isEnding == flag))
+        if (((GData.currentLevel == 13) && (GData.currentPlanet == GData.ASTEROID)) && (GData.isEnding == true))
         {
             GData.isEnding = false;
             if (GData.difLevel == difficultyManager.maxDifficulty)
             {
                 // The message is shown before unlockNextDifficulty, so showUnlockMsg reads the
                 // difficulty that was just cleared.
-                script.showUnlockMsg();
+                this.showUnlockMsg();
                 difficultyManager.unlockNextDifficulty();
                 this.difficultyButtonManager.showDifficultyObjects(true);
                 this.difficultyButtonManager.setCurrentDifficultyText();
@@ -127,20 +125,19 @@ public class BattleShipBtnScript : MonoBehaviour
     /// </summary>
     public virtual CompilerGenerated.go getNextHandler(int mode)
     {
-        int num = mode;
-        if (num == PlaneAlert.MODE_ICE)
+        if (mode == PlaneAlert.MODE_ICE)
         {
             return new CompilerGenerated.go(this.selectIcePlanet);
         }
-        if (num == PlaneAlert.MODE_TECH)
+        if (mode == PlaneAlert.MODE_TECH)
         {
             return new CompilerGenerated.go(this.selectTechPlanet);
         }
-        if (num == PlaneAlert.MODE_ASTEROID)
+        if (mode == PlaneAlert.MODE_ASTEROID)
         {
             return new CompilerGenerated.go(this.selectAsteroidPlanet);
         }
-        if ((num == PlaneAlert.MODE_NOVE) || (num == PlaneAlert.MODE_SUPER))
+        if ((mode == PlaneAlert.MODE_NOVE) || (mode == PlaneAlert.MODE_SUPER))
         {
             return new CompilerGenerated.go(this.selectFirePlanet);
         }
@@ -389,7 +386,6 @@ public class BattleShipBtnScript : MonoBehaviour
 
     public virtual void buttonPressed()
     {
-        BattleShipBtnScript btnScript = this;
         if ((GData.currentPlanet == GData.FIRE) || (GData.currentPlanet == GData.ICE))
         {
             this.isLeft = false;
@@ -419,7 +415,7 @@ public class BattleShipBtnScript : MonoBehaviour
         }
         // item is null when no planet icon matches GData.currentPlanet, so this line would throw;
         // only call after currentPlanet is set to a planet present in buttonArray.
-        btnScript.scaleToButton(button, UnityBuiltins.parseFloat(RuntimeServices.op_Addition(item[0], string.Empty)), UnityBuiltins.parseInt(RuntimeServices.op_Addition(item[1], string.Empty)));
+        this.scaleToButton(button, UnityBuiltins.parseFloat(RuntimeServices.op_Addition(item[0], string.Empty)), UnityBuiltins.parseInt(RuntimeServices.op_Addition(item[1], string.Empty)));
         // mainTitle being active means no planet was zoomed, so this hides the title; otherwise it
         // is switching planets or zooming out, so the previous panel is cleared.
         if (this.mainTitle.active)
@@ -436,13 +432,12 @@ public class BattleShipBtnScript : MonoBehaviour
 
     public virtual void buttonAPressed()
     {
-        BattleShipBtnScript btnScript = this;
         this.isLeft = false;
         PlanetIcon component = (PlanetIcon) this.buttonA.GetComponent("PlanetIcon");
         // getMapIsLock true here means the planet is selectable; locked planets ignore the tap.
         if (component.getMapIsLock())
         {
-            btnScript.scaleToButton(this.buttonA, 354f, -1);
+            this.scaleToButton(this.buttonA, 354f, -1);
             if (this.mainTitle.active)
             {
                 this.mainTitle.SetActiveRecursively(false);
@@ -469,12 +464,11 @@ public class BattleShipBtnScript : MonoBehaviour
 
     public virtual void buttonBPressed()
     {
-        BattleShipBtnScript btnScript = this;
         this.isLeft = true;
         PlanetIcon component = (PlanetIcon) this.buttonB.GetComponent("PlanetIcon");
         if (component.getMapIsLock())
         {
-            btnScript.scaleToButton(this.buttonB, 503f, 1);
+            this.scaleToButton(this.buttonB, 503f, 1);
             if (this.mainTitle.active)
             {
                 this.mainTitle.SetActiveRecursively(false);
@@ -491,12 +485,11 @@ public class BattleShipBtnScript : MonoBehaviour
 
     public virtual void buttonCPressed()
     {
-        BattleShipBtnScript btnScript = this;
         this.isLeft = true;
         PlanetIcon component = (PlanetIcon) this.buttonC.GetComponent("PlanetIcon");
         if (component.getMapIsLock())
         {
-            btnScript.scaleToButton(this.buttonC, 465f, 1);
+            this.scaleToButton(this.buttonC, 465f, 1);
             if (this.mainTitle.active)
             {
                 this.mainTitle.SetActiveRecursively(false);
@@ -513,12 +506,11 @@ public class BattleShipBtnScript : MonoBehaviour
 
     public virtual void buttonDPressed()
     {
-        BattleShipBtnScript btnScript = this;
         this.isLeft = false;
         PlanetIcon component = (PlanetIcon) this.buttonD.GetComponent("PlanetIcon");
         if (component.getMapIsLock())
         {
-            btnScript.scaleToButton(this.buttonD, 387f, -1);
+            this.scaleToButton(this.buttonD, 387f, -1);
             if (this.mainTitle.active)
             {
                 this.mainTitle.SetActiveRecursively(false);
@@ -642,7 +634,6 @@ public class BattleShipBtnScript : MonoBehaviour
 
     public virtual void lockNextLevel()
     {
-        BattleShipBtnScript script = this;
         // Test helper: walks the current planet's checkpoints and acts on the first one that is
         // not both flagged and cleared, skipping index 7.
         object levels = MapMgr.mapManager[GData.currentPlanet];
@@ -681,7 +672,7 @@ public class BattleShipBtnScript : MonoBehaviour
                             this.buttonPressed();
                         }
                     }
-                    script.createPlaneView();
+                    this.createPlaneView();
                     break;
                 }
             }
