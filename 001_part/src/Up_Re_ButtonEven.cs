@@ -59,8 +59,8 @@ public class Up_Re_ButtonEven : MonoBehaviour {
 	public virtual void showEquipmentInfo ()
 	{
 		if (DragObj.dragObj_WeaponItem != null) {
-			bool have = true;
-			int id = 0;
+			bool hasCompareValue = true;
+			int itemValue = 0;
 			ed = DragObj.dragObj_WeaponItem.equipDs;
 			if (ItemList.upWeapon != null && DragObj.dragObj_WeaponItem != null && DragObj.dragObj_WeaponItem.inArmory == false) {
 				ItemList.upWeapon = DragObj.dragObj_WeaponItem;
@@ -71,18 +71,18 @@ public class Up_Re_ButtonEven : MonoBehaviour {
 			if (DragObj.dragObj_WeaponItem.equipDs.type == "Weapons") {
 				nextAtkText.Text = DragObj.dragObj_WeaponItem.equipDs.getNextLvData () + string.Empty;
 				nextDefText.Text = "0";
-				id = DragObj.dragObj_WeaponItem.equipDs.eft.num;
+				itemValue = DragObj.dragObj_WeaponItem.equipDs.eft.num;
 			} else if (DragObj.dragObj_WeaponItem.equipDs.type == "Armors") {
 				nextAtkText.Text = "0";
 				nextDefText.Text = DragObj.dragObj_WeaponItem.equipDs.getNextLvData () + string.Empty;
-				id = DragObj.dragObj_WeaponItem.equipDs.eft.num;
+				itemValue = DragObj.dragObj_WeaponItem.equipDs.eft.num;
 			} else if (DragObj.dragObj_WeaponItem.equipDs.type == "Trinkets") {
 				nextAtkText.Text = "0";
 				nextDefText.Text = "0";
-				// Trinkets keep have false, so the comparison arrows below are left as they were.
-				have = false;
+				// Trinkets keep hasCompareValue false, so the comparison arrows below are left as they were.
+				hasCompareValue = false;
 			}
-			int atate = 0;
+			int heroValue = 0;
 			int j = 0;
 			
 			if (DragObj.dragObj_WeaponItem.equipDs.specialType.length >= 1) {
@@ -136,19 +136,19 @@ public class Up_Re_ButtonEven : MonoBehaviour {
 							lvText [i].Text = "Lv" + itemList.heroData [7].lv + string.Empty;
 							j = 7;
 						}
-						// atate is the suited hero's current gear value of the same kind. An arrow
-						// points up when this item's value (id) is higher, down when lower, and is
+						// heroValue is the suited hero's current gear value of the same kind. An arrow
+						// points up when this item's value (itemValue) is higher, down when lower, and is
 						// hidden when they are equal.
 						if (DragObj.dragObj_WeaponItem.equipDs.type == "Weapons")
-							atate = itemList.heroData [j].getWeaponValue ();
+							heroValue = itemList.heroData [j].getWeaponValue ();
 						else if (DragObj.dragObj_WeaponItem.equipDs.type == "Armors")
-							atate = itemList.heroData [j].getArmorValue ();
-						if (have) {						
+							heroValue = itemList.heroData [j].getArmorValue ();
+						if (hasCompareValue) {						
 							PackedSprite ps = (PackedSprite)sArrow [i].gameObject.GetComponent ("PackedSprite");
-							if (id > atate) {
+							if (itemValue > heroValue) {
 								sArrow [i].active = true;
 								ps.DoAnim ("HighArrow");
-							} else if (id < atate) {
+							} else if (itemValue < heroValue) {
 								sArrow [i].active = true;
 								ps.DoAnim ("LowArrow");
 							} else
@@ -245,12 +245,12 @@ public class Up_Re_ButtonEven : MonoBehaviour {
 	public virtual void repairAllBtnDown ()
 	{
 		if (itemList.allList.Count != 0) {
-			EquipData weaponItems;
+			EquipData equipData;
 			IEnumerator e = itemList.allList.GetEnumerator ();
 			while (e.MoveNext()) {
-				weaponItems = (EquipData)e.Current;
-				weaponItems.currentDurability = weaponItems.maxDurability;
-				weaponItems.repairStartTime = 0;
+				equipData = (EquipData)e.Current;
+				equipData.currentDurability = equipData.maxDurability;
+				equipData.repairStartTime = 0;
 			}
 			// The 250 credits are charged once for the whole list, however many items it holds.
 			// Nothing is charged when the list is empty.
@@ -286,11 +286,10 @@ public class Up_Re_ButtonEven : MonoBehaviour {
 	
 	public virtual void Upgrade ()
 	{
-		bool b = true;
 		Debug.Log (ed + "<-------synora>");
 		if (!RuntimeServices.EqualityOperator (ed, null)) {
 			// ShowUpOver and the tracking call run only when a level was gained.
-			if (ed.hasNextLv () == b) {
+			if (ed.hasNextLv () == true) {
 				ed.levelUp ();
 				buttonEven.ShowUpOver ();
 				Debug.Log (ed.id + " <----equipD.ID   " + ed.lv + "<----equipD.lv");
@@ -301,17 +300,17 @@ public class Up_Re_ButtonEven : MonoBehaviour {
 	
 	public virtual void NextWeapon ()
 	{
-		int kcnesdf = 0;
+		int nonChestCount = 0;
 		// Counts the entries that are not chests. With none, the chest-skipping recursion below
 		// would never stop, so the method returns early.
 		for (int di = 0; di < EquipFactory.list.Count; di++) {
-			EquipData wpWela = (EquipData)EquipFactory.list [di];
-			if (wpWela.type != "ChestBox" && wpWela.type != "ChestBoxKey") {
-				kcnesdf++;
+			EquipData entry = (EquipData)EquipFactory.list [di];
+			if (entry.type != "ChestBox" && entry.type != "ChestBoxKey") {
+				nonChestCount++;
 			}
 		}
-		Debug.Log ("------> " + kcnesdf);
-		if (kcnesdf == 0)
+		Debug.Log ("------> " + nonChestCount);
+		if (nonChestCount == 0)
 			return;
 		if (itemList.upWiUpdate) {
 			wi = DragObj.dragObj_WeaponItem;
@@ -378,15 +377,15 @@ public class Up_Re_ButtonEven : MonoBehaviour {
 	
 	public virtual void UndoWeapon ()
 	{
-		int kcnesdf = 0;
+		int nonChestCount = 0;
 		for (int di = 0; di < EquipFactory.list.Count; di++) {
-			EquipData wpWela = (EquipData)EquipFactory.list [di];
-			if (wpWela.type != "ChestBox" && wpWela.type != "ChestBoxKey") {
-				kcnesdf++;
+			EquipData entry = (EquipData)EquipFactory.list [di];
+			if (entry.type != "ChestBox" && entry.type != "ChestBoxKey") {
+				nonChestCount++;
 			}
 		}
-		Debug.Log ("------> " + kcnesdf);
-		if (kcnesdf == 0)
+		Debug.Log ("------> " + nonChestCount);
+		if (nonChestCount == 0)
 			return;
 		
 		if (itemList.upWiUpdate) {
