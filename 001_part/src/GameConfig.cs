@@ -90,13 +90,11 @@ public class GameConfig
             // values. Any non-empty value, "0" included, fills the list.
             if (!string.IsNullOrEmpty(value))
             {
-                Array array = list;
-                int index = i;
                 Hash hash = new Hash();
                 hash.Add("name", xmlNode3.Attributes["name"].Value);
                 hash.Add("ver", xmlNode3.Attributes["version"].Value);
                 hash.Add("itemID", xmlNode3.Attributes["targetMerchandiseID"].Value);
-                array[index] = hash;
+                list[i] = hash;
             }
         }
         randomImage();
@@ -117,30 +115,24 @@ public class GameConfig
                 obj = RuntimeServices.Coerce(obj, typeof(Hashtable));
             }
             Hashtable hashtable = (Hashtable)obj;
-            string[] array = saleImage;
-            int index = 0;
             object obj2 = hashtable["name"];
             if (!(obj2 is string))
             {
                 obj2 = RuntimeServices.Coerce(obj2, typeof(string));
             }
-            array[index] = (string)obj2;
-            string[] array2 = saleImage;
-            int index2 = 1;
+            saleImage[0] = (string)obj2;
             object obj3 = hashtable["ver"];
             if (!(obj3 is string))
             {
                 obj3 = RuntimeServices.Coerce(obj3, typeof(string));
             }
-            array2[index2] = (string)obj3;
-            string[] array3 = saleImage;
-            int index3 = 3;
+            saleImage[1] = (string)obj3;
             object obj4 = hashtable["itemID"];
             if (!(obj4 is string))
             {
                 obj4 = RuntimeServices.Coerce(obj4, typeof(string));
             }
-            array3[index3] = (string)obj4;
+            saleImage[3] = (string)obj4;
         }
     }
 
