@@ -5,19 +5,18 @@ public class snowWizard : EnemyRemote
 {
   protected override void AnimaPlayEnd(string animaName)
   {
-    string animName = animaName;
-    if (animName == "Attack")
+    if (animaName == "Attack")
     {
       this.isPlayAtkAnim = false;
       this.playAnim("Move");
       this.pieceAnima.pauseAnima();
     }
-    else if (animName == "Damage")
+    else if (animaName == "Damage")
     {
       this.playAnim("Move");
       this.pieceAnima.pauseAnima();
     }
-    else if (animName == "Death")
+    else if (animaName == "Death")
     {
       this.pieceAnima.pauseAnima();
       // A stunned enemy is revived after two seconds instead of being destroyed after three; both
