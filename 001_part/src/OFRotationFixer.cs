@@ -18,13 +18,13 @@ public class OFRotationFixer : UnityEngine.MonoBehaviour
 	{
 		if (UnityEngine.Input.deviceOrientation != UnityEngine.DeviceOrientation.LandscapeLeft && UnityEngine.Input.deviceOrientation != UnityEngine.DeviceOrientation.LandscapeRight)
 		{
-			UnityEngine.iPhoneScreenOrientation osh;
-			osh = UnityEngine.iPhoneSettings.screenOrientation;
-			if (osh == UnityEngine.iPhoneScreenOrientation.LandscapeLeft)
+			UnityEngine.iPhoneScreenOrientation screenOrientation;
+			screenOrientation = UnityEngine.iPhoneSettings.screenOrientation;
+			if (screenOrientation == UnityEngine.iPhoneScreenOrientation.LandscapeLeft)
 			{
 				return;
 			}
-			if (osh == UnityEngine.iPhoneScreenOrientation.LandscapeRight)
+			if (screenOrientation == UnityEngine.iPhoneScreenOrientation.LandscapeRight)
 			{
 				return;
 			}
