@@ -28,28 +28,28 @@ public class ButtonHandler : MonoBehaviour {
 	public void Start () {
 		XmlNodeList defeatMsg = GData.getDefeatStr();
 		for (int i=0;i<defeatMsg.Count;i++) {
-			XmlNode stTxt = defeatMsg[i];
-			string tp = stTxt.Attributes["num"].Value;
-			string dec = stTxt.InnerText;
-			string endLv = stTxt.Attributes["type"].Value;
+			XmlNode defeatNode = defeatMsg[i];
+			string levelRange = defeatNode.Attributes["num"].Value;
+			string dec = defeatNode.InnerText;
+			string hintType = defeatNode.Attributes["type"].Value;
 			Debug.Log("defeatDec <----> " + dec);
-			if (endLv == "tryAgain") {
+			if (hintType == "tryAgain") {
 				defeatHash["tryAgain"]=dec;
-			}else if(endLv == "back") {
+			}else if(hintType == "back") {
 				defeatHash["back"] = dec;
 			}else {
 				// The num attribute must be two integers joined by an underscore, as "3_7"; it
 				// maps every level from 3 through 7 inclusive to this hint type. A value without
 				// an underscore throws here.
-				string[] number = tp.Split("_"[0]);
+				string[] number = levelRange.Split("_"[0]);
 				string numberA = number[0];
 				Debug.Log(number.Length + " <-----> " + numberA);
 				string numberB = number[1];
 				int numSt = int.Parse(numberA);
 				int numEd = int.Parse(numberB);
-				defeatHash[endLv] = dec;
+				defeatHash[hintType] = dec;
 				for (int j=numSt;j<=numEd;j++) {
-					typeHash[j]=endLv;
+					typeHash[j]=hintType;
 				}	
 			}		
 		}
@@ -100,7 +100,7 @@ public class ButtonHandler : MonoBehaviour {
 			ArrayList curLv = MapMgr.getCurrentLevel();
 			// Percentage of the level's heroes still alive, in integer math: 3 left of 4 used
 			// gives 75. A zero count of used heroes would throw.
-			int queFrd = HeroMgr.heroHash.Count*100 / TrackDMgr.levelUsedHeroes.Count;
+			int aliveHeroPercent = HeroMgr.heroHash.Count*100 / TrackDMgr.levelUsedHeroes.Count;
 			int rlvCount = LevelMgr.reliveCount - UserInfo.instance.getRelive();
 			int cdCount = LevelMgr.clearCDCount - UserInfo.instance.getClearCD();
 			ArrayList skArray = SkillIcon.getSkillUser();
@@ -112,7 +112,7 @@ public class ButtonHandler : MonoBehaviour {
 			if (((LevelMgr.wavesCurrent - 1)+"").Length == 1) {
 				lvParam = int.Parse(curLv[1] + "0" + (LevelMgr.wavesCurrent - 1));
 			}
-			TrackDMgr.instance.levelComplete(System.Convert.ToInt32(curLv[0]), lvParam, queFrd, false, 0, 0, rlvCount, cdCount, System.Convert.ToInt32(curLv[3]), skArray, 1);
+			TrackDMgr.instance.levelComplete(System.Convert.ToInt32(curLv[0]), lvParam, aliveHeroPercent, false, 0, 0, rlvCount, cdCount, System.Convert.ToInt32(curLv[3]), skArray, 1);
 		}
 		AchievementManager.resetAchievement("10_WINS_IN_A_ROW");
 		// Time scale and pause flag are restored before leaving so the next scene does not start
