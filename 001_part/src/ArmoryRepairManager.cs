@@ -119,54 +119,54 @@ public class ArmoryRepairManager : MonoBehaviour {
 	    string des = string.Empty;
 	    // Maps the effect name to a label; an unknown effect gives an empty prefix and the text
 	    // starts with " Power".
-	    string afterAdj = armoryIconPanel.equipData.eft.eName;
-	    if(afterAdj == EquipEft.ATK){
+	    string effectName = armoryIconPanel.equipData.eft.eName;
+	    if(effectName == EquipEft.ATK){
 			des += "Attack";
-		}else if(afterAdj == EquipEft.DEF){
+		}else if(effectName == EquipEft.DEF){
 			des += "DEF";
-		}else if(afterAdj == EquipEft.ASPD){
+		}else if(effectName == EquipEft.ASPD){
 			des += "ASPD";
-		}else if(afterAdj == EquipEft.MSPD){
+		}else if(effectName == EquipEft.MSPD){
 			des += "MSPD";
-		}else if(afterAdj == EquipEft.RCD){
+		}else if(effectName == EquipEft.RCD){
 			des += "RCD";
-		}else if(afterAdj == EquipEft.EXP){
+		}else if(effectName == EquipEft.EXP){
 			des += "EXP";
-		}else if(afterAdj == EquipEft.GOLD){
+		}else if(effectName == EquipEft.GOLD){
 			des += "GOLD";
-		}else if(afterAdj == EquipEft.CRIT){
+		}else if(effectName == EquipEft.CRIT){
 			des += "CRIT";
-		}else if(afterAdj == EquipEft.EVADE){
+		}else if(effectName == EquipEft.EVADE){
 			des += "EVADE";
-		}else if(afterAdj == EquipEft.HEAL_P){
+		}else if(effectName == EquipEft.HEAL_P){
 			des += "HEAL_P";
-		}else if(afterAdj == EquipEft.HEAL_S){
+		}else if(effectName == EquipEft.HEAL_S){
 			des += "HEAL_S";
-		}else if(afterAdj == EquipEft.LUCK){
+		}else if(effectName == EquipEft.LUCK){
 			des += "LUCK";
-		}else if(afterAdj == EquipEft.DE_DEF){
+		}else if(effectName == EquipEft.DE_DEF){
 			des += "DE_DEF";
-		}else if(afterAdj == EquipEft.PLANT_F_ATK){
+		}else if(effectName == EquipEft.PLANT_F_ATK){
 			des += "F_ATK";	
-		}else if(afterAdj == EquipEft.PLANT_F_DEF){
+		}else if(effectName == EquipEft.PLANT_F_DEF){
 			des += "F_DEF";	
-		}else if(afterAdj == EquipEft.PLANT_A_ATK){
+		}else if(effectName == EquipEft.PLANT_A_ATK){
 			des += "A_ATK";	
-		}else if(afterAdj == EquipEft.PLANT_A_DEF){
+		}else if(effectName == EquipEft.PLANT_A_DEF){
 			des += "A_DEF";	
-		}else if(afterAdj == EquipEft.PLANT_T_ATK){
+		}else if(effectName == EquipEft.PLANT_T_ATK){
 			des += "T_ATK";	
-		}else if(afterAdj == EquipEft.PLANT_T_DEF){
+		}else if(effectName == EquipEft.PLANT_T_DEF){
 			des += "T_DEF";	
-		}else if(afterAdj == EquipEft.PLANT_I_ATK){
+		}else if(effectName == EquipEft.PLANT_I_ATK){
 			des += "I_ATK";	
-		}else if(afterAdj == EquipEft.PLANT_I_DEF){
+		}else if(effectName == EquipEft.PLANT_I_DEF){
 			des += "I_DEF";	
 		}
 		des +=  " Power "+armoryIconPanel.equipData.eft.num+"\n";
 		// Same integer percentage as the panel, so a maxDurability of 0 throws here too.
-		int pro = armoryIconPanel.equipData.currentDurability * 100 / armoryIconPanel.equipData.maxDurability;
-		des += pro <= 0 ? "Need Repair":pro+"%"; 
+		int durabilityPercent = armoryIconPanel.equipData.currentDurability * 100 / armoryIconPanel.equipData.maxDurability;
+		des += durabilityPercent <= 0 ? "Need Repair":durabilityPercent+"%"; 
 		armoryDescriptionLableInfo.Text = des;
 	}
 
