@@ -62,9 +62,9 @@ using System.Collections;
 				GotoProxy.fadeInScene(GotoProxy.MAIN_MENU);
 				return;
 			}
-			string preSence=((string)senceList[senceList.Count-2]);
+			string prevScene=((string)senceList[senceList.Count-2]);
 			int i=senceList.Count-1;
-			GotoProxy.fadeInScene(preSence);	
+			GotoProxy.fadeInScene(prevScene);	
 			// The last entry is removed by value. This is the same as removing by index here,
 			// because names are unique.
 			senceList.Remove(senceList[i]);
@@ -85,14 +85,14 @@ using System.Collections;
 		
 		public virtual void  navToHome (){
 			
-			string currentSence=GotoProxy.getSceneName();
-			if( currentSence != GotoProxy.MAIN_MENU )
+			string currentScene=GotoProxy.getSceneName();
+			if( currentScene != GotoProxy.MAIN_MENU )
 				GotoProxy.fadeInScene(GotoProxy.MAIN_MENU);
 		}
 		
 		public virtual void  navToFight (){
-			string currentSence=GotoProxy.getSceneName();
-			if(currentSence!=GotoProxy.MAP)
+			string currentScene=GotoProxy.getSceneName();
+			if(currentScene!=GotoProxy.MAP)
 			{
 				SenceStack(GotoProxy.MAP);
 				GotoProxy.fadeInScene(GotoProxy.MAP);
@@ -102,8 +102,8 @@ using System.Collections;
 		}
 		
 		public virtual void  navToTeam (){
-			string currentSence=GotoProxy.getSceneName();
-			if(currentSence!=GotoProxy.COMBINED_ARMORY)
+			string currentScene=GotoProxy.getSceneName();
+			if(currentScene!=GotoProxy.COMBINED_ARMORY)
 			{
 				SenceStack(GotoProxy.COMBINED_ARMORY);
 				GotoProxy.fadeInScene(GotoProxy.COMBINED_ARMORY);
@@ -112,8 +112,8 @@ using System.Collections;
 		}
 		
 		public virtual void  navToStore (){
-			string currentSence=GotoProxy.getSceneName();
-			if( currentSence!=GotoProxy.MERCHANT){
+			string currentScene=GotoProxy.getSceneName();
+			if( currentScene!=GotoProxy.MERCHANT){
 				SenceStack(GotoProxy.MERCHANT);
 				GotoProxy.fadeInScene(GotoProxy.MERCHANT);
 			}
@@ -140,11 +140,11 @@ using System.Collections;
 		/// callback, so a second tap cannot start an overlapping move.
 		/// </summary>
 		public virtual void  showNavButtons (){
-			string currentSence=GotoProxy.getSceneName();
+			string currentScene=GotoProxy.getSceneName();
 			// The raid button state is refreshed on every open, so a lost connection greys it out.
-			if( currentSence != GotoProxy.FRIEND_LIST )ShowOrHideRaidButton();
+			if( currentScene != GotoProxy.FRIEND_LIST )ShowOrHideRaidButton();
 			Vector3 showNavPosition=new Vector3();
-			if(currentSence!=GotoProxy.MAP){
+			if(currentScene!=GotoProxy.MAP){
 				showNavPosition=transform.position+new Vector3(0,- 340,0);
 				iTween.MoveTo(gameObject,iTween.Hash("position",showNavPosition,"easetype","easeInOutQuad",
 								"oncomplete","showNavComplete","oncompletetarget",gameObject,
@@ -190,18 +190,18 @@ using System.Collections;
 		/// <summary>
 		/// Darkens the button for the scene being shown, so the current scene appears inactive.
 		/// </summary>
-		private void  hideCurrentSenceButton (){
-			string currentSence=Application.loadedLevelName;
-			if(currentSence==GotoProxy.COMBINED_ARMORY){
+		private void  hideCurrentSceneButton (){
+			string currentScene=Application.loadedLevelName;
+			if(currentScene==GotoProxy.COMBINED_ARMORY){
 				navButtons.transform.Find("Equip").gameObject.renderer.material.SetColor("_Color", new Color(0.2f,0.2f,0.2f,1));
 			}
-			else if(currentSence==GotoProxy.MAP){ 
+			else if(currentScene==GotoProxy.MAP){ 
 				navButtons.transform.Find("Fight").gameObject.renderer.material.SetColor("_Color", new Color(0.2f,0.2f,0.2f,1));
 			}
-			else if(currentSence==GotoProxy.MERCHANT){ 
+			else if(currentScene==GotoProxy.MERCHANT){ 
 				navButtons.transform.Find("Store").renderer.material.SetColor("_Color", new Color(0.2f,0.2f,0.2f,1));
 			}
-			else if(currentSence==GotoProxy.FRIEND_LIST){ 
+			else if(currentScene==GotoProxy.FRIEND_LIST){ 
 				navButtons.transform.Find("Raid").renderer.material.SetColor("_Color", new Color(0.2f,0.2f,0.2f,1));
 			}
 		
@@ -241,7 +241,7 @@ using System.Collections;
 				rotation.z=180;
 				navArrow.transform.rotation=rotation;
 			}
-			hideCurrentSenceButton();
+			hideCurrentSceneButton();
 			
 		}
 		
