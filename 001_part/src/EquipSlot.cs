@@ -18,8 +18,8 @@ public class EquipSlot : MsgDispatcher {
     /// </summary>
     public virtual void targetHero(HeroData heroD) {
         hero = heroD;
-        Message b = new Message(CHANGE_HERO, this);
-        dispatch(b);
+        Message msg = new Message(CHANGE_HERO, this);
+        dispatch(msg);
     }
 
     [Boo.Lang.DuckTyped()]
@@ -41,12 +41,12 @@ public class EquipSlot : MsgDispatcher {
     }
 
     public virtual void unEquip() {
-        EquipData b;
+        EquipData equipData;
         { object _tmp1 = equipHash[hero.type];
           if (!(_tmp1 is EquipData)) _tmp1 = ((EquipData) Boo.Lang.Runtime.RuntimeServices.Coerce(_tmp1, typeof(EquipData)));
-          b = ((EquipData) _tmp1); }
+          equipData = ((EquipData) _tmp1); }
         // The item goes back to inventory before its per-type entry is dropped.
-        b.state = EquipData.STATE_ENUM.INVENTORY;
+        equipData.state = EquipData.STATE_ENUM.INVENTORY;
         equipHash.Remove(hero.type);
         hero.unEquipObj(type);
     }
