@@ -91,7 +91,6 @@ public class TutorialBattleBg : BattleBg
 
     public override IEnumerator Start()
     {
-        var self=this;
 
         // base.Start runs as its own coroutine. This method returns an empty enumerator, so the
         // setup below finishes in the first frame.
@@ -105,17 +104,16 @@ public class TutorialBattleBg : BattleBg
         }else
         {
             // On devices other than iPhone 5 the background is moved to y = 0.
-            var tmpX = 0;
             var tmp = this.gameObject.transform.position;
-            tmp.y = tmpX;
+            tmp.y = 0;
             this.gameObject.transform.position = tmp;
         }
 
         // Input stays locked for text until the first lesson releases it.
         isShowDetails = true;
-        self.initInfo();
-        StartCoroutine(self.initEnemy());
-        self.initHero();
+        initInfo();
+        StartCoroutine(initEnemy());
+        initHero();
         isHideHpBar = true;
 
         return UnityScript.Lang.UnityRuntimeServices.EmptyEnumerator;
@@ -141,30 +139,29 @@ public class TutorialBattleBg : BattleBg
 
     private IEnumerator initEnemy()
     {
-        var self=this;
 
-        self.enemyTable = new Hashtable {
+        enemyTable = new Hashtable {
              /* 陆战队 */
             {EnemyDataLib.TPA, enemyTrooperA},{EnemyDataLib.TPB, enemyTrooperA}};
 
-        self.enemyA = self.createEnemyByType(EnemyDataLib.TPA);
+        enemyA = createEnemyByType(EnemyDataLib.TPA);
         // Both enemies use the TPA data. TPB only maps to the same prefab.
-        self.enemyB = self.createEnemyByType(EnemyDataLib.TPA);
+        enemyB = createEnemyByType(EnemyDataLib.TPA);
         // The enemies are created first and revived after 1 s, then placed at x ±800, off screen.
         // Enemy A comes on screen only when attackEnemyA runs.
         yield return new WaitForSeconds(1);
-        self.enemyA.relive();
-        self.enemyB.relive();
+        enemyA.relive();
+        enemyB.relive();
 
-        self.enemyA.transform.position = new Vector3(-800, -29,GData.objLayer);
-        self.enemyB.transform.position = new Vector3(800, -29,GData.objLayer);
+        enemyA.transform.position = new Vector3(-800, -29,GData.objLayer);
+        enemyB.transform.position = new Vector3(800, -29,GData.objLayer);
 
-        self.enemyA.realHp = 50;
-        self.enemyB.realHp = 50;
-        self.enemyA.setTarget(null);
-        self.enemyB.setTarget(null);
+        enemyA.realHp = 50;
+        enemyB.realHp = 50;
+        enemyA.setTarget(null);
+        enemyB.setTarget(null);
 
-        self.enemyB.realCStk = 0;
+        enemyB.realCStk = 0;
 
     }
 
@@ -173,11 +170,11 @@ public class TutorialBattleBg : BattleBg
         var offX = this.transform.position.x;
         var offset = new Vector2(offX, this.transform.position.y);
         GameObject go = Instantiate(enemyTable[type] as UnityEngine.Object, new Vector3(-700, -100,GData.objLayer), this.transform.rotation) as GameObject;
-        Enemy hs = (Enemy)go.GetComponent("Enemy");
+        Enemy enemy = (Enemy)go.GetComponent("Enemy");
         var cd = new CharacterData((Hashtable)EnemyDataLib.lib[type]);
-        hs.initData(cd);
+        enemy.initData(cd);
 
-        return hs;
+        return enemy;
     }
 
     //加血教学
@@ -210,7 +207,6 @@ public class TutorialBattleBg : BattleBg
     //移动教学
     public void moveToDestination()
     {
-        var self=this;
         isShowDetails = false;
 
         // moveCount drives the move lesson: 0 shows one circle, 1 shows two circles, and 2 or more
@@ -225,10 +221,10 @@ public class TutorialBattleBg : BattleBg
                 break;
             case 2:
             case 3:
-                StartCoroutine(self.destroyObj(moveCount));
+                StartCoroutine(destroyObj(moveCount));
                 break;
             default:
-                StartCoroutine(self.destroyObj(moveCount));
+                StartCoroutine(destroyObj(moveCount));
                 break;
         }
 
@@ -315,8 +311,8 @@ public class TutorialBattleBg : BattleBg
     public void showTeachInfo()
     {
         teachInfoBottom.SetActiveRecursively(true);
-        var tName = teachInfoBottom.transform.Find("skipBtn").gameObject;
-        tName.SetActiveRecursively(false);
+        var skipBtn = teachInfoBottom.transform.Find("skipBtn").gameObject;
+        skipBtn.SetActiveRecursively(false);
         isNeedHideTeachInfo = true;
     }
     
@@ -591,9 +587,9 @@ public class TutorialBattleBg : BattleBg
        
      }
 
-     public void textStepDescription(Hashtable text, int index)
+     public void textStepDescription(Hashtable descriptions, int index)
      {
-        if(text == getNeedDescriptionHash("before_move"))
+        if(descriptions == getNeedDescriptionHash("before_move"))
         {
             // These tracking step ids are fixed from 2 to 17. Only step 17, the walk-off, passes
             // true.
@@ -604,10 +600,10 @@ public class TutorialBattleBg : BattleBg
             {
                 TrackDMgr.instance.fueStep(3, "tap to continue2", false);
             }
-        }else if(text == getNeedDescriptionHash("move"))
+        }else if(descriptions == getNeedDescriptionHash("move"))
         {
             TrackDMgr.instance.fueStep(4, "move to target position", false);
-        }else if(text == getNeedDescriptionHash("beafore_heal"))
+        }else if(descriptions == getNeedDescriptionHash("beafore_heal"))
         {
             if(index == 0)
             {
@@ -622,37 +618,37 @@ public class TutorialBattleBg : BattleBg
             {
                 TrackDMgr.instance.fueStep(10, "tap to continue5", false);
             }
-        }else if(text == getNeedDescriptionHash("heal"))
+        }else if(descriptions == getNeedDescriptionHash("heal"))
         {
             if(index == 0)
             {
                 TrackDMgr.instance.fueStep(11, "heal marine", false);
             }
-        }else if(text == getNeedDescriptionHash("before_attackB"))
+        }else if(descriptions == getNeedDescriptionHash("before_attackB"))
         {
             if(index == 0)
             {
                 TrackDMgr.instance.fueStep(12, "heal marine completed", false);
             }
-        }else if(text == getNeedDescriptionHash("attackB"))
+        }else if(descriptions == getNeedDescriptionHash("attackB"))
         {
             if(index == 1)
             {
                 TrackDMgr.instance.fueStep(13, "marine attacks enemy2", false);
             }
-        }else if(text == getNeedDescriptionHash("before_skill"))
+        }else if(descriptions == getNeedDescriptionHash("before_skill"))
         {
             if(index == 0)
             {
                 TrackDMgr.instance.fueStep(14, "marine killed enemy2", false);
             }
-        }else if(text == getNeedDescriptionHash("skill"))
+        }else if(descriptions == getNeedDescriptionHash("skill"))
         {
             if(index == 0)
             {
                 TrackDMgr.instance.fueStep(15, "tap healbot ", false);
             }
-        }else if(text == getNeedDescriptionHash("end"))
+        }else if(descriptions == getNeedDescriptionHash("end"))
         {
             if(index == 0)
             {
@@ -851,12 +847,12 @@ public class TutorialBattleBg : BattleBg
         var bounds = bc.bounds;
         Vector3 pmin = bounds.min;
         Vector3 pmax = bounds.max;
-        var pRectip5   = new Rect(pmin.x, pmin.y, pmax.x - pmin.x, pmax.y - pmin.y);
+        var bgRect   = new Rect(pmin.x, pmin.y, pmax.x - pmin.x, pmax.y - pmin.y);
         // The 70 is taken off x before the test, so a hero counts as out a little before its pivot
         // leaves the rect.
         var vec       = new Vector2(hero.transform.position.x-70,hero.transform.position.y);
 
-        return (pRectip5.Contains(vec));
+        return (bgRect.Contains(vec));
      }
 
     public void fingerDown()
