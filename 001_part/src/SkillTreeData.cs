@@ -50,33 +50,32 @@ public class SkillTreeData
 	
 	public virtual void getDetailedTime ()
 	{
-		SkillTreeData skilltreedata = this;
 		// A learnTime of 3725 gives 1 hour, 2 minutes and 5 seconds, formatted as "1 hour2
 		// Minutes5 Seconds".
 		hour = ((int)(learnTime / 3600L));
 		Minutes = ((int)((learnTime - hour * 3600) / 60L));
 		Seconds = ((int)(learnTime % 60L));
-		detailedTime = skilltreedata.returnDetailedTime(hour, Minutes, Seconds);
+		detailedTime = returnDetailedTime(hour, Minutes, Seconds);
 	}
 	
 	private string returnDetailedTime (int hour, int Minutes, int Seconds)
 	{
-		string s_time_temp = null;
-		string s_temp = null;
+		string timeText = null;
+		string unit = null;
 		// Zero parts are left out, and a learnTime of 0 returns null.
 		if(hour != 0) {
-			if(hour == 1) { s_temp = " hour"; } else { s_temp = " hours"; }
-			s_time_temp = hour + s_temp;
+			if(hour == 1) { unit = " hour"; } else { unit = " hours"; }
+			timeText = hour + unit;
 		}
 		if(Minutes != 0) {
-			if(Minutes == 1) { s_temp = " Minute"; } else { s_temp = " Minutes"; }
-			s_time_temp = s_time_temp+ Minutes + s_temp;
+			if(Minutes == 1) { unit = " Minute"; } else { unit = " Minutes"; }
+			timeText = timeText+ Minutes + unit;
 		}
 		if(Seconds != 0) {
-			if(Seconds == 1) { s_temp = " Second"; } else { s_temp = " Seconds"; }
-			s_time_temp = s_time_temp+ Seconds + s_temp;
+			if(Seconds == 1) { unit = " Second"; } else { unit = " Seconds"; }
+			timeText = timeText+ Seconds + unit;
 		}
-		return s_time_temp;
+		return timeText;
 	}
 	
 	private TimeSpan getHourTime ()
@@ -89,7 +88,6 @@ public class SkillTreeData
 	/// </summary>
 	public virtual bool isUnlock (HeroData heroData)
 	{
-		HeroData heroData_temp = heroData;
-		return heroData_temp.lv >= unlockLv;
+		return heroData.lv >= unlockLv;
 	}
 }
