@@ -66,14 +66,14 @@ public class TeamDragManager : MonoBehaviour {
     /// </summary>
     public void setHeroData(HeroData hd) {
         currentHeroData = hd;
-        int cc = 0;
+        int offset = 0;
         foreach (HeroData d in UserInfo.heroDataList) {
             if (d.type == currentHeroData.type) {
                 break;
             }
-            cc++;
+            offset++;
         }
-        currentDisplayingHeroOffset = cc;
+        currentDisplayingHeroOffset = offset;
     }
 
     public void moveCharacterToCurrentDragLocation(Touch mainTouch) {
@@ -196,12 +196,12 @@ public class TeamDragManager : MonoBehaviour {
     /// Counts heroes with isHired set in the saved list, whether or not they are placed in a slot.
     /// </summary>
     public int getHiredCount() {
-        int cachc = 0;
+        int count = 0;
         for(int i = 0; i < UserInfo.heroDataList.length; ++i) {
-            HeroData earr = (HeroData)UserInfo.heroDataList[i];
-            if (earr.isHired) cachc++;
+            HeroData heroData = (HeroData)UserInfo.heroDataList[i];
+            if (heroData.isHired) count++;
         }
-        return cachc;
+        return count;
     }
 
     private int[] xArray;
@@ -637,32 +637,32 @@ public class TeamDragManager : MonoBehaviour {
             // Steps forward with wrap-around. For example, with 8 heroes, offset 7 becomes (7 + 8
             // + 1) % 8 = 0.
             currentDisplayingHeroOffset = (currentDisplayingHeroOffset + UserInfo.heroDataList.Count + 1) % UserInfo.heroDataList.Count;
-            HeroData earr = (HeroData)UserInfo.heroDataList[currentDisplayingHeroOffset];
-            Debug.Log("hero type to be played: " + earr.type);
+            HeroData offsetHero = (HeroData)UserInfo.heroDataList[currentDisplayingHeroOffset];
+            Debug.Log("hero type to be played: " + offsetHero.type);
             int c = 0;
             c = currentDisplayingHeroOffset;
-            HeroData t = null;
+            HeroData hero = null;
             // Searches from the new offset to the end for a hired hero. If none is found, it wraps
             // to the start and searches up to the offset.
             for (; c < UserInfo.heroDataList.length; ++c) {
-                t = (HeroData)UserInfo.heroDataList[c];
-                if (t.isHired) {
+                hero = (HeroData)UserInfo.heroDataList[c];
+                if (hero.isHired) {
                     break;
                 }
             }
             if (c == UserInfo.heroDataList.length) {
                 for (c = 0; c < currentDisplayingHeroOffset; ++c) {
-                    t = (HeroData)UserInfo.heroDataList[c];
-                    if (t.isHired) {
+                    hero = (HeroData)UserInfo.heroDataList[c];
+                    if (hero.isHired) {
                         break;
                     }
                 }
             }
-            charDisplay = (GameObject)Instantiate(CacheMgr.getHeroPrb(t.type), new Vector3(2000, 2000, 0), classDescriptionAvatarAnchor.transform.rotation);
+            charDisplay = (GameObject)Instantiate(CacheMgr.getHeroPrb(hero.type), new Vector3(2000, 2000, 0), classDescriptionAvatarAnchor.transform.rotation);
             currentDisplayingHeroOffset = c;
             Invoke("moveCharToAnchor", 0.1f);
-            classNameText.Text = t.nickName;
-            classDescriptionText.Text = t.description;
+            classNameText.Text = hero.nickName;
+            classDescriptionText.Text = hero.description;
         }
     }
 
@@ -673,32 +673,32 @@ public class TeamDragManager : MonoBehaviour {
             // Steps back with wrap-around. For example, with 8 heroes, offset 0 becomes (0 + 8 -
             // 1) % 8 = 7.
             currentDisplayingHeroOffset = (currentDisplayingHeroOffset + UserInfo.heroDataList.Count - 1) % UserInfo.heroDataList.Count;
-            HeroData earr = (HeroData)UserInfo.heroDataList[currentDisplayingHeroOffset];
-            Debug.Log("hero type to be played: " + earr.type);
+            HeroData offsetHero = (HeroData)UserInfo.heroDataList[currentDisplayingHeroOffset];
+            Debug.Log("hero type to be played: " + offsetHero.type);
             int c = 0;
             c = currentDisplayingHeroOffset;
-            HeroData t = null;
+            HeroData hero = null;
             // Searches downward to index 0. If nothing hired is found, it continues from the last
             // index down to just above the offset.
             for (; c >= 0; --c) {
-                t = (HeroData)UserInfo.heroDataList[c];
-                if (t.isHired) {
+                hero = (HeroData)UserInfo.heroDataList[c];
+                if (hero.isHired) {
                     break;
                 }
             }
             if (c < 0) {
                 for (c = UserInfo.heroDataList.length - 1; c > currentDisplayingHeroOffset; --c) {
-                    t = (HeroData)UserInfo.heroDataList[c];
-                    if (t.isHired) {
+                    hero = (HeroData)UserInfo.heroDataList[c];
+                    if (hero.isHired) {
                         break;
                     }
                 }
             }
-            charDisplay = (GameObject)Instantiate(CacheMgr.getHeroPrb(t.type), new Vector3(2000, 2000, 0), classDescriptionAvatarAnchor.transform.rotation);
+            charDisplay = (GameObject)Instantiate(CacheMgr.getHeroPrb(hero.type), new Vector3(2000, 2000, 0), classDescriptionAvatarAnchor.transform.rotation);
             currentDisplayingHeroOffset = c;
             Invoke("moveCharToAnchor", 0.1f);
-            classNameText.Text = t.nickName;
-            classDescriptionText.Text = t.description;
+            classNameText.Text = hero.nickName;
+            classDescriptionText.Text = hero.description;
         }
     }
 
