@@ -148,7 +148,6 @@ public class MapMgr : MonoBehaviour
 
 	public static ArrayList getMinPlane()
 	{
-		bool flag = true;
 		ArrayList arrayList = new ArrayList();
 		string text = null;
 		int num = 0;
@@ -193,7 +192,7 @@ public class MapMgr : MonoBehaviour
 			// if none is.
 			if (j != 7)
 			{
-				if (checkpoint.getIsLock() == flag)
+				if (checkpoint.getIsLock() == true)
 				{
 					num = j;
 				}
@@ -257,8 +256,7 @@ public class MapMgr : MonoBehaviour
 			levelsValue = RuntimeServices.Coerce(levelsValue, typeof(ArrayList));
 		}
 		ArrayList arrayList2 = (ArrayList)levelsValue;
-		int num4 = GData.currentLevel;
-		object checkpointValue = arrayList2[num4 - 1];
+		object checkpointValue = arrayList2[GData.currentLevel - 1];
 		if (!(checkpointValue is Checkpoint))
 		{
 			checkpointValue = RuntimeServices.Coerce(checkpointValue, typeof(Checkpoint));
@@ -290,8 +288,7 @@ public class MapMgr : MonoBehaviour
 			levelsValue = RuntimeServices.Coerce(levelsValue, typeof(ArrayList));
 		}
 		ArrayList arrayList = (ArrayList)levelsValue;
-		int num = GData.currentLevel;
-		object checkpointValue = arrayList[num - 1];
+		object checkpointValue = arrayList[GData.currentLevel - 1];
 		if (!(checkpointValue is Checkpoint))
 		{
 			checkpointValue = RuntimeServices.Coerce(checkpointValue, typeof(Checkpoint));
@@ -322,13 +319,12 @@ public class MapMgr : MonoBehaviour
 			// is the saved row count.
 			if (SaveGameManager.instance().HasKey("map"))
 			{
-				UserInfo instance = UserInfo.instance;
 				object planeName = MapMgr.mapArray[i];
 				if (!(planeName is string))
 				{
 					planeName = RuntimeServices.Coerce(planeName, typeof(string));
 				}
-				object mapInfoValue = instance.getMapInfo((string)planeName);
+				object mapInfoValue = UserInfo.instance.getMapInfo((string)planeName);
 				if (!(mapInfoValue is ArrayList))
 				{
 					mapInfoValue = RuntimeServices.Coerce(mapInfoValue, typeof(ArrayList));
@@ -446,7 +442,7 @@ public class MapMgr : MonoBehaviour
 		return hashtable;
 	}
 
-	private static Checkpoint getLevelManager(int num)
+	private static Checkpoint getLevelCheckpoint(int num)
 	{
 		object levelsValue = MapMgr.mapManager[GData.currentPlanet];
 		if (!(levelsValue is ArrayList))
@@ -462,15 +458,15 @@ public class MapMgr : MonoBehaviour
 		return (Checkpoint)checkpointValue;
 	}
 
-	private static Checkpoint getLevelManager()
+	private static Checkpoint getLevelCheckpoint()
 	{
-		return MapMgr.getLevelManager(GData.currentLevel - 1);
+		return MapMgr.getLevelCheckpoint(GData.currentLevel - 1);
 	}
 
 	private static bool setClearState()
 	{
-		Checkpoint levelManager = MapMgr.getLevelManager();
-		if (!levelManager.getIsClear())
+		Checkpoint checkpoint = MapMgr.getLevelCheckpoint();
+		if (!checkpoint.getIsClear())
 		{
 			GData.firstCompleteLevel = GData.currentLevel;
 			if (GData.currentLevel == 1)
@@ -494,25 +490,25 @@ public class MapMgr : MonoBehaviour
 				TrackDMgr.instance.fueStep(33, "completed lv5", false);
 			}
 		}
-		levelManager.setIsClear(true);
-		levelManager.totalWinPlus();
+		checkpoint.setIsClear(true);
+		checkpoint.totalWinPlus();
 		// Clearing level 7 opens slot index 7, the level that the other loops skip when counting
 		// progress.
 		if (GData.currentLevel == 7)
 		{
-			Checkpoint levelManager2 = MapMgr.getLevelManager(7);
-			levelManager2.setIsLock(true);
+			Checkpoint slot7Checkpoint = MapMgr.getLevelCheckpoint(7);
+			slot7Checkpoint.setIsLock(true);
 		}
 		int result;
 		// Once a level has more than 8 total wins it stops touching the daily counters and always
 		// returns false.
-		if (levelManager.getTotalWinCount() > 8)
+		if (checkpoint.getTotalWinCount() > 8)
 		{
 			result = 0;
 		}
 		else
 		{
-			long winTime = levelManager.getWinTime();
+			long winTime = checkpoint.getWinTime();
 			// DateTime ticks are 100 ns, so dividing by 10,000,000 gives whole seconds, and 86400
 			// seconds is one day.
 			long num = DateTime.Now.Ticks / 10000000L;
@@ -520,19 +516,19 @@ public class MapMgr : MonoBehaviour
 			// winTime is the win that started the window, so the window lasts one day.
 			if (num2 < 86400L)
 			{
-				levelManager.winCountPlus();
+				checkpoint.winCountPlus();
 				// A third or later win inside the window returns false. The clear flag and total
 				// win count have still been updated and are saved by the caller.
-				if (levelManager.getWinCount() > 2)
+				if (checkpoint.getWinCount() > 2)
 				{
 					return false;
 				}
 			}
 			else
 			{
-				levelManager.initWinCount(0);
-				levelManager.winCountPlus();
-				levelManager.setWinTime(num);
+				checkpoint.initWinCount(0);
+				checkpoint.winCountPlus();
+				checkpoint.setWinTime(num);
 			}
 			result = 1;
 		}
@@ -541,17 +537,16 @@ public class MapMgr : MonoBehaviour
 
 	public static void loseUnLevel()
 	{
-		Checkpoint levelManager = MapMgr.getLevelManager();
-		if (!levelManager.getIsClear())
+		Checkpoint checkpoint = MapMgr.getLevelCheckpoint();
+		if (!checkpoint.getIsClear())
 		{
-			levelManager.failCountPlus();
+			checkpoint.failCountPlus();
 			UserInfo.instance.saveMapInfo();
 		}
 	}
 
 	public static bool checkUnlockLevel()
 	{
-		bool result = true;
 		int num = 0;
 		// With isDifficultyReduce false, no clear state is recorded at all and the method always
 		// returns false.
@@ -561,7 +556,7 @@ public class MapMgr : MonoBehaviour
 		}
 		bool flag = MapMgr.setClearState();
 		UserInfo.instance.saveMapInfo();
-		Checkpoint levelManager = MapMgr.getLevelManager();
+		Checkpoint checkpoint = MapMgr.getLevelCheckpoint();
 		object lockLvValue = MapMgr.mapLevelLv[GData.currentPlanet];
 		if (!(lockLvValue is ArrayList))
 		{
@@ -570,16 +565,16 @@ public class MapMgr : MonoBehaviour
 		ArrayList arrayList2 = (ArrayList)lockLvValue;
 		for (int i = 0; i < arrayList2.Count; i++)
 		{
-			Checkpoint levelManager2 = MapMgr.getLevelManager(i);
+			Checkpoint levelCheckpoint = MapMgr.getLevelCheckpoint(i);
 			if (i != 7)
 			{
 				// Any uncleared level sharing the current level's lock level stops the check
 				// early, so the next planet opens only after every counted level is cleared.
-				if (levelManager2.getLockLv() == levelManager.getLockLv() && !levelManager2.getIsClear())
+				if (levelCheckpoint.getLockLv() == checkpoint.getLockLv() && !levelCheckpoint.getIsClear())
 				{
 					return flag;
 				}
-				if (levelManager2.getIsClear() == result)
+				if (levelCheckpoint.getIsClear() == true)
 				{
 					num++;
 				}
@@ -651,7 +646,6 @@ public class MapMgr : MonoBehaviour
 
 	public static void initCheckpoint()
 	{
-		bool flag = true;
 		if (GData.currentPlanet == null)
 		{
 			GData.currentPlanet = GData.FIRE;
@@ -727,7 +721,7 @@ public class MapMgr : MonoBehaviour
 				}
 				else
 				{
-					if (checkpoint.getIsClear() == flag && checkpoint.getIsLock() == flag)
+					if (checkpoint.getIsClear() == true && checkpoint.getIsLock() == true)
 					{
 						packedSprite.DoAnim("Clear");
 					}
@@ -836,7 +830,6 @@ public class MapMgr : MonoBehaviour
 
 	public static void nowPlaneLock()
 	{
-		bool result = true;
 		MapMgr.isDifficultyReduce = true;
 		// The icons are drawn before planet access is rebuilt below.
 		MapMgr.initCheckpoint();
@@ -871,7 +864,7 @@ public class MapMgr : MonoBehaviour
 					{
 						return;
 					}
-					if (checkpoint.getIsClear() == result)
+					if (checkpoint.getIsClear() == true)
 					{
 						num++;
 					}
