@@ -14,39 +14,33 @@ public class tempSL : MonoBehaviour {
  public void Update () {
   // Right of the world origin the object keeps normal scale and both labels sit at local x -374.
   if (this.transform.position.x > 0){
-   var scale=1;
    var thisScale=this.transform.localScale;
-   thisScale.x=scale;
+   thisScale.x=1;
    this.transform.localScale=thisScale;
-   var scales=1;
    var namesScale=names.localScale;
-   namesScale.x=scales;
+   namesScale.x=1;
    names.localScale=namesScale;
-   var scaless=1;
    var explainScale=explain.localScale;
-   explainScale.x=scaless;
+   explainScale.x=1;
    explain.localScale=explainScale;
-   var scalesss=-374;
    var namesPos=names.localPosition;
-   namesPos.x=scalesss;
+   namesPos.x=-374;
    names.localPosition=namesPos;
-   var scaleessss=-374;
    var explainPos=explain.localPosition;
-   explainPos.x=scaleessss;
+   explainPos.x=-374;
    explain.localPosition=explainPos;
   	}
   else if (this.transform.position.x <= 0){
    // At x of zero or less the object is flipped to -1 on x; the labels are flipped back and moved to
    // local x 80.
-   var scaless=-1;
    var thisScale=this.transform.localScale;
-   thisScale.x=scaless;
+   thisScale.x=-1;
    this.transform.localScale=thisScale;
    var namesScale=names.localScale;
-   namesScale.x=scaless;
+   namesScale.x=-1;
    names.localScale=namesScale;
    var explainScale=explain.localScale;
-   explainScale.x=scaless;
+   explainScale.x=-1;
    explain.localScale=explainScale;
    
    var namesPos=this.names.localPosition;
