@@ -171,16 +171,16 @@ public class UserInfo {
         if(heroDataList.length>0){//if has data            
             for (int hi=0; hi<heroDataList.length; hi++) {
                 HeroData heroD = heroDataList[hi] as HeroData;
-                Hashtable cLevel = new Hashtable();
-                cLevel["level"] = heroD.lv;
-                cLevel["exp"] = heroD.exp;
-                cLevel["isHired"] = heroD.isHired;
-                cLevel["isSelect"] = heroD.isSelect;
-                cLevel["skList"] = heroD.skillList;
-                cLevel["passiveList"] = heroD.passiveList;
-                cLevel["equips"] = heroD.equipmToString();
-                cLevel["hasTeacher"] = heroD.hasTeacher;
-                heroHash[heroD.type]=cLevel;
+                Hashtable heroInfo = new Hashtable();
+                heroInfo["level"] = heroD.lv;
+                heroInfo["exp"] = heroD.exp;
+                heroInfo["isHired"] = heroD.isHired;
+                heroInfo["isSelect"] = heroD.isSelect;
+                heroInfo["skList"] = heroD.skillList;
+                heroInfo["passiveList"] = heroD.passiveList;
+                heroInfo["equips"] = heroD.equipmToString();
+                heroInfo["hasTeacher"] = heroD.hasTeacher;
+                heroHash[heroD.type]=heroInfo;
             }
         } else {
             // With no heroes loaded, a starting party of a hired, selected marine and healer is
