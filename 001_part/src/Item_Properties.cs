@@ -68,8 +68,7 @@ public class Item_Properties : MonoBehaviour {
 	}
 	
 	public virtual void OnEnable (){
-		bool bb = true;
-		if(gameObject.active ==bb)
+		if(gameObject.active ==true)
 		if(clone !=null)
 		clone.gameObject.active =true;	
 	}

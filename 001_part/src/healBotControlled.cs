@@ -3,7 +3,6 @@ public  class healBotControlled : UnityEngine.MonoBehaviour {
     public healBotControlled() {
     }
     public virtual void Start() {
-        UnityEngine.GameObject tempTarget = this.gameObject;
         // Bounces the scale up to 1.25 on x and y over one second, leaving z at 1.
         System.Collections.Hashtable argsHash = new Boo.Lang.Hash();
         argsHash.Add("scale", new UnityEngine.Vector3(1.25f, 1.25f, 1));
@@ -11,7 +10,7 @@ public  class healBotControlled : UnityEngine.MonoBehaviour {
         argsHash.Add("easetype", "easeOutBounce");
         // iTween calls this method by name, so renaming destroySelf needs this string changed too.
         argsHash.Add("oncomplete", "destroySelf");
-        iTween.ScaleTo(tempTarget, argsHash);
+        iTween.ScaleTo(this.gameObject, argsHash);
     }
     public virtual System.Collections.IEnumerator destroySelf() {
         yield return new UnityEngine.WaitForSeconds(1);
