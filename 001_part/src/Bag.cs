@@ -21,8 +21,8 @@ public class Bag : MonoBehaviour {
 		}	
 		// A bag holding an item with an isar link clears that armory slot's reference every frame.
 		if(itemProperties !=null && equip !=null && itemProperties.isar !=null){
-			Armory_PlayerArmory sarr = (Armory_PlayerArmory) itemProperties.isar.GetComponent("Armory_PlayerArmory");
-			sarr.armory = null;	
+			Armory_PlayerArmory playerArmory = (Armory_PlayerArmory) itemProperties.isar.GetComponent("Armory_PlayerArmory");
+			playerArmory.armory = null;	
 		}
 	}
 	

@@ -24,9 +24,9 @@ public class HUDItemIconRL : MonoBehaviour
 		reliveTxt.Text = ""+UserInfo.instance.getRelive();
 		setreliveSptState();
 		// The hero returned by pop is revived; its type travels in the message data.
-		Hero h = (Hero)LevelMgr.deadHeroes.pop() ;
+		Hero hero = (Hero)LevelMgr.deadHeroes.pop() ;
 		Message msg = new Message(MsgCenter.CONSUME_ITEM_RELIVE , this );
-		msg.data = h.data.type ;
+		msg.data = hero.data.type ;
 		MsgCenter.instance.dispatch(msg);
 		if (TutorialUI.instance.isInReserrectionTutorial())
 		{

@@ -76,8 +76,8 @@ public class Merchant : MonoBehaviour {
 		// Bag items must be keyed 0..Count-1 in a row, or the lookup hits a missing key and the
 		// unboxing cast fails.
 		for(int i=0;i<bagObj.Count;i++){
-			GameObject eqit = (GameObject)bagObj[i];
-			eqit.transform.position = (Vector3)bagGroup[i];
+			GameObject bagItem = (GameObject)bagObj[i];
+			bagItem.transform.position = (Vector3)bagGroup[i];
 			bagGroup.Remove(i);
 		}
 	}
@@ -102,9 +102,9 @@ public class Merchant : MonoBehaviour {
 	/// </summary>
 	public static void SellItem(int bagItemID){
 		if(bagObj.ContainsKey(bagItemID)){
-			GameObject buyobj = (GameObject)bagObj[bagItemID];
-			bagGroup.Add(bagItemID,buyobj.transform.position);				//背包留下空位
-			RemoveFromeBag(buyobj);
+			GameObject sellObj = (GameObject)bagObj[bagItemID];
+			bagGroup.Add(bagItemID,sellObj.transform.position);				//背包留下空位
+			RemoveFromeBag(sellObj);
 			bagObj.Remove(bagItemID);										//删除已经卖了的ID
 		}
 	}
