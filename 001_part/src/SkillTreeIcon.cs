@@ -135,30 +135,30 @@ public class SkillTreeIcon : MonoBehaviour
 	/// comes from the learn state, checked in that order. Overlays are positioned with the z
 	/// offsets used in Update: lock -10, progress background -20, labels -30.
 	/// </summary>
-	public void init(HeroData currentHI, SpriteText SNL, SpriteText SDL, GameObject lvL, GameObject pL, GameObject hL, GameObject learnTime, GameObject ProgressBg, GameObject o_l_p_btn, SkillTreePanel stp)
+	public void init(HeroData heroData, SpriteText skillNameLabel, SpriteText skillDescriptionLabel, GameObject lockObj, GameObject progressLabelObj, GameObject highlightObj, GameObject learnTime, GameObject ProgressBg, GameObject learnPanelBtn, SkillTreePanel panel)
 	{
 		Vector3 boundsMin = gameObject.renderer.bounds.min;
 		Vector3 boundsMax = gameObject.renderer.bounds.max;
 		// Cached screen rect of the rendered bounds. Call changeRect after the icon moves so it
 		// stays current.
 		rect = new Rect(boundsMin.x, boundsMin.y, boundsMax.x - boundsMin.x, boundsMax.y - boundsMin.y);
-		lvLock = lvL;
+		lvLock = lockObj;
 		learnProgressBg = ProgressBg;
-		skilltp = stp;
+		skilltp = panel;
 		// Every icon overwrites the panel's current skill during init, so the last icon
 		// initialised wins until a tap.
 		skilltp.currentSkillData = skD;
-		currentHeroData = currentHI;
-		SkillNameLable = SNL;
-		SkillDescriptionLable = SDL;
-		progressLable = pL;
-		highL = hL;
+		currentHeroData = heroData;
+		SkillNameLable = skillNameLabel;
+		SkillDescriptionLable = skillDescriptionLabel;
+		progressLable = progressLabelObj;
+		highL = highlightObj;
 		lastLearnTimeObj = learnTime;
 		progressLableInfo = ((SpriteText)progressLable.GetComponent("SpriteText"));
 		lastLearnTime = ((SpriteText)lastLearnTimeObj.GetComponent("SpriteText"));
 		neededLv = ((SpriteText)lvLock.transform.Find("Lv").GetComponent("SpriteText"));
 		neededLv.Text = "Lv:" + skD.unlockLv;
-		openLearnPanelBtn = o_l_p_btn;
+		openLearnPanelBtn = learnPanelBtn;
 		progressLable.transform.position = new Vector3(this.transform.position.x + 25, this.transform.position.y + 20, this.transform.position.z - 30);
 		tempLearnBtnVec3 = openLearnPanelBtn.transform.position;
 		lastLearnTimeObj.transform.position = new Vector3(this.transform.position.x, this.transform.position.y - 15, this.transform.position.z - 30);
