@@ -60,15 +60,15 @@ public class Merchant : MonoBehaviour {
 	/// </summary>
 	public virtual void ArrangeMerchantItem(){
 		for(int i=0;i<EquipFactory.list.Count;i++){
-			GameObject EQ = (GameObject)Instantiate(itemObj,(Vector3)merchantGroup[i],Quaternion.identity);	
-			EquipData eq = EquipFactory.list[i] as EquipData;
-			EquipItem eqit = EQ.GetComponent("EquipItem") as EquipItem;
-			eqit.equipData = eq;																							//可以成功赋值了
-			eqit.equipData.bagid = i;
+			GameObject merchantItem = (GameObject)Instantiate(itemObj,(Vector3)merchantGroup[i],Quaternion.identity);	
+			EquipData equipData = EquipFactory.list[i] as EquipData;
+			EquipItem equipItem = merchantItem.GetComponent("EquipItem") as EquipItem;
+			equipItem.equipData = equipData;																							//可以成功赋值了
+			equipItem.equipData.bagid = i;
 			// A slot key that is present means the slot is free; it is removed once an item takes
 			// it.
 			merchantGroup.Remove(i);
-			merchantObj.Add(i,EQ);
+			merchantObj.Add(i,merchantItem);
 		}
 	}
 	
