@@ -60,15 +60,15 @@ public class Merchant : MonoBehaviour {
 	/// </summary>
 	public virtual void ArrangeMerchantItem(){
 		for(int i=0;i<EquipFactory.list.Count;i++){
-			GameObject EQ = (GameObject)Instantiate(itemObj,(Vector3)merchantGroup[i],Quaternion.identity);	
-			EquipData eq = EquipFactory.list[i] as EquipData;
-			EquipItem eqit = EQ.GetComponent("EquipItem") as EquipItem;
-			eqit.equipData = eq;																							//可以成功赋值了
-			eqit.equipData.bagid = i;
+			GameObject merchantItem = (GameObject)Instantiate(itemObj,(Vector3)merchantGroup[i],Quaternion.identity);	
+			EquipData equipData = EquipFactory.list[i] as EquipData;
+			EquipItem equipItem = merchantItem.GetComponent("EquipItem") as EquipItem;
+			equipItem.equipData = equipData;																							//可以成功赋值了
+			equipItem.equipData.bagid = i;
 			// A slot key that is present means the slot is free; it is removed once an item takes
 			// it.
 			merchantGroup.Remove(i);
-			merchantObj.Add(i,EQ);
+			merchantObj.Add(i,merchantItem);
 		}
 	}
 	
@@ -76,8 +76,8 @@ public class Merchant : MonoBehaviour {
 		// Bag items must be keyed 0..Count-1 in a row, or the lookup hits a missing key and the
 		// unboxing cast fails.
 		for(int i=0;i<bagObj.Count;i++){
-			GameObject eqit = (GameObject)bagObj[i];
-			eqit.transform.position = (Vector3)bagGroup[i];
+			GameObject bagItem = (GameObject)bagObj[i];
+			bagItem.transform.position = (Vector3)bagGroup[i];
 			bagGroup.Remove(i);
 		}
 	}
@@ -102,9 +102,9 @@ public class Merchant : MonoBehaviour {
 	/// </summary>
 	public static void SellItem(int bagItemID){
 		if(bagObj.ContainsKey(bagItemID)){
-			GameObject buyobj = (GameObject)bagObj[bagItemID];
-			bagGroup.Add(bagItemID,buyobj.transform.position);				//背包留下空位
-			RemoveFromeBag(buyobj);
+			GameObject sellObj = (GameObject)bagObj[bagItemID];
+			bagGroup.Add(bagItemID,sellObj.transform.position);				//背包留下空位
+			RemoveFromeBag(sellObj);
 			bagObj.Remove(bagItemID);										//删除已经卖了的ID
 		}
 	}
