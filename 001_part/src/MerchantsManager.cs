@@ -28,7 +28,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 	private UnityScript.Lang.Array goodsIcons;
 
 	[UnityEngine.HideInInspector]
-	private UnityEngine.Vector3 FRIST_GOODS_ICON_POSITION;
+	private UnityEngine.Vector3 FIRST_GOODS_ICON_POSITION;
 	[UnityEngine.HideInInspector]
 	private int factor_y;
 	[UnityEngine.HideInInspector]
@@ -130,7 +130,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 
 	public MerchantsManager() : base()
 	{
-		this.FRIST_GOODS_ICON_POSITION = new UnityEngine.Vector3(0, 80, -10);
+		this.FIRST_GOODS_ICON_POSITION = new UnityEngine.Vector3(0, 80, -10);
 		this.factor_y = -200;
 		this.poolAmount = 10;
 		this.goodsIcons = new UnityScript.Lang.Array();
@@ -256,25 +256,25 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void updateMerchandiseItem(Message msg)
 	{
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.currentList, null) || this.currentList.length <= 10)
+		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.currentList, null) || this.currentList.length <= this.poolAmount)
 		{
 			return;
 		}
-		int i;
-		i = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(msg.data);
-		int j;
-		j = UnityEngine.Mathf.Abs(i);
-		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("__>shen me ge qing kuang;;;;", j));
+		int rows;
+		rows = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(msg.data);
+		int rowCount;
+		rowCount = UnityEngine.Mathf.Abs(rows);
+		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("__>shen me ge qing kuang;;;;", rowCount));
 		EquipData eD;
 		eD = null;
 		UnityEngine.Vector3 pos;
 		pos = default(UnityEngine.Vector3);
 		UnityEngine.GameObject merchandise;
 		merchandise = null;
-		for (int k = 0; k < j; k++)
+		for (int k = 0; k < rowCount; k++)
 		{
-			pos = this.FRIST_GOODS_ICON_POSITION;
-			if (i > 0)
+			pos = this.FIRST_GOODS_ICON_POSITION;
+			if (rows > 0)
 			{
 				object o;
 				o = this.currentList[this.listStartIndex + this.poolAmount];
@@ -346,9 +346,9 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 			merchandiseItem.coinsBuyBtn.gameObject.SetActiveRecursively(false);
 			merchandiseItem.creditBuyBtn.gameObject.SetActiveRecursively(true);
 		}
-		bool mer;
-		mer = eData.getIsMerchandise();
-		if (!mer)
+		bool isMerchandise;
+		isMerchandise = eData.getIsMerchandise();
+		if (!isMerchandise)
 		{
 			merchandiseItem.atkNum.Text = Boo.Lang.Runtime.RuntimeServices.op_Addition(eData.eft.num, string.Empty);
 			if (eData.specialType.length == 0)
@@ -464,9 +464,9 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 		}
 		this.listStartIndex = 0;
 		this.itemStartIndex = 0;
-		int i;
-		i = this.createGoodsIconList(this.currentList);
-		this.ControlerInfo.setDragHeight(i, addHeight);
+		int listHeight;
+		listHeight = this.createGoodsIconList(this.currentList);
+		this.ControlerInfo.setDragHeight(listHeight, addHeight);
 	}
 
 	/// <summary>
@@ -490,15 +490,15 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			bool mer;
-			mer = eData.getIsMerchandise();
+			bool isMerchandise;
+			isMerchandise = eData.getIsMerchandise();
 			string t;
 			t = eData.type;
-			if (mer && (t == EquipData.CHESTBOXKEY || t == EquipData.CHESTBOX || t == MerchandiseItem.POTION_A || t == MerchandiseItem.POTION_B))
+			if (isMerchandise && (t == EquipData.CHESTBOXKEY || t == EquipData.CHESTBOX || t == MerchandiseItem.POTION_A || t == MerchandiseItem.POTION_B))
 			{
 				str = MerchantsManager.SHOW_SUPPLIES;
 			}
-			else if (mer && ((t == MerchandiseItem.COINS) || (t == MerchandiseItem.CREDITS)))
+			else if (isMerchandise && ((t == MerchandiseItem.COINS) || (t == MerchandiseItem.CREDITS)))
 			{
 				str = MerchantsManager.SHOW_CURRENCY;
 			}
@@ -943,14 +943,14 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("MerchantManger list length:", list.length));
 		UnityEngine.Vector3 pos;
-		pos = this.FRIST_GOODS_ICON_POSITION;
+		pos = this.FIRST_GOODS_ICON_POSITION;
 		int length;
 		length = list.length <= this.poolAmount ? list.length : this.poolAmount;
 		for (int i = 0; i < length; i++)
 		{
 			this.goodsIcons.Push(this.createMerchandise((EquipData)Boo.Lang.Runtime.RuntimeServices.Coerce(list[i], typeof(EquipData)), pos, this.getMerchandiseInPool()));
 			pos.y = pos.y + this.factor_y;
-			pos.x = this.FRIST_GOODS_ICON_POSITION.x;
+			pos.x = this.FIRST_GOODS_ICON_POSITION.x;
 		}
 		return UnityEngine.Mathf.Abs(this.factor_y * list.length);
 	}
