@@ -197,13 +197,13 @@ public class MerchandiseItem : MonoBehaviour
 		}
 		
 		
-		public virtual void setAvailabel(bool isAvailabel)
+		public virtual void setAvailabel(bool isAvailable)
 		{
 			// The buttons and lock state are set again on every pass through the loop. If
 			// displayObjs is empty, none of them change.
 			for(var i=0;i<displayObjs.Length;i++)
 			{
-				if(isAvailabel)
+				if(isAvailable)
 				{
 					displayObjs[i].renderer.material.SetFloat("_GrayFactor",0);
 					coinsBuyBtn.controlIsEnabled=true;	
@@ -488,14 +488,14 @@ public class MerchandiseItem : MonoBehaviour
 		}
 		public virtual void gotoBuyCreditsOrCoins()
 		{
-			MerchantsManager man=GameObject.Find("Bg_Merchants").GetComponent("MerchantsManager") as MerchantsManager;
+			MerchantsManager merchantsManager=GameObject.Find("Bg_Merchants").GetComponent("MerchantsManager") as MerchantsManager;
 			
 			// Coin-priced items send the player to the coin store, and all others to the credit
 			// store.
 			if(equipD.credits==0)
-				man.gotoBuy(MerchantsManager.BUY_COINS);
+				merchantsManager.gotoBuy(MerchantsManager.BUY_COINS);
 			else
-				man.gotoBuy(MerchantsManager.BUY_CREDITS);
+				merchantsManager.gotoBuy(MerchantsManager.BUY_CREDITS);
 		}
 		
 		public virtual void submitButItem()
