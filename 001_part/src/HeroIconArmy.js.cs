@@ -39,9 +39,8 @@ public class HeroIconArmy : MonoBehaviour
 	
 	public virtual void setLockStatus()
 	{
-		bool val = true;
 		if (coinIcon && creditIcon) {
-			if (heroData.isHired == val) {
+			if (heroData.isHired == true) {
 				coinIcon.Hide(true);
 				creditIcon.Hide(true);
 			}
@@ -62,7 +61,6 @@ public class HeroIconArmy : MonoBehaviour
 	
 	public virtual void _Start()
 	{
-		var self = this;
 		selfPrefab = CacheMgr.getHeroPrb(heroType);
 		Debug.Log("self prefab null: " + (selfPrefab == null));
 		if (GData.isPhone) {
@@ -94,7 +92,7 @@ public class HeroIconArmy : MonoBehaviour
 					Invoke("putSelfInCan", 0.35f);
 					HeroListPanel.selectedNum++;
 				}
-				self.selectIcon();
+				selectIcon();
 			}
 			else {
 				cancelSelect();
@@ -134,7 +132,7 @@ public class HeroIconArmy : MonoBehaviour
 	public virtual void changeIconInfo()
 	{
 		lvlable.Text = "Lv" + heroData.lv;
-		gameObject.renderer.material.SetColor("_Color", new Color(0.5f, 0.5f, 0.5f, (float)1f));
+		gameObject.renderer.material.SetColor("_Color", new Color(0.5f, 0.5f, 0.5f, 1f));
 	}
 	
 	public virtual void OnMouseDown()
@@ -144,13 +142,12 @@ public class HeroIconArmy : MonoBehaviour
 	
 	public virtual void selectThisHero()
 	{
-		var self = this;
 		Message msg = null;
 		if (HeroListPanel.selectedNum < 4 && !heroData.isSelect) {
 			heroData.isSelect = !heroData.isSelect;
 			HeroListPanel.selectedNum++;
 		}
-		self.selectIcon();
+		selectIcon();
 		msg = new Message(HeroIconArmy.EVENT_SELECTHERO, this, heroType);
 		msg.name = HeroIconArmy.EVENT_SELECTHERO;
 		msg.data = heroType;
@@ -223,15 +220,15 @@ public class HeroIconArmy : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		Vector2 t;
-		Vector2 w;
+		Vector2 touchPos;
+		Vector2 worldPos;
 		var ray = new Ray();
 		if (Input.touchCount > 0) {
-			t = Input.GetTouch(0).position;
-			w = Camera.mainCamera.ScreenToWorldPoint(t);
-			ray = Camera.main.ScreenPointToRay(t);
+			touchPos = Input.GetTouch(0).position;
+			worldPos = Camera.mainCamera.ScreenToWorldPoint(touchPos);
+			ray = Camera.main.ScreenPointToRay(touchPos);
 		}
-		GameObject hireOb;
+		GameObject panelObj;
 		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) {
 			if (Physics.Raycast(ray, out outHit) && outHit.transform.gameObject == gameObject) {
 				if (tdm == null) {
@@ -245,10 +242,10 @@ public class HeroIconArmy : MonoBehaviour
 					if (hireObjects) {
 						Debug.Log("hireObjects");
 						tdm = (TeamDragManager)hireObjects.GetComponent("TeamDragManager");
-						hireOb = GameObject.Find("heroListPanel");
-						if (hireOb) {
+						panelObj = GameObject.Find("heroListPanel");
+						if (panelObj) {
 							Debug.Log("heroListPanel");
-							tdm.heroListPanel = (HeroListPanel)hireOb.GetComponent("HeroListPanel");
+							tdm.heroListPanel = (HeroListPanel)panelObj.GetComponent("HeroListPanel");
 						}
 					}
 				}
@@ -290,10 +287,10 @@ public class HeroIconArmy : MonoBehaviour
 				if (hireObjects) {
 					Debug.Log("hireObjects");
 					tdm = (TeamDragManager)hireObjects.GetComponent("TeamDragManager");
-					GameObject hireOb = transform.parent.gameObject;
-					if (hireOb) {
+					GameObject panelObj = transform.parent.gameObject;
+					if (panelObj) {
 						Debug.Log("heroListPanel");
-						tdm.heroListPanel = (HeroListPanel)hireOb.GetComponent("HeroListPanel");
+						tdm.heroListPanel = (HeroListPanel)panelObj.GetComponent("HeroListPanel");
 					}
 				}
 			}
@@ -388,11 +385,11 @@ public class HeroListPanel : MonoBehaviour
 	public virtual void OnEnable()
 	{
 		selectedNum = 0;
-		HeroIconArmy doc = null;
+		HeroIconArmy icon = null;
 		foreach (GameObject ob in icons) {
-			doc = (HeroIconArmy)ob.GetComponent("HeroIconArmy");
-			if (doc.heroType == HeroData.MARINE) {
-				currentIcon = doc;
+			icon = (HeroIconArmy)ob.GetComponent("HeroIconArmy");
+			if (icon.heroType == HeroData.MARINE) {
+				currentIcon = icon;
 			}
 		}
 		currentIcon.StartCoroutine_Auto(currentIcon.fingersDownHandler());
@@ -431,11 +428,11 @@ public class HeroListPanel : MonoBehaviour
 	
 	public virtual void changeHiredState(string type)
 	{
-		HeroIconArmy doc;
+		HeroIconArmy icon;
 		foreach (GameObject ob in icons) {
-			doc = (HeroIconArmy)ob.GetComponent("HeroIconArmy");
-			if (type.Equals(doc.heroData.type)) {
-				doc.changeIconInfo();
+			icon = (HeroIconArmy)ob.GetComponent("HeroIconArmy");
+			if (type.Equals(icon.heroData.type)) {
+				icon.changeIconInfo();
 				break;
 			}
 		}
@@ -448,9 +445,8 @@ public class HeroListPanel : MonoBehaviour
 			heroPos.y = heroPos.y + 17f;
 			currentHeroObj.transform.position = heroPos;
 		}
-		int num = -600;
 		Vector3 rectPos = merchantsSelectedRect.transform.position;
-		rectPos.x = num;
+		rectPos.x = -600;
 		merchantsSelectedRect.transform.position = rectPos;
 		currentHeroObj = null;
 	}
