@@ -58,7 +58,7 @@ public class DragObj : MonoBehaviour {
     /// </summary>
     public int   dragActiveRange;
 	
-	private Vector2 v2;
+	private Vector2 touchDownPoint;
 	[HideInInspector]
     public RaycastHit outhit;
 	[HideInInspector]
@@ -178,7 +178,7 @@ public class DragObj : MonoBehaviour {
                           			}
                           			clickObj = outhit.transform.gameObject;
                           			// Touch-down point that the Moved check measures against.
-                          			v2=new Vector2(outhit.point.x,outhit.point.y);
+                          			touchDownPoint=new Vector2(outhit.point.x,outhit.point.y);
                           			dragObj_WeaponItem = dragObj.GetComponent("Weapon_Item") as Weapon_Item;
                           			
                           			objWeaponObj = dragObj;
@@ -215,10 +215,10 @@ public class DragObj : MonoBehaviour {
 					if(Physics.Raycast (ray, out outhit ))
 						if(finger.phase==TouchPhase.Moved && onDrag==0)
 						{
-							Vector2 aa =new Vector2(outhit.point.x,outhit.point.y);
+							Vector2 hitPoint =new Vector2(outhit.point.x,outhit.point.y);
 							// A move is ignored until the hit point is more than dragActiveRange
 							// from the touch-down point, so small jitter does not start a drag.
-							if(Vector2.Distance(v2, aa) > dragActiveRange)
+							if(Vector2.Distance(touchDownPoint, hitPoint) > dragActiveRange)
 								if(outhit.transform.tag=="Weapons" || outhit.transform.tag=="Armors" 
 								|| outhit.transform.tag=="Trinkets" || outhit.transform.tag=="Potions"
 								|| outhit.transform.tag=="Pets" || outhit.transform.tag=="DropshipFuels" || outhit.transform.tag=="ChestBox")//set p drag obj
