@@ -54,8 +54,7 @@ public class Armory_ButtonEven : MonoBehaviour {
 	/// picking a hero to hire does not change the shown hero.
 	/// </summary>
 	public void heroP(Message msg){
-		bool x= true;
-		if(heroListPanel.isSelectMode == x){
+		if(heroListPanel.isSelectMode == true){
 			return;
 		}
 		// Clears the selected item first so a new hero never shows the previous hero's item.
