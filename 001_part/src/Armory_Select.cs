@@ -31,13 +31,12 @@ public class Armory_Select : MonoBehaviour {
 	}
 	
 	public virtual void Update (){
-		bool cc = true;
 		// Each touch casts its own ray and is read in its own phase.
-		foreach (var k  in Input.touches) {
-			ray = Camera.main.ScreenPointToRay (k.position);
+		foreach (var finger  in Input.touches) {
+			ray = Camera.main.ScreenPointToRay (finger.position);
 			if(Input.touchCount>0){
 				if(Physics.Raycast (ray,out outhit))
-				if(k.phase ==TouchPhase.Began){
+				if(finger.phase ==TouchPhase.Began){
 					// The istouch guard keeps a second Began event from taking another item while
 					// one is already held.
 					if(outhit.transform.tag =="Bag" && !istouch ){
@@ -82,12 +81,12 @@ public class Armory_Select : MonoBehaviour {
 					itemProperties = null;	
 				}
 				if(Input.touchCount>0)
-				if(k.phase ==TouchPhase.Moved)
+				if(finger.phase ==TouchPhase.Moved)
 				if((bagtouchObj !=null)|| (armorytouchObj !=null) ){
 					if(bagtouchObj !=null)
-					bagtouchObj.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(k.position.x,k.position.y,200));
+					bagtouchObj.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(finger.position.x,finger.position.y,200));
 					if(armorytouchObj !=null)
-					armorytouchObj.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(k.position.x,k.position.y,200));
+					armorytouchObj.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(finger.position.x,finger.position.y,200));
 					istouch =true;
 					// While dragging, the last slot under the finger becomes the drop target;
 					// hitting a bag clears the armory target and the other way round, so at most
@@ -107,8 +106,8 @@ public class Armory_Select : MonoBehaviour {
 				}
 			}
 		}
-		// The drop runs only once no finger is left and a drag is active; cc is always true.
-		if(Input.touchCount == 0 && istouch == cc){
+		// The drop runs only once no finger is left and a drag is active.
+		if(Input.touchCount == 0 && istouch == true){
 			if(bag !=null &&bag.equip !=null){
 				bag.equip.transform.position = lastTouchPos;
 				bag.equip.collider.enabled = true;
