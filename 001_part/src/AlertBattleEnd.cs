@@ -32,13 +32,13 @@ public class AlertBattleEnd : MonoBehaviour {
 			//skip the lv 8
 			if(lv == 7)
 				lv ++;
-			int tempTarget = GData.currentLevel;
+			int finishedLevel = GData.currentLevel;
 			
 			// getCheckpoint reads GData.currentLevel, so it is moved to the next level for the
 			// lookup and put back so the summary still refers to the finished one.
 			GData.currentLevel = lv + 1;
 			Checkpoint cp = MapMgr.getCheckpoint();
-			GData.currentLevel = tempTarget;
+			GData.currentLevel = finishedLevel;
 			if ( ! cp.getIsLock()){
 				
 				// With 1-based levels the next level's cost sits at index lv, e.g. level 3 reads
