@@ -35,20 +35,18 @@ public class Tutorial : MonoBehaviour
     private Hashtable detailHash;
     public virtual void Awake()
     {
-        var self_ = this;
         // Order matters: initInfo fills descriptionHash before Start reads it, and initHeros must
         // create healbotObj and priestObj before moveToNewPlane positions them.
-        self_.initInfo();
-        self_.initHeros();
-        self_.moveToNewPlane();
+        initInfo();
+        initHeros();
+        moveToNewPlane();
     }
     public virtual void Start()
     {
         MusicManager.playBgMusic("bg_hero_ui");
-        var self_ = this;
         // Throws a cast error if the XML had no tutorial element with type "tutorial".
         object tmpObject_ = descriptionHash["tutorial"];
-        self_.detailHash = tmpObject_ is Hashtable ? (Hashtable) tmpObject_ : ((Hashtable) RuntimeServices.Coerce(tmpObject_, typeof(Hashtable)));
+        detailHash = tmpObject_ is Hashtable ? (Hashtable) tmpObject_ : ((Hashtable) RuntimeServices.Coerce(tmpObject_, typeof(Hashtable)));
         if (!GData.isTouch4)
         {
             CacheMgr.instance.tutorialDownLoad(GData.hasNetwork());
