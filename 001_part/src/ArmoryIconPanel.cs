@@ -27,9 +27,9 @@ public class ArmoryIconPanel : MonoBehaviour {
      armoryIcon.renderer.material.mainTexture = (Texture)Resources.Load("itemIcons/" +equipData.iconID);
      // Integer percentage, e.g. 45 current of 60 max gives 4500/60 = 75. A maxDurability of 0
      // would throw a divide-by-zero error.
-     int pro = equipData.currentDurability * 100 / equipData.maxDurability;
+     int percent = equipData.currentDurability * 100 / equipData.maxDurability;
      if(equipData.repairStartTime <=0 ){
-       availabilityInfo.Text = pro <= 0 ? "Need Repair":pro+"%"; 
+       availabilityInfo.Text = percent <= 0 ? "Need Repair":percent+"%"; 
      }else if (GData.getSystemCurrentTime() - equipData.repairStartTime < equipData.repairTotalTime){
        availabilityInfo.Text = "In Repair";  
      }else{
@@ -55,8 +55,8 @@ public class ArmoryIconPanel : MonoBehaviour {
        equipData.currentDurability = equipData.maxDurability;
        availabilityInfo.Text = "100%";
     }else{
-      int pro = equipData.currentDurability * 100 / equipData.maxDurability;
-      availabilityInfo.Text = pro <= 0 ? "Need Repair":pro+"%"; 
+      int percent = equipData.currentDurability * 100 / equipData.maxDurability;
+      availabilityInfo.Text = percent <= 0 ? "Need Repair":percent+"%"; 
     }
     
     if(Input.touchCount>0)
@@ -65,8 +65,8 @@ public class ArmoryIconPanel : MonoBehaviour {
       Vector3 pos3 = new Vector3(pos.x,pos.y,0);
       // The touch point is converted to world space so it can be tested against the panel's 2D
       // rect; depth 0 suits the camera used here.
-      Vector2 mopos = Camera.mainCamera.ScreenToWorldPoint(pos3);
-      if(rect.Contains(mopos)){
+      Vector2 worldPos = Camera.mainCamera.ScreenToWorldPoint(pos3);
+      if(rect.Contains(worldPos)){
           fingerDownHandler();
       }
     }
