@@ -63,11 +63,10 @@ public class DragList : MonoBehaviour
 		{
 			Vector2 touchPosition = Input.GetTouch(0).position;
 			Vector2 worldPoint = Camera.mainCamera.ScreenToWorldPoint(touchPosition);
-			Vector2 currentPoint = worldPoint;
 			// The delta is taken from the previous frame's point, not from the touch start, so the
 			// movement accumulates incrementally.
-			Vector2 delta = mouseDownPt - currentPoint;
-			mouseDownPt = currentPoint;
+			Vector2 delta = mouseDownPt - worldPoint;
+			mouseDownPt = worldPoint;
 			float newY = this.transform.position.y - delta.y;
 			Vector3 movedPosition = this.transform.position;
 			movedPosition.y = newY;
