@@ -92,7 +92,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 	public static string UPDATE_MERCHANDISE_ITEM = "UPDATE_MERCHANDISE_ITEM";
 
 	[System.NonSerialized]
-	public static int MERCHANDISE_AVAILABEL = 1;
+	public static int MERCHANDISE_AVAILABLE = 1;
 
 	[System.NonSerialized]
 	public static int MERCHANDISE_SHOW = 0;
@@ -389,7 +389,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			merchandiseItem.setAvailabel((MERCHANDISE_AVAILABEL == this.displayStatus(eData)));
+			merchandiseItem.setAvailabel((MERCHANDISE_AVAILABLE == this.displayStatus(eData)));
 		}
 		return merchandise;
 	}
@@ -729,7 +729,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 			}
 			if (eData.makeAvailableAt <= heroLvl)
 			{
-				return MERCHANDISE_AVAILABEL;
+				return MERCHANDISE_AVAILABLE;
 			}
 			else if (eData.showAt <= heroLvl)
 			{
@@ -753,7 +753,7 @@ public class MerchantsManager : UnityEngine.MonoBehaviour
 			}
 			if (eData.makeAvailableAt <= heroLvl)
 			{
-				return MERCHANDISE_AVAILABEL;
+				return MERCHANDISE_AVAILABLE;
 			}
 			else if (eData.showAt <= heroLvl)
 			{
