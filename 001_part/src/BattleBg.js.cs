@@ -258,12 +258,12 @@ public class BattleBg : MonoBehaviour
 		msg.name = MsgCenter.CREATE_HERO_COMPLETE;
 		msg.sender = base.gameObject;
 		MsgCenter.instance.dispatch(msg);
-		MsgCenter.instance.addListener(MsgCenter.FALL_DOWN, new CompilerGenerated.gp(this.heroFallDown));
-		MsgCenter.instance.addListener(MsgCenter.LEVEL_VICTORY, new CompilerGenerated.gp(this.onHideDrawLine));
+		MsgCenter.instance.addListener(MsgCenter.FALL_DOWN, new CompilerGenerated.MessageCallable(this.heroFallDown));
+		MsgCenter.instance.addListener(MsgCenter.LEVEL_VICTORY, new CompilerGenerated.MessageCallable(this.onHideDrawLine));
 		skIcon1.renderer.enabled = false;
 		skIcon2.renderer.enabled = false;
 		drawLineInit();
-		consumeItems.clearCDHandler = new CompilerGenerated.go(this.clearAllCD);
+		consumeItems.clearCDHandler = new CompilerGenerated.HandlerCallable(this.clearAllCD);
 		// Yields once so unused assets are released after the heroes and line are set up.
 		yield return Resources.UnloadUnusedAssets();
 	}
@@ -1189,8 +1189,8 @@ public class BattleBg : MonoBehaviour
 		bgCollider = null;
 		// A new delegate is built for removal, so removal depends on MsgCenter matching listeners
 		// by target and method rather than by instance.
-		MsgCenter.instance.removeListener(MsgCenter.FALL_DOWN, new CompilerGenerated.gp(this.heroFallDown));
-		MsgCenter.instance.removeListener(MsgCenter.LEVEL_VICTORY, new CompilerGenerated.gp(this.onHideDrawLine));
+		MsgCenter.instance.removeListener(MsgCenter.FALL_DOWN, new CompilerGenerated.MessageCallable(this.heroFallDown));
+		MsgCenter.instance.removeListener(MsgCenter.LEVEL_VICTORY, new CompilerGenerated.MessageCallable(this.onHideDrawLine));
 	}
 
 	public virtual void heroFallDown(Message msg)

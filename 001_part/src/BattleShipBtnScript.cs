@@ -123,23 +123,23 @@ public class BattleShipBtnScript : MonoBehaviour
     /// Returns the callback an alert runs on confirm: it selects the matching planet as if its
     /// button were tapped; unknown modes give null.
     /// </summary>
-    public virtual CompilerGenerated.go getNextHandler(int mode)
+    public virtual CompilerGenerated.HandlerCallable getNextHandler(int mode)
     {
         if (mode == PlaneAlert.MODE_ICE)
         {
-            return new CompilerGenerated.go(this.selectIcePlanet);
+            return new CompilerGenerated.HandlerCallable(this.selectIcePlanet);
         }
         if (mode == PlaneAlert.MODE_TECH)
         {
-            return new CompilerGenerated.go(this.selectTechPlanet);
+            return new CompilerGenerated.HandlerCallable(this.selectTechPlanet);
         }
         if (mode == PlaneAlert.MODE_ASTEROID)
         {
-            return new CompilerGenerated.go(this.selectAsteroidPlanet);
+            return new CompilerGenerated.HandlerCallable(this.selectAsteroidPlanet);
         }
         if ((mode == PlaneAlert.MODE_NOVE) || (mode == PlaneAlert.MODE_SUPER))
         {
-            return new CompilerGenerated.go(this.selectFirePlanet);
+            return new CompilerGenerated.HandlerCallable(this.selectFirePlanet);
         }
         return null;
     }
@@ -570,13 +570,13 @@ public class BattleShipBtnScript : MonoBehaviour
         this.planeNameHash[GData.ICE] = "Horgoth";
         this.planeNameHash[GData.ASTEROID] = "Persephia III";
         this.planeNameHash[GData.TECH] = "New Cefalon";
-        MsgCenter.instance.addListener(MsgCenter.PLANE_STATUS_UPDATE, new CompilerGenerated.gp(this.buttonUpdate));
+        MsgCenter.instance.addListener(MsgCenter.PLANE_STATUS_UPDATE, new CompilerGenerated.MessageCallable(this.buttonUpdate));
     }
 
     public virtual void OnDestroy()
     {
         // Must remove the listener added in Awake so messages do not reach a destroyed object.
-        MsgCenter.instance.removeListener(MsgCenter.PLANE_STATUS_UPDATE, new CompilerGenerated.gp(this.buttonUpdate));
+        MsgCenter.instance.removeListener(MsgCenter.PLANE_STATUS_UPDATE, new CompilerGenerated.MessageCallable(this.buttonUpdate));
     }
 
     public virtual void friends()

@@ -1,6 +1,6 @@
 using System;
 
-public class Callback : CompilerGenerated.go
+public class Callback : CompilerGenerated.HandlerCallable
 {
 	public Callback(Action handler) : base(handler) {
 	}

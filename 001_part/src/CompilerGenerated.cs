@@ -6,11 +6,11 @@ using System;
 /// </summary>
 public class CompilerGenerated
 {
-	public class go : Boo.Lang.ICallable
+	public class HandlerCallable : Boo.Lang.ICallable
 	{
 		private readonly Action handler;
 
-		public go(Action handler) {
+		public HandlerCallable(Action handler) {
 			this.handler = handler;
 		}
 
@@ -20,7 +20,7 @@ public class CompilerGenerated
 		}
 
 		public override bool Equals(object obj) {
-			go other = obj as go;
+			HandlerCallable other = obj as HandlerCallable;
 			return other != null && Equals(other.handler, handler);
 		}
 
@@ -29,11 +29,11 @@ public class CompilerGenerated
 		}
 	}
 
-	public class gp : Boo.Lang.ICallable
+	public class MessageCallable : Boo.Lang.ICallable
 	{
 		private readonly Action<Message> handler;
 
-		public gp(Action<Message> handler) {
+		public MessageCallable(Action<Message> handler) {
 			this.handler = handler;
 		}
 
@@ -43,7 +43,7 @@ public class CompilerGenerated
 		}
 
 		public override bool Equals(object obj) {
-			gp other = obj as gp;
+			MessageCallable other = obj as MessageCallable;
 			return other != null && Equals(other.handler, handler);
 		}
 

@@ -17,7 +17,7 @@ public class MsgDispatcher
 	}
 
 	public virtual void addListener(string name, Action<Message> listener) {
-		addListener(name, new CompilerGenerated.gp(listener));
+		addListener(name, new CompilerGenerated.MessageCallable(listener));
 	}
 
 	/// <summary>
@@ -29,7 +29,7 @@ public class MsgDispatcher
 	}
 
 	public virtual void removeListener(string name, Action<Message> listener) {
-		removeListener(name, new CompilerGenerated.gp(listener));
+		removeListener(name, new CompilerGenerated.MessageCallable(listener));
 	}
 
 	/// <summary>

@@ -15,9 +15,9 @@ public class PlaneAlert : MonoBehaviour {
 	[System.NonSerialized]
 	public int mode;
 	[System.NonSerialized]
-	public CompilerGenerated.go okHandler;
+	public CompilerGenerated.HandlerCallable okHandler;
 
-	public virtual void init(int mode, CompilerGenerated.go okHandler) {
+	public virtual void init(int mode, CompilerGenerated.HandlerCallable okHandler) {
 		this.mode = mode;
 		this.okHandler = okHandler;
 		PlaneView view = (PlaneView)GetComponent(typeof(PlaneView));

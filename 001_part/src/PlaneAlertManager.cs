@@ -14,7 +14,7 @@ public class PlaneAlertManager
 		return instance;
 	}
 
-	public virtual PlaneAlert createAlert(int mode, CompilerGenerated.go okHandler) {
+	public virtual PlaneAlert createAlert(int mode, CompilerGenerated.HandlerCallable okHandler) {
 		GameObject viewObject = (GameObject)Object.Instantiate(Resources.Load("widgets/PlaneView"));
 		PlaneAlert alert = (PlaneAlert)viewObject.AddComponent(typeof(PlaneAlert));
 		alert.init(mode, okHandler);
