@@ -4,7 +4,7 @@
 /// </summary>
 [System.Serializable]
 [UnityEngine.AddComponentMenu("My_Self_Script/2D Camera")]
-public  class o : UnityEngine.MonoBehaviour {
+public  class ScreenFrames : UnityEngine.MonoBehaviour {
     [System.NonSerialized]
     public UnityEngine.Rect iPadbounds;
     [System.NonSerialized]
@@ -23,7 +23,7 @@ public  class o : UnityEngine.MonoBehaviour {
     /// <summary>
     /// Defaults are the Old mode, landscape shapes and removal on Start.
     /// </summary>
-    public o() {
+    public ScreenFrames() {
         this.sideColor = new UnityEngine.Color(0.6f, 0.8f, 0.9f, 1);
         this.cameraMode = CameraMode.Old;
         this.direction = Direction.HORIZONTAL;
