@@ -172,7 +172,7 @@ public class HeroIconArmy : MonoBehaviour
 	
 	public virtual System.Collections.IEnumerator fingersDownHandler()
 	{
-		if (DragObj.upObj != null && ItemList.isLuchtaigh) {
+		if (DragObj.upObj != null && ItemList.isPageBuilt) {
 			yield break;
 		}
 		if (GData.isBuying) {

@@ -51,7 +51,7 @@ public class ItemList : MonoBehaviour
 	public static UnityScript.Lang.Array allBagObj = new UnityScript.Lang.Array();
 	// True once a page is built.
 	[NonSerialized]
-	public static bool isLuchtaigh;
+	public static bool isPageBuilt;
 	// Items on the page shown; 6 is a full page.
 	[NonSerialized]
 	public static int listObjNum;
@@ -64,7 +64,7 @@ public class ItemList : MonoBehaviour
 	private bool isHeroChanged;
 
 	public virtual void Awake() {
-		isLuchtaigh = false;
+		isPageBuilt = false;
 		upWeapon = null;
 		allBagObj = new UnityScript.Lang.Array();
 		bagObjPostion = new UnityScript.Lang.Array();
@@ -153,7 +153,7 @@ public class ItemList : MonoBehaviour
 			if (equipD.currentDurability < equipD.maxDurability)
 				allList.Add(equipD);
 		}
-		isLuchtaigh = true;
+		isPageBuilt = true;
 	}
 
 	// The weapon, armor and two trinket slots of the hero shown.

@@ -89,7 +89,7 @@ public class Up_Re_ButtonEven : MonoBehaviour {
 				int i = 0;
 				// With this flag off the method returns here, leaving the class slots as they
 				// were.
-				if (!ItemList.isLuchtaigh)
+				if (!ItemList.isPageBuilt)
 					return;
 				// There are always three class slots. Slots past the item's class count are
 				// switched off.
