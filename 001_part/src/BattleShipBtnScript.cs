@@ -146,22 +146,22 @@ public class BattleShipBtnScript : MonoBehaviour
 
     private void createPlaneView()
     {
-        // planeLock is a one-shot flag: the alert for the planet named by lockNum is shown once
+        // planeLock is a one-shot flag: the alert for the planet named by unlockedPlanet is shown once
         // and the flag is cleared.
         if (MapMgr.planeLock)
         {
             int mode = 0;
             PlaneAlert alert = null;
-            string lockNum = MapMgr.lockNum;
-            if (lockNum == GData.ICE)
+            string unlockedPlanet = MapMgr.unlockedPlanet;
+            if (unlockedPlanet == GData.ICE)
             {
                 mode = PlaneAlert.MODE_ICE;
             }
-            else if (lockNum == GData.ASTEROID)
+            else if (unlockedPlanet == GData.ASTEROID)
             {
                 mode = PlaneAlert.MODE_ASTEROID;
             }
-            else if (lockNum == GData.TECH)
+            else if (unlockedPlanet == GData.TECH)
             {
                 mode = PlaneAlert.MODE_TECH;
             }
@@ -663,9 +663,9 @@ public class BattleShipBtnScript : MonoBehaviour
                     {
                         GameObject planetButton = this.buttonArray[j];
                         PlanetIcon icon = (PlanetIcon) planetButton.GetComponent("PlanetIcon");
-                        // Any planet newly named by MapMgr.lockNum has its gray shading removed,
+                        // Any planet newly named by MapMgr.unlockedPlanet has its gray shading removed,
                         // is marked selectable and is zoomed to.
-                        if (icon.type == MapMgr.lockNum)
+                        if (icon.type == MapMgr.unlockedPlanet)
                         {
                             planetButton.renderer.material.SetFloat("_GrayFactor", 0f);
                             icon.setMapIsLock(true);

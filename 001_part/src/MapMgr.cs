@@ -26,7 +26,7 @@ public class MapMgr : MonoBehaviour
 	});
 
 	[NonSerialized]
-	public static string lockNum;
+	public static string unlockedPlanet;
 
 	[NonSerialized]
 	public static Hashtable mapLevelLv = new Hashtable();
@@ -604,7 +604,7 @@ public class MapMgr : MonoBehaviour
 			for (int j = 0; j < MapMgr.mapArray.Count - 1; j++)
 			{
 				// Opens only the planet right after the current one, and only if it is still
-				// closed. lockNum and planeLock record which planet was just opened.
+				// closed. unlockedPlanet and planeLock record which planet was just opened.
 				if (RuntimeServices.EqualityOperator(MapMgr.mapArray[j], GData.currentPlanet) && RuntimeServices.EqualityOperator(MapMgr.mapLockHash[MapMgr.mapArray[j + 1]], false))
 				{
 					MapMgr.mapLockHash[MapMgr.mapArray[j + 1]] = true;
@@ -613,7 +613,7 @@ public class MapMgr : MonoBehaviour
 					{
 						nextPlane = RuntimeServices.Coerce(nextPlane, typeof(string));
 					}
-					MapMgr.lockNum = (string)nextPlane;
+					MapMgr.unlockedPlanet = (string)nextPlane;
 					MapMgr.planeLock = true;
 				}
 			}
