@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public partial class CheckpointControl : MonoBehaviour
+public class CheckpointControl : MonoBehaviour
 {
 	
     private GameObject obj;

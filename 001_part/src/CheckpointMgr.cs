@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class Checkpoint
+public class Checkpoint
 {
     private int lockLv;
     private bool isClear;

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public partial class TutorPanel : MonoBehaviour
+public class TutorPanel : MonoBehaviour
 {
     public SpriteText singleTutorText;
     public SpriteText multiTutorText;

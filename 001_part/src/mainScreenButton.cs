@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public partial class mainScreenButton : MonoBehaviour
+public class mainScreenButton : MonoBehaviour
 {
     public GameObject mainBg, teamBg, alertInMainScreen;
     public SpriteText tipInMainScreen;

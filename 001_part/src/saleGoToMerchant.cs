@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class saleGoToMerchant : MonoBehaviour
+public class saleGoToMerchant : MonoBehaviour
 {
 	public InitHomeScreen ihs;
 	private RaycastHit outHit;
