@@ -152,19 +152,19 @@ public class ButtonHandler : MonoBehaviour {
 			// the pause layout each time.
 			infoTxt.Text = (string)this.defeatHash["back"];
 			int y = 4 ;
-			Vector3 vvvv = infoTxt.gameObject.transform.localPosition;
-			vvvv.y = y;
-			infoTxt.gameObject.transform.localPosition = vvvv;
+			Vector3 textPositionY = infoTxt.gameObject.transform.localPosition;
+			textPositionY.y = y;
+			infoTxt.gameObject.transform.localPosition = textPositionY;
 			
 			int x = 0;
-			Vector3 vvv = infoTxt.gameObject.transform.localPosition;
-			vvv.x = x;
-			infoTxt.gameObject.transform.localPosition = vvv;
+			Vector3 textPositionX = infoTxt.gameObject.transform.localPosition;
+			textPositionX.x = x;
+			infoTxt.gameObject.transform.localPosition = textPositionX;
 			merchantsTxt.Text = "";
 			
 			this.retryButton.active = false;
 			this.merchantsBtn.gameObject.SetActiveRecursively(false);
-			this.continueButton.active = (true) && (isPausing);
+			this.continueButton.active = isPausing;
 		}
 	}
 	
@@ -175,15 +175,15 @@ public class ButtonHandler : MonoBehaviour {
 			string defeatDec;
 			
 			int y = 96 ;
-			Vector3 vv = infoTxt.gameObject.transform.localPosition;
-			vv.y = y;
-			infoTxt.gameObject.transform.localPosition = vv;
+			Vector3 textPositionY = infoTxt.gameObject.transform.localPosition;
+			textPositionY.y = y;
+			infoTxt.gameObject.transform.localPosition = textPositionY;
 			int x = 17 ;
-			Vector3 v = infoTxt.gameObject.transform.localPosition;
-			v.x = x;
-			infoTxt.gameObject.transform.localPosition = v;
-			this.merchantsBtn.gameObject.SetActiveRecursively((true) && (isPausing));
-			this.retryButton.active = (true) && (isPausing);
+			Vector3 textPositionX = infoTxt.gameObject.transform.localPosition;
+			textPositionX.x = x;
+			infoTxt.gameObject.transform.localPosition = textPositionX;
+			this.merchantsBtn.gameObject.SetActiveRecursively(isPausing);
+			this.retryButton.active = isPausing;
 			this.continueButton.active = false;
 			
 			defeatDec = null;
