@@ -512,15 +512,14 @@ public class BattleBg : MonoBehaviour
 
 	private void shrinkHeroColliders()
 	{
-		bool flag = true;
 		Hashtable hashtable = (Hashtable)HeroMgr.heroHash.Clone();
 		foreach (string item in hashtable.Keys)
 		{
 			Hero hero = (Hero)hashtable[item];
 			BoxCollider boxCollider = (BoxCollider)hero.gameObject.collider;
-			// flag is always true here, so only heroes still marked enlarged are restored. That
-			// keeps each shrink paired with exactly one enlarge.
-			if (hero.isEnlarged != flag)
+			// Only heroes still marked enlarged are restored. That keeps each shrink paired with
+			// exactly one enlarge.
+			if (!hero.isEnlarged)
 			{
 				continue;
 			}
@@ -567,7 +566,6 @@ public class BattleBg : MonoBehaviour
 
 	private void shrinkEnemyColliders()
 	{
-		bool flag = true;
 		Hashtable hashtable = (Hashtable)EnemyMgr.enemyHash.Clone();
 		if (hashtable.Count <= 0)
 		{
@@ -577,7 +575,7 @@ public class BattleBg : MonoBehaviour
 		{
 			Enemy enemy = (Enemy)hashtable[item];
 			BoxCollider boxCollider = (BoxCollider)enemy.gameObject.collider;
-			if (enemy.isEnlarged == flag)
+			if (enemy.isEnlarged)
 			{
 				float num = boxCollider.size.x / ENLARGE_SCALE_SELECTION;
 				Vector3 size = boxCollider.size;

@@ -389,12 +389,9 @@ public class FriendListItem : MonoBehaviour
 	//show the list in raid state
 	public virtual void  changeToRaidState ()
 	{
-		bool isSelectable = true;
-
         btnSendGift.Hide(true);
         text_giftButton.Hide(true);
-        // isSelectable is always true, so this simply tests haveRaidRequest.
-        if (haveRaidRequest == isSelectable && !isPendingFriend)
+        if (haveRaidRequest && !isPendingFriend)
         {
             Debug.Log("show raid btns");
             btnAcceptRaid.Hide(false);
